@@ -1,0 +1,16 @@
+using Cyriren.Presentation.Elements;
+using Cyriren.Platform.Components;
+
+namespace Cyriren.Platform.ComponentBuilders;
+
+class StatusIconComponentBuilder : ComponentBuilder<StatusIcon>
+{
+	protected override BaseComponent BuildComponent()
+	{
+		var viewId = View.Id;
+		var component = new StatusIconComponent(this.Element);
+		// The tooltip is layered over the icon.
+		var decorator = new LayersDecorator(component, new TooltipComponent(viewId, this.Element));
+		return decorator;
+	}
+}

@@ -1,0 +1,6 @@
+namespace Cyriren.Platform.ViewStates;
+
+/// <summary>
+/// Describes <see cref="ViewStateEventType.PhotoPreviewPaused"/> event data.
+/// </summary>
+internal class PhotoCameraPreviewPausedEventData : SessionEventData;

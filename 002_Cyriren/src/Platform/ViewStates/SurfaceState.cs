@@ -1,0 +1,12 @@
+namespace Cyriren.Platform.ViewStates;
+
+/// <summary>
+/// This state is just a container for the <see cref="BaseContentState{TState}.Children"/>.
+/// </summary>
+internal class SurfaceState : BaseContentState<SurfaceState>
+{
+    /// <summary>
+    /// Equality comes entirely from the base content state.
+    /// </summary>
+    public override ViewStateComponent Component => ViewStateComponent.Surface;
+}

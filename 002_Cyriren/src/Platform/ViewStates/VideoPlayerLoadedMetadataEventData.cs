@@ -1,0 +1,13 @@
+namespace Cyriren.Platform.ViewStates;
+
+/// <summary>
+/// Duration may be null before the media length is known.
+/// </summary>
+internal class VideoPlayerLoadedMetadataEventData
+{
+    public double? Duration { get; set; }
+    
+    public int VideoWidth { get; set; }
+    
+    public int VideoHeight { get; set; }
+}

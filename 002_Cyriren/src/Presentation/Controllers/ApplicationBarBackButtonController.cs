@@ -1,0 +1,33 @@
+using Cyriren.Presentation.Elements;
+using System;
+
+namespace Cyriren.Presentation.Controllers
+{
+    class ApplicationBarBackButtonController : Controller<ApplicationBar>
+    {
+        protected override void Start()
+        {
+            UpdateBackButtonVisibility();
+
+            // The back button shows only while a toolbar root page is open.
+            Track(() => Element.ToolbarsPanel.ToolbarButtonRootPage, UpdateBackButtonVisibility);
+
+            Element.Back.Hit += OnBackClicked;
+        }
+
+        private void UpdateBackButtonVisibility()
+        {
+            var enabled = Element.ToolbarsPanel.ToolbarButtonRootPage != null;
+            Element.Back.HideIfTrueOrShow(!enabled);
+        }
+
+        private void OnBackClicked(object sender, EventArgs e)
+        {
+            var toolbarsPanel = Element.ToolbarsPanel;
+            // Only navigation-page roots are closed; clicks with any other kind of root page do
+            // nothing.
+            if (toolbarsPanel.ToolbarButtonRootPage is CyrirenNavigationPage)
+                toolbarsPanel.CloseToolbarRootPage();
+        }
+    }
+}

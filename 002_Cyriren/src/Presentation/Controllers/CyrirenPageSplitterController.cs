@@ -1,0 +1,39 @@
+using System.Linq;
+using Cyriren.Presentation.Elements;
+using Cyriren.Presentation.ControllerBinders;
+
+namespace Cyriren.Presentation.Controllers
+{
+	class CyrirenPageSplitterController : ElementController<CyrirenPageSplitter>
+	{
+		/// <summary>
+		/// Binds only when the SmartScreenSplitter experimental feature is enabled.
+		/// </summary>
+		protected override bool CanBind => Application.Current.ExperimentalFeatures.Contains("SmartScreenSplitter");
+
+		protected override void Bind()
+		{
+			var rootPage = Application.Current.RootPage;
+			Track(()=>Element.On, UpdatePosition);
+			Track(() => rootPage.Width, UpdatePosition);
+			UpdatePosition();
+		}
+		
+		void UpdatePosition()
+		{
+			// Tiny screens always hide the splitter; coming back from hidden turns it off, which
+			// runs this update again with a non-hidden check. An on splitter is wide; an off one
+			// is narrow on narrow screens.
+			if (Application.Current.RootPage.Width == ScreenWidth.Tiny)
+				Element.Position = CyrirenPageSplitterPosition.Hidden;
+			else if (Element.Position == CyrirenPageSplitterPosition.Hidden)
+				Element.On = false;
+			else if (Element.On)
+				Element.Position = CyrirenPageSplitterPosition.WideRight;
+			else
+				Element.Position = Application.Current.RootPage.Width == ScreenWidth.Narrow
+					? CyrirenPageSplitterPosition.NarrowRight
+					: CyrirenPageSplitterPosition.WideRight;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace Cyriren.Presentation.Elements.Charts
+{
+  public class ChartRadarAxisY : Axis
+  {
+
+  }
+}

@@ -1,0 +1,9 @@
+namespace Cyriren.Presentation.Elements;
+
+internal class DocumentPageStartMergeButton : ButtonBase
+{
+    public DocumentPageStartMergeButton()
+    {
+        Text = "Вставить страницы";
+    }
+}

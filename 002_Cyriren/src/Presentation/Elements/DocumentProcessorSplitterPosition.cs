@@ -1,0 +1,13 @@
+namespace Cyriren.Presentation.Elements;
+
+/// <summary>
+/// Ratio between the two splitter panes.
+/// </summary>
+internal enum DocumentProcessorSplitterPosition
+{
+    OneToOne,
+
+    OneToThree,
+
+    ThreeToOne
+}

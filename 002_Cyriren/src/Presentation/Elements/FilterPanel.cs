@@ -1,0 +1,41 @@
+namespace Cyriren.Presentation.Elements;
+
+internal sealed class FilterPanel : Container
+{
+    /// <summary>
+    /// Open and Close share this one named visibility rule, so they toggle the same rule instead of
+    /// stacking rules.
+    /// </summary>
+    private const string OpenCloseRule = nameof(OpenCloseRule);
+
+    private bool _enabled;
+
+    internal FilterPanel()
+    {
+        // The panel starts closed.
+        Close();
+    }
+
+    public bool Enabled
+    {
+        get => _enabled;
+        set
+        {
+            if (_enabled == value)
+                return;
+
+            _enabled = value;
+            FirePropertyChanged(nameof(Enabled));
+        }
+    }
+
+    public void Open()
+    {
+        ShowAndEnable(OpenCloseRule);
+    }
+
+    public void Close()
+    {
+        Hide(OpenCloseRule);
+    }
+}

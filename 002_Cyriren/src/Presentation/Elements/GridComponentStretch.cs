@@ -1,0 +1,11 @@
+namespace Cyriren.Presentation.Elements
+{
+	public enum GridComponentStretch
+	{
+		/// <summary>
+		/// WrapContent is the zero value and therefore the default.
+		/// </summary>
+		WrapContent,
+		FillSpace
+	}
+}

@@ -1,0 +1,26 @@
+using System;
+
+namespace Cyriren.Presentation.Elements
+{
+    public class GridLayout : Layout
+    {
+        public GridLayout(Action<GridLayoutBuilder> setup = null)
+        {
+            if (setup != null)
+            {
+                // All cells added by setup are batched, so definitions are computed once at the
+                // end, even if setup throws.
+                Grid.Cells.BeginUpdate();
+                try
+                {
+                    var builder = new GridLayoutBuilder(this);
+                    setup.Invoke(builder);
+                }
+                finally
+                {
+                    Grid.Cells.EndUpdate();
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Cyriren.Presentation.Elements;
+
+/// <summary>
+/// Default is 0, so an unset field reads as Default.
+/// </summary>
+public enum GroupLevelExpandingBehaviour
+{
+    Default,
+    AllGroupsExpandedInitially,
+    AllGroupsCollapsedInitially,
+    AllGroupsAlwaysExpanded,
+    OnlyOneGroupExpanded
+}

@@ -1,0 +1,9 @@
+namespace Cyriren.Presentation.Elements.Internal;
+
+/// <summary>
+/// A settable Active flag.
+/// </summary>
+interface IActive
+{
+    bool Active { get; set; }
+}

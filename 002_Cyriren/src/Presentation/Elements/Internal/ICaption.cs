@@ -1,0 +1,9 @@
+namespace Cyriren.Presentation.Elements.Internal;
+
+/// <summary>
+/// Exposes a read-only caption string.
+/// </summary>
+interface ICaption
+{
+	string Caption { get; }
+}

@@ -1,0 +1,9 @@
+namespace Cyriren.Presentation.Elements.Internal
+{
+	internal interface IEntryElementInteraction
+	{
+		void BeginUpdate();
+
+		void EndUpdate();
+	}
+}

@@ -1,0 +1,16 @@
+namespace Cyriren.Presentation.Elements.Internal
+{
+	internal interface IModelElement : IElement
+	{
+		ModelElement ModelElement
+		{
+			get;
+		}
+
+		void Initialize();
+
+		void Setup();
+
+		void FireDeleted();
+	}
+}

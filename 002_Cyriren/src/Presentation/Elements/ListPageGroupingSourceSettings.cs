@@ -1,0 +1,10 @@
+using System.ComponentModel;
+
+namespace Cyriren.Presentation.Elements
+{
+  [EditorBrowsable(EditorBrowsableState.Never)]
+  public class ListPageGroupingSourceSettings<MODEL> : GroupingSourceSettings<MODEL>
+  {
+    internal ListPageGroupingSourceSettings(ListPageDataSource<MODEL> dataSource) : base(dataSource) { }
+  }
+}

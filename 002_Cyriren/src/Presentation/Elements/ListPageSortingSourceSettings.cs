@@ -1,0 +1,10 @@
+using System.ComponentModel;
+
+namespace Cyriren.Presentation.Elements
+{
+  [EditorBrowsable(EditorBrowsableState.Never)]
+  public sealed class ListPageSortingSourceSettings<MODEL> : SortingSourceSettings<MODEL>
+  {
+    internal ListPageSortingSourceSettings(ListPageDataSource<MODEL> dataSource) : base(dataSource) { }
+  }
+}

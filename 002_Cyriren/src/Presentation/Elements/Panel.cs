@@ -1,0 +1,10 @@
+namespace Cyriren.Presentation.Elements
+{
+    public abstract class Panel
+        : Container
+    {
+        internal Panel()
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Cyriren.Presentation.Elements;
+
+/// <summary>
+/// Default is 0, so an unset field reads as Default.
+/// </summary>
+public enum PushButtonStyle
+{
+	Default,
+	Primary,
+	Secondary
+}

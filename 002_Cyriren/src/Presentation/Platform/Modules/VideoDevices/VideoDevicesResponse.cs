@@ -1,0 +1,25 @@
+namespace Cyriren.Presentation.Platform.Modules.VideoDevices;
+
+/// <summary>
+/// Video device list reply. GroupId and Label may be null.
+/// </summary>
+internal class VideoDevicesResponse : IModuleRequestResponse
+{
+    public required string RequestId { get; init; }
+    public required string RequestType { get; init; }
+
+    public required VideoDevicesResponseData Data { get; init; }
+
+    internal class VideoDevicesResponseData
+    {
+        public required DeviceInfo[] Devices { get; init; }
+    }
+
+    internal class DeviceInfo
+    {
+        public required string DeviceId { get; init; }
+        public required string Kind { get; init; }
+        public string? GroupId { get; init; }
+        public string? Label { get; init; }
+    }
+}

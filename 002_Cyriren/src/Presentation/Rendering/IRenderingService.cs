@@ -1,0 +1,9 @@
+using Cyriren.Presentation.Elements;
+
+namespace Cyriren.Presentation.Rendering
+{
+	internal interface IRenderingService
+	{
+		object RenderAndBindView(Element element);
+	}
+}

@@ -1,0 +1,24 @@
+using System.Threading.Tasks;
+using Cyriren.Security.Models;
+
+namespace Cyriren.Security.Internal
+{
+	/// <summary>
+	/// ���������� <see cref="ISecurityService" />  �� ������ ���������� ���������
+	/// </summary>
+	internal class DefaultClientSecurityService :
+		ClientSecurityService
+	{
+		protected override Task<SecurityContext> OpenContext()
+		{
+			// Fixed local domain with one user holding the admin role.
+			var domain = new SecurityDomain("unknown");
+			domain.Users.Add(new User("user"){DisplayName="Пользователь"}.SetRoles("admin"));
+			return Task.FromResult(new SecurityContext
+			{
+				Domain = domain,
+				OwnerUserLogin = "user"
+			});
+		}
+	}
+}

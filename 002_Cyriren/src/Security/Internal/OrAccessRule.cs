@@ -1,0 +1,31 @@
+using System;
+
+namespace Cyriren.Security.Internal
+{
+	internal sealed class OrAccessRule : IAccessRule
+	{
+		private readonly IAccessRule _rule1;
+		private readonly IAccessRule _rule2;
+
+		public OrAccessRule(IAccessRule rule1, IAccessRule rule2)
+		{
+			_rule1 = rule1 ?? throw new ArgumentNullException(nameof(rule1));
+			_rule2 = rule2 ?? throw new ArgumentNullException(nameof(rule2));
+			_rule1 = rule1;
+			_rule2 = rule2;
+		}
+
+		public bool Evaluate(object args)
+		{
+			// Short-circuits: the second rule is not evaluated when the first is true.
+			var res = _rule1.Evaluate(args);
+			if (res) return true;
+			return res || _rule2.Evaluate(args);
+		}
+
+		public override string ToString()
+		{
+			return "{0} || {1}".FormatWith(_rule1, _rule2);
+		}
+	}
+}

@@ -1,0 +1,132 @@
+using Cyriren.Platform.ViewStates;
+using System.Text.Json;
+using System.Text.Json.Serialization;
+
+namespace Cyriren;
+
+class ViewStateEventJsonConverter : JsonConverter<ViewStateEvent>
+{
+    /// <summary>
+    /// Read-only converter. It takes an object with only the keys "id", "type" and "data"; any
+    /// other key, or an object that never closes, throws JsonException.
+    /// </summary>
+    public override ViewStateEvent? Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options)
+    {
+        if (reader.TokenType != JsonTokenType.StartObject)
+        {
+            throw new JsonException();
+        }
+
+        ViewStateEvent result = new ViewStateEvent();
+        while (reader.Read())
+        {
+            if (reader.TokenType == JsonTokenType.EndObject)
+            {
+                return result;
+            }
+
+            if (reader.TokenType != JsonTokenType.PropertyName)
+            {
+                throw new JsonException();
+            }
+
+            string? propertyName = reader.GetString();
+
+            if (propertyName == "id")
+            {
+                reader.Read();
+                result.Id = (ViewId)reader.GetInt32();
+            }
+            else if (propertyName == "type")
+            {
+                reader.Read();
+                if (reader.TokenType == JsonTokenType.Null)
+                {
+                    result.Type = null;
+                }
+                else
+                {
+                    result.Type = Enum.Parse<ViewStateEventType>(reader.GetString()!);
+                }
+            }
+            else if (propertyName == "data")
+            {
+                reader.Read();
+                if (reader.TokenType == JsonTokenType.Null)
+                {
+                    result.Data = null;
+                }
+                else
+                {
+                    // The payload is read with the converter picked by Type, so "type" must come
+                    // before "data" in the object; otherwise Type is still null and only a bool or
+                    // a string is accepted.
+                    ParseData(ref reader, options, result);
+                }
+            }
+            else
+            {
+                throw new JsonException();
+            }
+        }
+
+        throw new JsonException();
+    }
+
+    private void ParseData(ref Utf8JsonReader reader, JsonSerializerOptions options, ViewStateEvent result)
+    {
+        JsonConverter? converter = null;
+        switch (result.Type)
+        {
+            case ViewStateEventType.FileClick:
+                converter = options.GetConverter(typeof(FileClickEventData));
+                result.Data = ((JsonConverter<FileClickEventData>)converter).Read(ref reader, typeof(FileClickEventData), options);
+                return;
+            case ViewStateEventType.FileUploaded:
+                converter = options.GetConverter(typeof(FileUploadedEventData));
+                result.Data = ((JsonConverter<FileUploadedEventData>)converter).Read(ref reader, typeof(FileUploadedEventData), options);
+                return;
+            case ViewStateEventType.FileUploadFailed:
+                converter = options.GetConverter(typeof(FileUploadFailedEventData));
+                result.Data = ((JsonConverter<FileUploadFailedEventData>)converter).Read(ref reader, typeof(FileUploadFailedEventData), options);
+                return;
+            case ViewStateEventType.AllFilesUploaded:
+                converter = options.GetConverter(typeof(AllFilesUploadedEventData));
+                result.Data = ((JsonConverter<AllFilesUploadedEventData>)converter).Read(ref reader, typeof(AllFilesUploadedEventData), options);
+                return;
+            case ViewStateEventType.FileRemoved:
+                converter = options.GetConverter(typeof(FileRemovedEventData));
+                result.Data = ((JsonConverter<FileRemovedEventData>)converter).Read(ref reader, typeof(FileRemovedEventData), options);
+                return;
+            default:
+                break;
+        }
+
+        // When Type has no typed payload, Data may be only a bool or a string; numbers, objects
+        // and arrays are rejected.
+        if (reader.TokenType == JsonTokenType.True)
+        {
+            result.Data = true;
+            return;
+        }
+
+        if (reader.TokenType == JsonTokenType.False)
+        {
+            result.Data = false;
+            return;
+        }
+
+        if (reader.TokenType == JsonTokenType.String)
+        {
+            result.Data = reader.GetString();
+            return;
+        }
+
+        throw new JsonException();
+    }
+
+    public override void Write(Utf8JsonWriter writer, ViewStateEvent value, JsonSerializerOptions options)
+    {
+        throw new NotSupportedException();
+    }
+}
