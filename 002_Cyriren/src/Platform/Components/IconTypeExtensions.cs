@@ -9,17 +9,17 @@ namespace Cyriren.Platform.Components;
 /// </summary>
 internal static class IconTypeExtensions
 {
-    private static readonly Dictionary<IconType, Icon18Type> _mapIcon18 = new Dictionary<IconType, Icon18Type>();
-    private static readonly Dictionary<IconType, Icon12Type?> _mapIcon12 = new Dictionary<IconType, Icon12Type?>();
+    private static readonly Dictionary<Presentation.Elements.IconType, Icon18Type> _mapIcon18 = new Dictionary<Presentation.Elements.IconType, Icon18Type>();
+    private static readonly Dictionary<Presentation.Elements.IconType, Icon12Type?> _mapIcon12 = new Dictionary<Presentation.Elements.IconType, Icon12Type?>();
 
-    public static Icon18Type ConvertToIcon18Type(this IconType iconType)
+    public static Icon18Type ConvertToIcon18Type(this Presentation.Elements.IconType iconType)
     {
         // Matching is by name, ignoring case; a name with no 18px counterpart falls back to
         // Circle.
         return _mapIcon18.GetOrAdd(iconType, x => Enum.TryParse(x.ToString(), true, out Icon18Type result) ? result : Icon18Type.Circle);
     }
 
-    public static Icon12Type? ConvertToIcon12Type(this IconType iconType)
+    public static Icon12Type? ConvertToIcon12Type(this Presentation.Elements.IconType iconType)
     {
         // A name with no 12px counterpart maps to null, and that null is cached too.
         return _mapIcon12.GetOrAdd(iconType, x => Enum.TryParse(x.ToString(), true, out Icon12Type result) ? result : null);

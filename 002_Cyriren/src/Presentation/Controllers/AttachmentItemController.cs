@@ -2,6 +2,7 @@ namespace Cyriren.Presentation.Controllers
 {
 	using System;
 	using Presentation.Elements;
+	using Presentation.Services;
 
 	/// <summary>
 	/// Controller for one slot of an attachments editor; a slot either shows an attachment (open

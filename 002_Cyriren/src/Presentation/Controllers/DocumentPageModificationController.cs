@@ -1,6 +1,5 @@
 using Cyriren.Presentation.Elements;
 using System;
-using System.ComponentsExtentionMethods;
 
 namespace Cyriren.Presentation.Controllers;
 

@@ -1,6 +1,5 @@
 using Cyriren.Presentation.Elements;
 using Cyriren.Presentation.Services;
-using System.ComponentsExtentionMethods;
 
 namespace Cyriren.Presentation.Controllers;
 

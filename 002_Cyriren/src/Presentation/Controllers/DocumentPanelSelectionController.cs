@@ -1,5 +1,4 @@
 using Cyriren.Presentation.Elements;
-using System.ComponentsExtentionMethods;
 using System.ComponentModel;
 using System.Collections.Generic;
 

@@ -1,5 +1,4 @@
 using Cyriren.Presentation.Elements;
-using System.ComponentsExtentionMethods;
 
 namespace Cyriren.Presentation.Controllers;
 

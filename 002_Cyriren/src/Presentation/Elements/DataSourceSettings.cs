@@ -9,14 +9,6 @@ using System.Threading.Tasks;
 
 namespace Cyriren.Presentation.Elements;
 
-[EditorBrowsable(EditorBrowsableState.Never)]
-public interface IDataSourceSettings
-{
-    Nullable<int> PageSize { get; }
-    void EnablePaging(int pageSize);
-    void DisablePaging();
-    bool AllowDuplicates { get; set; }
-}
 
 [EditorBrowsable(EditorBrowsableState.Never)]
 public abstract class DataSourceSettings : SourceSettings, IDataSourceSettings

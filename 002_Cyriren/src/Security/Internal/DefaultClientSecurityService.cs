@@ -9,12 +9,12 @@ namespace Cyriren.Security.Internal
 	internal class DefaultClientSecurityService :
 		ClientSecurityService
 	{
-		protected override Task<SecurityContext> OpenContext()
+		protected override Task<Models.SecurityContext> OpenContext()
 		{
 			// Fixed local domain with one user holding the admin role.
-			var domain = new SecurityDomain("unknown");
-			domain.Users.Add(new User("user"){DisplayName="Пользователь"}.SetRoles("admin"));
-			return Task.FromResult(new SecurityContext
+			var domain = new Models.SecurityDomain("unknown");
+			domain.Users.Add(new Models.User("user"){DisplayName="Пользователь"}.SetRoles("admin"));
+			return Task.FromResult(new Models.SecurityContext
 			{
 				Domain = domain,
 				OwnerUserLogin = "user"
