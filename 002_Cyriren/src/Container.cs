@@ -27,5 +27,7 @@ static class Container
 
     public static T GetInstance<T>() => Current.GetService<T>();
 
+    public static bool HasEntry<T>() => Current.GetService<T>() != null;
+
     public static IEnumerable<T> GetAllInstances<T>() => Current.GetServices<T>();
 }

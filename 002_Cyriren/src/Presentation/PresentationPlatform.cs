@@ -11,7 +11,7 @@ namespace Cyriren.Presentation
     /// <summary>
     /// Platform base that composes the modules and starts the application view.
     /// </summary>
-    public abstract class PresentationPlatform : Platform
+    public abstract class PresentationPlatform : Cyriren.Platform.Platform
     {
         internal PresentationPlatform()
         {

@@ -5,7 +5,7 @@ using System.Text.Json.Serialization;
 /// <summary>
 /// Serialization goes through the custom converter rather than default property mapping.
 /// </summary>
-[JsonConverter(typeof(JsonViewStateEventConverter))]
+[JsonConverter(typeof(ViewStateEventJsonConverter))]
 class ViewStateEvent {
     public ViewStateEvent() { }
 

@@ -114,7 +114,7 @@ namespace Cyriren.Presentation.Bindings
 				var elementType = element.GetType();
 
 
-				var controllers = this.GetFactories(viewType, elementType).Select(x => x.Factory());
+				var controllers = this.GetFactories(viewType, elementType).Select(x => x.CreateController());
 
 				Bind(view, element, controllers);
 			}
@@ -133,7 +133,7 @@ namespace Cyriren.Presentation.Bindings
 			{
 				foreach (var item in controllers)
 				{
-					item.Bind(element, element);
+					item.Start(element, element);
 				}
 
 				return;
@@ -260,7 +260,9 @@ namespace Cyriren.Presentation.Bindings
 		{
 			// A factory matches when the runtime types are assignable to its declared ones; for
 			// example, a factory declared for Element matches any Element subclass.
-			if (!factory.ViewType.GetTypeInfo().IsAssignableFrom(viewType.GetTypeInfo()) ||
+			// A factory with no view type binds the element alone, never a view.
+			if (factory.ViewType == null ||
+			    !factory.ViewType.GetTypeInfo().IsAssignableFrom(viewType.GetTypeInfo()) ||
 			    !factory.ElementType.GetTypeInfo().IsAssignableFrom(elementType.GetTypeInfo()))
 			{
 				return false;
@@ -339,9 +341,9 @@ namespace Cyriren.Presentation.Bindings
 
 					foreach (var controller in controllers)
 					{
-						// A controller whose Bind returns false is dropped and will never be
-						// unbound or disposed.
-						if (controller.Bind(view, element))
+						// A controller whose Start returns false is dropped and will never be
+						// finished.
+						if (controller.Start(view, element))
 						{
 							_controllers.Add(controller);
 						}
@@ -356,15 +358,10 @@ namespace Cyriren.Presentation.Bindings
 					return;
 				}
 
-				// All controllers unbind in reverse bind order before any of them is disposed.
+				// All controllers finish in reverse bind order.
 				for (int i = _controllers.Count - 1; i >= 0; i--)
 				{
-					_controllers[i].Unbind();
-				}
-
-				for (int i = 0; i < _controllers.Count; i++)
-				{
-					_controllers[i].Dispose();
+					_controllers[i].Finish();
 				}
 
 				// Setting this to null makes a second Unbind do nothing.

@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Runtime.CompilerServices;
 
 namespace Cyriren.Presentation.Elements
 {
@@ -10,9 +11,22 @@ namespace Cyriren.Presentation.Elements
     {
         public event PropertyChangedEventHandler PropertyChanged;
 
-        protected internal void FirePropertyChanged(string name)
+        protected internal void FirePropertyChanged([CallerMemberName] string name = null)
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
+        }
+
+        /// <summary>
+        /// Raises the change only when the value differs.
+        /// </summary>
+        protected bool SetProperty<T>(ref T field, T value, [CallerMemberName] string name = null)
+        {
+            if (EqualityComparer<T>.Default.Equals(field, value))
+                return false;
+
+            field = value;
+            FirePropertyChanged(name);
+            return true;
         }
 
         protected void FirePropertyChanged(PropertyChangedEventArgs args)

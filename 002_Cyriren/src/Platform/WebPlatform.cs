@@ -1,0 +1,127 @@
+using System.Text.Json;
+using Microsoft.Extensions.DependencyInjection;
+using Cyriren.Platform.ViewStates;
+using Cyriren.Platform.ViewStates.Commands;
+using Cyriren.Presentation;
+using Cyriren.Presentation.Bindings;
+using Cyriren.Presentation.Platform.Modules;
+using Cyriren.Presentation.Services;
+
+namespace Cyriren.Platform;
+
+/// <summary>
+/// Платформа сервера: приложение работает на главном потоке процесса, клиент получает состояния
+/// представлений в JSON по идентификаторам и присылает события. Всё, что приложение отправляет
+/// клиенту, копится до следующего запроса.
+/// </summary>
+public sealed class WebPlatform : PresentationPlatform
+{
+	internal static readonly JsonSerializerOptions JsonOptions = new()
+	{
+		PropertyNamingPolicy = new LowerCaseFirstCharacterNamingPolicy(),
+		Converters = { new JsonViewIdConverter() },
+	};
+
+	private readonly MainThreadDispatcher _dispatcher = new();
+	private readonly List<string> _outbox = [];
+	private readonly TaskCompletionSource _initialized = new(TaskCreationOptions.RunContinuationsAsynchronously);
+	private Application _application;
+	private string[] _domains = [];
+
+	internal override Module[] Modules => [new WebPlatformModule(this)];
+
+	/// <summary>
+	/// Starts the application; the task ends when it can take requests.
+	/// </summary>
+	public Task StartAsync(Application application)
+	{
+		_application = application;
+		_domains = Checker.GetDomains(application.GetType().Assembly);
+		StartApplication(application);
+		return _initialized.Task;
+	}
+
+	/// <summary>
+	/// Only the hosts of the application's licence, and the local ones, are served.
+	/// </summary>
+	public bool IsAllowedHost(string host) => _domains.Contains(host, StringComparer.OrdinalIgnoreCase);
+
+	internal override async Task<object> StartApplicationView()
+	{
+		// The managers are made on the main thread: the state manager works on no other.
+		await _dispatcher.Invoke(() =>
+		{
+			Service<IModuleManager>.GetInstance().Initialize((command, contextId) => Send("module", command, contextId));
+			Service<ICommandManager>.GetInstance().Initialize(command => Send("command", command, null));
+			Service<IStateManager>.GetInstance().Initialize(delta => Send("state", delta, null));
+		});
+		_initialized.SetResult();
+		return _application;
+	}
+
+	/// <summary>
+	/// The whole state, keyed by view id.
+	/// </summary>
+	public Task<string> GetFullStateAsync()
+	{
+		return _dispatcher.Invoke(() => JsonSerializer.Serialize(Service<IStateManager>.GetInstance().GetFullState(), JsonOptions));
+	}
+
+	/// <summary>
+	/// Handles a view-state event and answers with what the application sent back.
+	/// </summary>
+	public async Task<string> HandleEventAsync(string json)
+	{
+		var @event = JsonSerializer.Deserialize<ViewStateEvent>(json, JsonOptions);
+		await _dispatcher.Invoke(() => Service<IStateManager>.GetInstance().HandleEvent(@event));
+		return await TakeUpdatesAsync();
+	}
+
+	public async Task<string> HandleModuleEventAsync(string json)
+	{
+		var @event = JsonSerializer.Deserialize<ModuleEvent>(json, JsonOptions);
+		await _dispatcher.Invoke(() => Service<IModuleManager>.GetInstance().HandleModuleEvent(@event));
+		return await TakeUpdatesAsync();
+	}
+
+	/// <summary>
+	/// What was sent since the last request, as a JSON array; work already queued on the main
+	/// thread runs first.
+	/// </summary>
+	public async Task<string> TakeUpdatesAsync()
+	{
+		await _dispatcher.Invoke(() => { });
+
+		lock (_outbox)
+		{
+			var result = "[" + string.Join(",", _outbox) + "]";
+			_outbox.Clear();
+			return result;
+		}
+	}
+
+	private Task Send(string type, object data, string? contextId)
+	{
+		var message = JsonSerializer.Serialize(new { type, contextId, data }, JsonOptions);
+
+		lock (_outbox)
+			_outbox.Add(message);
+
+		return Task.CompletedTask;
+	}
+
+	/// <summary>
+	/// Registers what the framework resolves and no other module registers.
+	/// </summary>
+	private sealed class WebPlatformModule(WebPlatform platform) : Module
+	{
+		public override void ConfigureServices(IServiceCollection services)
+		{
+			services.AddSingleton<IMainThreadDispatcher>(platform._dispatcher);
+			services.AddSingleton<ITimerFactory, TimerFactory>();
+			services.AddSingleton(platform._application);
+			services.AddSingleton<IModuleManager, ModuleManager>();
+			services.AddSingleton<IBindingManager, BindingManager>();
+		}
+	}
+}
