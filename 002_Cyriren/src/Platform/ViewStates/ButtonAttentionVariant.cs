@@ -1,0 +1,13 @@
+using System.Text.Json.Serialization;
+
+namespace Cyriren.Platform.ViewStates;
+
+/// <summary>
+/// Written to JSON by name, as are the other view-state enums here.
+/// </summary>
+[JsonConverter(typeof(JsonStringEnumConverter))]
+internal enum ButtonAttentionVariant
+{
+    Default,
+    Accent
+}
