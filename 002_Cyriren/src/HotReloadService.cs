@@ -1,3 +1,5 @@
+[assembly: System.Reflection.Metadata.MetadataUpdateHandler(typeof(Cyriren.HotReloadService))]
+
 namespace Cyriren
 {
 	public static class HotReloadService

@@ -50,8 +50,8 @@ class ElementPropertyChangeTrackController : BindingController<View, Element> {
         // republished as well.
         if (e.PropertyName is nameof(Element.Visibility)
                            or nameof(Element.OutOfVisibilityTree)
-                           or nameof(Element.Hint)
-                           or nameof(Element.Expanded)) {
+                           or nameof(Presentation.Elements.Internal.IHint.Hint)
+                           or nameof(Expander.Expanded)) {
             PublishParentChanged();            
         }
     }
