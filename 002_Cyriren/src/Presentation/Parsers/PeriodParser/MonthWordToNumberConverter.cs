@@ -1,4 +1,3 @@
-using Cyriren.Search;
 using System;
 
 namespace Cyriren.Presentation.Parsers.PeriodParser

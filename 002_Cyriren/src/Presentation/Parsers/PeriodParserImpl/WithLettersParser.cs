@@ -447,7 +447,7 @@ internal static class WithLettersParser
             {
                 if (firstResult != default)
                 {
-                    return new Period(firstResult);
+                    return new Period(firstResult, null);
                 }
 
                 return null;
@@ -472,7 +472,7 @@ internal static class WithLettersParser
                 {
                     if (firstResult != default)
                     {
-                        return new Period(firstResult);
+                        return new Period(firstResult, null);
                     }
 
                     return null;
@@ -486,7 +486,7 @@ internal static class WithLettersParser
                 {
                     if (firstResult != default)
                     {
-                        return new Period(firstResult);
+                        return new Period(firstResult, null);
                     }
 
                     return null;
@@ -496,8 +496,7 @@ internal static class WithLettersParser
         #endregion
 
         #region Одиночная дата |по dd.MM.yy(yy)
-        // A lone "по" date sets only the end of the period through the named lastOfTheDay
-        // argument.
+        // A lone "по" date sets only the end of the period.
         Regex rxFromFormat5 = new(@"\s*по\s*(?<DayTo>\d{1,2})[\.\s-/](?<MonthTo>\d{2})[\.\s-/](?:(?<YearTo>\d{4})|(?<YearTo>\d{2}))\s*");
         Match regexFormatOk5 = rxFromFormat5.Match(inputString);
 
@@ -514,7 +513,7 @@ internal static class WithLettersParser
                     if (lastResult != default)
                     {
 
-                        return new Period(lastOfTheDay: lastResult);
+                        return new Period(null, lastResult);
                     }
 
                     return null;
@@ -529,7 +528,7 @@ internal static class WithLettersParser
                     if (lastResult != default)
                     {
 
-                        return new Period(lastOfTheDay: lastResult);
+                        return new Period(null, lastResult);
                     }
 
                     return null;
@@ -551,7 +550,7 @@ internal static class WithLettersParser
                 {
                     if (lastResult != default)
                     {
-                        return new Period(lastOfTheDay: lastResult);
+                        return new Period(null, lastResult);
                     }
 
                     return null;
@@ -563,7 +562,7 @@ internal static class WithLettersParser
                 {
                     if (lastResult != default)
                     {
-                        return new Period(lastOfTheDay: lastResult);
+                        return new Period(null, lastResult);
                     }
 
                     return null;
