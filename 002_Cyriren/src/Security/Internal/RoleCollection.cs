@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 
-using Cyriren.Collections;
-
 namespace Cyriren.Security.Internal
 {
 	/// <summary>

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 
-using Cyriren.Collections;
-
 namespace Cyriren.Security.Internal
 {
 	/// <summary>

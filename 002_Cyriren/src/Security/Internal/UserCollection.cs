@@ -2,8 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
-using Cyriren.Collections;
-
 namespace Cyriren.Security.Internal
 {
 	/// <summary>
