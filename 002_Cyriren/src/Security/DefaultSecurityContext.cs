@@ -40,11 +40,17 @@ namespace Cyriren.Security
 
       public string Login => "user";
 
-      public string DisplayName => "Пользователь";
+      public string Name => "Пользователь";
 
       public string Description => default;
 
       public IReadOnlyList<IUserProfile> Profiles { get; }
+
+      public bool IsActionGranted(string actionName, object subject = null)
+        => true;
+
+      public bool IsInRole(string roleName)
+        => true;
     }
 
     class UserProfile : IUserProfile
@@ -58,14 +64,16 @@ namespace Cyriren.Security
 
       public object Id { get; }
 
-      public IUser Owner { get; }
+      public User Owner { get; }
+
+      IUser IUserProfile.Owner => Owner;
 
       public IUser InsteadOfUser => default;
 
       /// <summary>
       /// Name and Description follow the owner's values.
       /// </summary>
-      public string Name => Owner.DisplayName;
+      public string Name => Owner.Name;
 
       public string Description => Owner.Description;
     }

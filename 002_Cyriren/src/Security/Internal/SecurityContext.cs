@@ -17,7 +17,6 @@ namespace Cyriren.Security.Internal
 		}
 
 		public SecurityDomain Domain { get; }
-		ISecurityDomain ISecurityContext.Domain => Domain;
 
 		public UserProfile Profile { get; private set; }
 		IUserProfile ISecurityContext.Profile => Profile;
@@ -34,16 +33,16 @@ namespace Cyriren.Security.Internal
 		/// The profile must belong to the context owner, otherwise ArgumentException is thrown.
 		/// Passing the current profile does nothing.
 		/// </summary>
-		public void ChangeProfile(IUserProfile profile)
+		public Task ChangeProfile(IUserProfile profile, CancellationToken cancellationToken)
 		{
-			if (!Owner.Profiles.Contains(profile))
+			if (!Profile.Owner.Profiles.Contains(profile))
 			{
 				throw new ArgumentException("Профиль не принадлежит владельцу контекста");
 			}
 
 			if (Profile == profile)
 			{
-				return;
+				return Task.CompletedTask;
 			}
 
 			Profile = (UserProfile)profile;
@@ -51,6 +50,7 @@ namespace Cyriren.Security.Internal
 			// roles.
 			_isInitialized = false;
 			ProfileChanged?.Invoke(this, EventArgs.Empty);
+			return Task.CompletedTask;
 		}
 
 		/// <summary>
@@ -93,6 +93,16 @@ namespace Cyriren.Security.Internal
 
 			return false;
 		}
+
+		/// <summary>
+		/// An action name the domain does not know is checked as a new action with no default.
+		/// </summary>
+		public bool IsActionGranted(string actionName, object subject = null)
+			=> IsActionGranted(Domain.Actions[actionName] ?? new SecurityAction(actionName), subject);
+
+		public bool IsUserInRole(string roleName) => IsUserInRole(Domain.Roles[roleName]);
+
+		bool IsUserInRole(Role role) => Profile.AllProfileRoles.Contains(role);
 
 		/// <summary>
 		/// The map is built once per profile. It gathers the user's own permissions, the

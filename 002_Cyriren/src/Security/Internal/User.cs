@@ -10,10 +10,6 @@ namespace Cyriren.Security.Internal
 		System.Lazy<IReadOnlyList<IRole>> _allUserRoles;
 		System.Lazy<IReadOnlyList<IGroup>> _allUserGroups;
 
-		readonly IReadOnlyList<IRole> _roles;
-		readonly IReadOnlyList<IGroup> _parentGroups;
-		readonly IReadOnlyList<IUserProfile> _profiles;
-
 		public List<Role> Roles { get; } = new List<Role>();
 		public List<Group> ParentGroups { get; } = new List<Group>();
 		public List<Permission> Permissions { get; } = new List<Permission>();
@@ -25,9 +21,6 @@ namespace Cyriren.Security.Internal
 			// Login must not be null, because ToLower is called on it.
 			Key = login.ToLower();
 
-			_roles = new ReadOnlyList<IRole>(Roles);
-			_parentGroups = new ReadOnlyList<IGroup>(ParentGroups);
-
 			// The full sets are computed on first access and never again. Roles, groups or parent
 			// links changed after that are not reflected.
 			_allUserRoles = new System.Lazy<IReadOnlyList<IRole>>(() =>
@@ -35,21 +28,56 @@ namespace Cyriren.Security.Internal
 
 			_allUserGroups = new System.Lazy<IReadOnlyList<IGroup>>(() =>
 				new ReadOnlyList<IGroup>(CollectAllUserGroups()));
-
-			_profiles = new ReadOnlyList<IUserProfile>(Profiles);
 		}
 
 		public string Login { get; }
 		public string Key { get; }
 		public string DisplayName { get; set; }
 		public string Description { get; set; }
-
-		IReadOnlyList<IRole> IUser.Roles => _roles;
-		IReadOnlyList<IGroup> IUser.ParentGroups => _parentGroups;
-		IReadOnlyList<IUserProfile> IUser.Profiles => _profiles;
+		public string Name => DisplayName;
 
 		public IReadOnlyList<IRole> AllUserRoles => _allUserRoles.Value;
 		public IReadOnlyList<IGroup> AllUserGroups => _allUserGroups.Value;
+
+		/// <summary>
+		/// Decided as in SecurityContext, from the user's own permissions and those of all the
+		/// user's groups and roles: a deny wins, then a grant, then the admin role, then the
+		/// action's default. The default is known only through a permission on the action.
+		/// </summary>
+		public bool IsActionGranted(string actionName, object subject = null)
+		{
+			var permissions = new List<Permission>(Permissions);
+			foreach (Group group in AllUserGroups)
+			{
+				permissions.AddRange(group.Permissions);
+			}
+			foreach (Role role in AllUserRoles)
+			{
+				permissions.AddRange(role.Permissions);
+			}
+
+			permissions = permissions.Where(x => x.Action?.Key == actionName?.ToLower()).ToList();
+			AccessType rights = AccessType.NotSpecified;
+			foreach (Permission permission in permissions)
+			{
+				rights &= permission.GetAccessRights(subject);
+			}
+
+			if (rights != AccessType.NotSpecified)
+			{
+				return rights == AccessType.Granted;
+			}
+
+			if (AllUserRoles.Any(x => x.Type == RoleType.Admin))
+			{
+				return true;
+			}
+
+			return permissions.FirstOrDefault()?.Action.DefaultAccessRights == AccessType.Granted;
+		}
+
+		public bool IsInRole(string roleName)
+			=> AllUserRoles.Any(x => x.Name?.ToLower() == roleName?.ToLower());
 
 		/// <summary>
 		/// Collects roles from every group the user belongs to, directly or through parents, and

@@ -8,17 +8,12 @@ namespace Cyriren.Security.Internal
 	/// </summary>
 	internal class UserProfile : IUserProfile
 	{
-		IReadOnlyList<IRole> _allProfileRoles;
-
 		public UserProfile(object id, User owner, User insteadOfUser)
 		{
 			Id = id;
 			Owner = owner;
 			InsteadOfUser = insteadOfUser;
 			AllProfileRoles = new List<Role>();
-
-			// The view wraps the same list, so roles added later are visible through IUserProfile.
-			_allProfileRoles = new ReadOnlyList<IRole>(AllProfileRoles);
 		}
 
 		public object Id { get; }
@@ -34,8 +29,6 @@ namespace Cyriren.Security.Internal
 
 		IUser IUserProfile.Owner => Owner;
 		IUser IUserProfile.InsteadOfUser => InsteadOfUser;
-
-		IReadOnlyList<IRole> IUserProfile.AllProfileRoles => _allProfileRoles;
 
 		/// <summary>
 		/// Owner must be set, or this throws.
