@@ -8,27 +8,27 @@ using System.Xml.Linq;
 
 namespace Cyriren.Presentation.Services;
 
-public class LicenseLoader
+public class Loader
 {
 	private readonly string _certificate;
 	static readonly Guid _salt = new("{42eba598-b9a1-45bf-b159-9ddd80e132af}");
 	static readonly HashSet<string> _systemFields = ["Id", "Organization", "Domains", "ExpirationDate"];
 
-	public LicenseLoader(string key) : this(LoadKey(key), key) { }
+	public Loader(string key) : this(LoadKey(key), key) { }
 
 	private static byte[] LoadKey(string key)
 	{
-		var name = typeof(LicenseLoader).Assembly.GetManifestResourceNames().FirstOrDefault(x => x.EndsWith(key));
+		var name = typeof(Loader).Assembly.GetManifestResourceNames().FirstOrDefault(x => x.EndsWith(key));
 		if (name == default)
 			return [];
 
-		using var ms = typeof(LicenseLoader).Assembly.GetManifestResourceStream(name)!;
+		using var ms = typeof(Loader).Assembly.GetManifestResourceStream(name)!;
 		var cert = new byte[ms.Length];
 		ms.ReadExactly(cert);
 		return cert;
 	}
 
-	internal LicenseLoader(byte[] encryptedCertificate, string password)
+	internal Loader(byte[] encryptedCertificate, string password)
 	{
 		_certificate = DecryptCertificate(encryptedCertificate, password);
 	}
