@@ -56,7 +56,7 @@ namespace Cyriren.Security.Internal
 				permissions.AddRange(role.Permissions);
 			}
 
-			permissions = permissions.Where(x => x.Action?.Key == actionName?.ToLower()).ToList();
+			permissions = permissions.Where(x => x.Action.Key == actionName?.ToLower()).ToList();
 			AccessType rights = AccessType.NotSpecified;
 			foreach (Permission permission in permissions)
 			{
