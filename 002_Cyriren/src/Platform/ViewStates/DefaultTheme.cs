@@ -1,4 +1,5 @@
 using Cyriren.Presentation.Elements;
+using Cyriren.Platform.Components.Buttons;
 
 namespace Cyriren.Platform.ViewStates
 {

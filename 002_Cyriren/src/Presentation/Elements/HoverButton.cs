@@ -7,7 +7,7 @@ namespace Cyriren.Presentation.Elements
 	/// Button that runs either a synchronous or an asynchronous action; setting one action delegate
 	/// replaces the other, so at most one is user-supplied.
 	/// </summary>
-	public sealed class HoverButton : Interactive, Internal.IHint, Internal.IHidden, Internal.IEnabled
+	public class HoverButton : Interactive, Internal.IHint, Internal.IHidden, Internal.IEnabled
 	{
 
 		IconType _icon;
