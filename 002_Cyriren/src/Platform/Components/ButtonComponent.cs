@@ -37,7 +37,7 @@ namespace Cyriren.Platform.Components
     protected override IViewState BuildViewState()
     {
       // An icon other than None takes precedence, and then the text is not shown.
-      bool isIcon = Element.Icon != Icon.None;
+      bool isIcon = Element.Icon != Presentation.Elements.IconType.None;
       // Disabled is read only for visible buttons, as the method name indicates.
       bool isDisabled = Element.IsVisibleAndDisabled();
       bool isAttention = Element.Attention != ButtonAttentionIndicator.None;

@@ -46,7 +46,7 @@ namespace Cyriren.Presentation.Controllers
 
 			_inProcess = true;
 
-			Element.OpenButton.ActivityIndicator.Start();
+			Element.OpenButton.ActivityIndicator.StartLoad();
 
 			try
 			{
@@ -99,7 +99,7 @@ namespace Cyriren.Presentation.Controllers
 			finally
 			{
 				_inProcess = false;
-				Element.OpenButton.ActivityIndicator.Stop();
+				Element.OpenButton.ActivityIndicator.StopLoad();
 			}
 		}
 
@@ -126,7 +126,7 @@ namespace Cyriren.Presentation.Controllers
 
 			var editor = Editor;
 
-			Element.AddButton.ActivityIndicator.Start();
+			Element.AddButton.ActivityIndicator.StartLoad();
 
 			try
 			{
@@ -145,7 +145,7 @@ namespace Cyriren.Presentation.Controllers
 			finally
 			{
 				_inProcess = false;
-				Element.AddButton.ActivityIndicator.Stop();
+				Element.AddButton.ActivityIndicator.StopLoad();
 			}
 		}
 
@@ -169,7 +169,7 @@ namespace Cyriren.Presentation.Controllers
 
 			_inProcess = true;
 
-			Element.OpenButton.ActivityIndicator.Start();
+			Element.OpenButton.ActivityIndicator.StartLoad();
 
 			try
 			{
@@ -182,7 +182,7 @@ namespace Cyriren.Presentation.Controllers
 			finally
 			{
 				_inProcess = false;
-				Element.OpenButton.ActivityIndicator.Stop();
+				Element.OpenButton.ActivityIndicator.StopLoad();
 
 			}
 

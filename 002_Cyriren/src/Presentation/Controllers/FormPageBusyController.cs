@@ -30,7 +30,7 @@ internal class FormPageBusyController : Controller<FormPage>
     {
         if (Element.BusyIndicator.InProgress)
         {
-            Element.EmptyContentLabel.Hide("Busy");
+            Element.EmptyContent.Hide("Busy");
 
             foreach (var item in Element.Stickers)
             {
@@ -43,7 +43,7 @@ internal class FormPageBusyController : Controller<FormPage>
 
         if (!Element.BusyIndicator.InProgress)
         {
-            Element.EmptyContentLabel.ShowAndEnable("Busy");
+            Element.EmptyContent.ShowAndEnable("Busy");
 
             foreach (var item in Element.Stickers)
             {
@@ -57,7 +57,7 @@ internal class FormPageBusyController : Controller<FormPage>
 
     private void UpdateEmptyVisibility()
     {
-        Element.EmptyContentLabel.ShowIfTrueOrHide(Element.Empty, "EmptyContent");
+        Element.EmptyContent.ShowIfTrueOrHide(Element.Empty, "EmptyContent");
 
         foreach (var item in Element.Stickers)
         {

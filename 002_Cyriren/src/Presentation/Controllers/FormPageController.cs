@@ -17,7 +17,7 @@ namespace Cyriren.Presentation.Controllers
 			// Action forms skip the opening hide and show, so only the "Busy" key governs them.
 			if (!(this.Element is ActionForm))
 			{
-				this.Element.Content.Hide("Initialize");
+				foreach (var element in this.Element.Content) element.Hide("Initialize");
 				foreach (var element in this.Element.Stickers)
 				{
 					element.Hide("Initialize");
@@ -37,7 +37,7 @@ namespace Cyriren.Presentation.Controllers
 				// are shown again; removing it can skip the fade-in.
 				await Task.Delay(300); // Wait for invisibility of elements.
 
-				this.Element.Content.ShowAndEnable("Initialize");
+				foreach (var element in this.Element.Content) element.ShowAndEnable("Initialize");
 				foreach (var element in this.Element.Stickers)
 				{
 					element.ShowAndEnable("Initialize");
@@ -63,7 +63,7 @@ namespace Cyriren.Presentation.Controllers
 		{
 			if (this.Element.BusyIndicator.InProgress)
 			{
-				this.Element.Content.Hide("Busy");
+				foreach (var element in this.Element.Content) element.Hide("Busy");
 				foreach (var element in this.Element.Stickers)
 				{
 					element.Hide("Busy");
@@ -82,7 +82,7 @@ namespace Cyriren.Presentation.Controllers
 
 			if (!this.Element.BusyIndicator.InProgress)
 			{
-				this.Element.Content.ShowAndEnable("Busy");
+				foreach (var element in this.Element.Content) element.ShowAndEnable("Busy");
 				foreach (var element in this.Element.Stickers)
 				{
 					element.ShowAndEnable("Busy");

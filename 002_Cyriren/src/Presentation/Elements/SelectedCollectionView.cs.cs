@@ -77,9 +77,9 @@ namespace Cyriren.Presentation.Elements
 					return;
 				_isLoadingPage = value;
 				if (_isLoadingPage)
-					LoadPageBusyIndicator.Start ();
+					LoadPageBusyIndicator.StartLoad ();
 				else
-					LoadPageBusyIndicator.Stop ();
+					LoadPageBusyIndicator.StopLoad ();
 				FirePropertyChanged (nameof(IsLoadingPage));
 			}
 		}
