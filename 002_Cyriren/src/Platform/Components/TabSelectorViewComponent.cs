@@ -21,7 +21,7 @@ internal class TabSelectorViewComponent : BaseContentComponent
         var box = new BoxDecorator(GetViewId(element));
         box.AddContent(GetContent);
         // The 20px top margin spaces the content away from the divider.
-        box.Decorate(new Style("margin-top", "20px"));
+        box.Decorate(() => new Style("margin-top", "20px"));
         AddContent(box);
     }
 

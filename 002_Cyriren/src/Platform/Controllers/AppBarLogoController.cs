@@ -5,7 +5,6 @@ using Cyriren.Presentation.Bindings;
 using Cyriren.Presentation.Elements;
 
 using static Cyriren.Presentation.Elements.Application;
-using Cyriren.Presentation.Controls;
 
 namespace Cyriren.Platform.Controllers
 {

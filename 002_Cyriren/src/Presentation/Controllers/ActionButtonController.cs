@@ -24,7 +24,7 @@ namespace Cyriren.Presentation.Controllers
 
         void UpdateVisibility()
         {
-            if (Element.Text == null && Element.ShortText == null && Element.Icon == IconType.None)
+            if (Element.Text == null && Element.ShortText == null && Element.Icon == Elements.IconType.None)
                 Element.Hide("Empty");
             else
                 Element.ShowAndEnable("Empty");

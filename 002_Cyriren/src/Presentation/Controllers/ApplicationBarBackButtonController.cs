@@ -12,13 +12,13 @@ namespace Cyriren.Presentation.Controllers
             // The back button shows only while a toolbar root page is open.
             Track(() => Element.ToolbarsPanel.ToolbarButtonRootPage, UpdateBackButtonVisibility);
 
-            Element.Back.Hit += OnBackClicked;
+            Element.BackButton.Hit += OnBackClicked;
         }
 
         private void UpdateBackButtonVisibility()
         {
             var enabled = Element.ToolbarsPanel.ToolbarButtonRootPage != null;
-            Element.Back.HideIfTrueOrShow(!enabled);
+            Element.BackButton.HideIfTrueOrShow(!enabled);
         }
 
         private void OnBackClicked(object sender, EventArgs e)

@@ -14,7 +14,7 @@ namespace Cyriren.Presentation.Controllers
     {
         protected override void Start()
         {
-            Track(() => Element.Back.Visibility, UpdateBarVisibility);
+            Track(() => Element.BackButton.Visibility, UpdateBarVisibility);
             UpdateBarVisibility();
 
             foreach (var item in Element.ToolbarsPanel.Toolbars)
@@ -43,8 +43,8 @@ namespace Cyriren.Presentation.Controllers
 
         private void UpdateBarVisibility()
         {
-            var visibleToolbar = Element.ToolbarsPanel.Toolbars.Any(x => x.IsNotHidden());
-            var backButtonIsNotHidden = Element.Back.IsNotHidden();
+            var visibleToolbar = Element.ToolbarsPanel.Toolbars.Any(x => !x.IsHidden());
+            var backButtonIsNotHidden = !Element.BackButton.IsHidden();
             Element.ShowIfTrueOrHide(visibleToolbar || backButtonIsNotHidden);
         }
 

@@ -14,8 +14,8 @@ class ApplicationBarVisibilityController : Controller<ApplicationBar>
 
     protected override void Start()
     {
-        Track(Element.LeftItems, _ => OnItemsChanged());
-        Track(Element.RightItems, _ => OnItemsChanged());
+        Track(Element.LeftItems, OnItemsChanged);
+        Track(Element.RightItems, OnItemsChanged);
         OnItemsChanged();
     }
 

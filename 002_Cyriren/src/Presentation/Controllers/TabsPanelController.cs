@@ -129,7 +129,7 @@ internal sealed class TabsPanelController : Controller<TabsPanel>
                 }
             }
 
-            if (change.Type == CollectionChangeType.Add)
+            if (change.Type == CollectionChangeType.Insert)
             {
                 var tab = change.Item as Tab;
 

@@ -9,6 +9,8 @@ namespace Cyriren.Presentation.Elements
 
         internal BackApplicationBarButton BackButton { get; } = new BackApplicationBarButton();
 
+        internal ToolbarsPanel ToolbarsPanel { get; } = new ToolbarsPanel();
+
         internal BatchObservableCollection<Element> LeftItems { get; } = [];
 
         internal BatchObservableCollection<Element> RightItems { get; } = [];
@@ -28,6 +30,8 @@ namespace Cyriren.Presentation.Elements
 
             // The back button is always the first left item, placed before any caller content.
             LeftItems.Add(BackButton);
+
+            ToolbarsPanel.Parent = this;
         }
 
         public string WarningMessage

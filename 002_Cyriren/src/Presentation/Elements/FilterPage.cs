@@ -48,7 +48,7 @@ namespace Cyriren.Presentation.Elements
         /// </summary>
         internal FilterPage()
         {
-            SearchButton = new ActionButton() { Text = "Найти", Style=ButtonStyle.Green };
+            SearchButton = new ActionButton() { Text = "Найти", Style=ButtonStyle.Success };
             FooterActionPanel.Buttons.Add(SearchButton);
 
             ResetButton = new ActionButton() { Text = "Сбросить", Style = ButtonStyle.Grey };
