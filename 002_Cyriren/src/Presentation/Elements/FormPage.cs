@@ -78,6 +78,29 @@ public abstract class FormPage : ContentPage
     }
 
     /// <summary>
+    /// Breadth-first search over all descendants of the page, excluding the page itself.
+    /// </summary>
+    internal IEnumerable<T> FindChildren<T>()
+    {
+        var result = new List<T>();
+        var elements = new Queue<Element>(Children);
+        while (elements.Count > 0)
+        {
+            var element = elements.Dequeue();
+            if (element is T found)
+            {
+                result.Add(found);
+            }
+
+            foreach (var child in element.Children)
+            {
+                elements.Enqueue(child);
+            }
+        }
+        return result;
+    }
+
+    /// <summary>
     /// Validates every entry of the form and sets Invalid when any of them is invalid.
     /// </summary>
     internal void ValidateEntries(InvalidVisualState invalidVisualState)
