@@ -18,11 +18,6 @@ public class ComboButton : ButtonBase
         ItemsView.Parent = this;
     }
 
-    public ComboButton(string text) : this()
-    {
-        Text = text;
-    }
-
     public ComboButton(IconType icon) : this()
     {
         Icon = icon;

@@ -46,7 +46,6 @@ public class TabsPanel : Container
             int index = Tabs.IndexOf(_selectedTab);
             return index < 0 ? null : index;
         }
-        set => SelectedTab = value.HasValue && value.Value >= 0 && value.Value < Tabs.Count ? Tabs[value.Value] : null;
     }
 
     /// <summary>
