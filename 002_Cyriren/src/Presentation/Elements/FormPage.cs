@@ -20,7 +20,6 @@ public abstract class FormPage : ContentPage
         FooterActionPanel = new FooterActionsPanel(this);
         FooterActionPanel.Parent = this;
 
-        BusyIndicator.Parent = this;
         EmptyContent.Parent = this;
         ErrorContent.Parent = this;
 
