@@ -30,8 +30,6 @@ namespace Cyriren.Presentation.Elements
 
             // The back button is always the first left item, placed before any caller content.
             LeftItems.Add(BackButton);
-
-            ToolbarsPanel.Parent = this;
         }
 
         public string WarningMessage
