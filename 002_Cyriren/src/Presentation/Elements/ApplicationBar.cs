@@ -9,6 +9,8 @@ namespace Cyriren.Presentation.Elements
 
         internal BackApplicationBarButton BackButton { get; } = new BackApplicationBarButton();
 
+        internal ToolbarsPanel ToolbarsPanel { get; } = new ToolbarsPanel();
+
         internal BatchObservableCollection<Element> LeftItems { get; } = [];
 
         internal BatchObservableCollection<Element> RightItems { get; } = [];
