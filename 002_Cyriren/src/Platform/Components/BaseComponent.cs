@@ -53,7 +53,11 @@ internal abstract class BaseComponent
 		(_styles ??= []).Add(getStyle);
 	}
 
-	public void WithStyle(Style style) => Decorate(() => style);
+	public BaseComponent WithStyle(Style style)
+	{
+		Decorate(() => style);
+		return this;
+	}
 
 	public virtual bool NeedRenderChildElement(Element element) => true;
 

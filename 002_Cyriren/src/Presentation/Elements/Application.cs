@@ -15,6 +15,7 @@ public abstract class Application : Container, IRootElement
 	private Page _modalPage;
 	private string _title;
 	private string _icon;
+	private ApplicationLogo _logo = new();
 
 	protected Application()
 	{
@@ -59,6 +60,12 @@ public abstract class Application : Container, IRootElement
 	{
 		get => _icon;
 		set => SetProperty(ref _icon, value);
+	}
+
+	public ApplicationLogo Logo
+	{
+		get => _logo;
+		set => SetProperty(ref _logo, value);
 	}
 
 	public RootPage RootPage => _content as RootPage;

@@ -15,7 +15,7 @@ public abstract class BaseNavigationPage : Page
 			NavigationStack.Add(rootPage);
 	}
 
-	public ObservableCollection<Page> NavigationStack { get; } = new BatchObservableCollection<Page>();
+	public BatchObservableCollection<Page> NavigationStack { get; } = [];
 
 	public abstract void PushPage(Page page);
 
