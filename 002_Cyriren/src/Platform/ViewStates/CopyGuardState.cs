@@ -6,5 +6,5 @@ namespace Cyriren.Platform.ViewStates;
 internal class CopyGuardState : BaseContentState<CopyGuardState>
 {
     /// <inheritdoc/>
-    public override string Component => ViewStateComponent.CopyGuard;
+    public override ViewStateComponent Component => ViewStateComponent.CopyGuard;
 }

@@ -9,7 +9,7 @@ namespace Cyriren.Platform.ViewStates;
 internal class DatePickerSelectState : BaseViewState<DatePickerSelectState>
 {
     /// <inheritdoc/>
-    public override string Component => ViewStateComponent.DatePickerSelect;
+    public override ViewStateComponent Component => ViewStateComponent.DatePickerSelect;
 
     /// <summary>
     /// Gets selected date.

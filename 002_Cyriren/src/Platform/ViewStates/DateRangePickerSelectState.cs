@@ -9,7 +9,7 @@ namespace Cyriren.Platform.ViewStates;
 internal class DateRangePickerSelectState : BaseViewState<DateRangePickerSelectState>
 {
     /// <inheritdoc/>
-    public override string Component => ViewStateComponent.DateRangePickerSelect;
+    public override ViewStateComponent Component => ViewStateComponent.DateRangePickerSelect;
 
     /// <summary>
     /// Gets selected date range.

@@ -9,7 +9,7 @@ namespace Cyriren.Platform.ViewStates;
 internal class ExpandablePlateWithSummaryState : BaseContentState<ExpandablePlateWithSummaryState>
 {
     /// <inheritdoc/>
-    public override string Component => ViewStateComponent.ExpandablePlateWithSummary;
+    public override ViewStateComponent Component => ViewStateComponent.ExpandablePlateWithSummary;
 
     /// <summary>
     /// Gets summary title.

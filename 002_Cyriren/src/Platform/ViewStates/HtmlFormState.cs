@@ -18,7 +18,7 @@ internal class HtmlFormState : BaseViewState<HtmlFormState>
     ];
     
     /// <inheritdoc/>
-    public override string Component => ViewStateComponent.HtmlForm;
+    public override ViewStateComponent Component => ViewStateComponent.HtmlForm;
 
     /// <summary>
     /// Gets html template embedded to iframe.

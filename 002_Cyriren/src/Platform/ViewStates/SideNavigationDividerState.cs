@@ -2,7 +2,7 @@ namespace Cyriren.Platform.ViewStates;
 
 internal class SideNavigationDividerState : BaseViewState<SideNavigationDividerState>
 {
-    public override string Component => ViewStateComponent.SideNavigationDivider;
+    public override ViewStateComponent Component => ViewStateComponent.SideNavigationDivider;
 
     /// <summary>
     /// Has no fields of its own, so equality rests entirely on the base state.

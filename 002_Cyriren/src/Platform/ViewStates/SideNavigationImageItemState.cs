@@ -2,7 +2,7 @@ namespace Cyriren.Platform.ViewStates;
 
 internal class SideNavigationImageItemState : BaseViewState<SideNavigationImageItemState>
 {
-    public override string Component => ViewStateComponent.SideNavigationImageItem;
+    public override ViewStateComponent Component => ViewStateComponent.SideNavigationImageItem;
 
     public bool Active { get; set; }
 

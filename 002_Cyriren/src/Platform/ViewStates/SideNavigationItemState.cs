@@ -2,7 +2,7 @@ namespace Cyriren.Platform.ViewStates;
 
 internal class SideNavigationItemState : BaseViewState<SideNavigationItemState>
 {
-    public override string Component => ViewStateComponent.SideNavigationItem;
+    public override ViewStateComponent Component => ViewStateComponent.SideNavigationItem;
 
     public Icon24Name Icon { get; set; }
 

@@ -2,7 +2,7 @@ namespace Cyriren.Platform.ViewStates;
 
 internal class SideNavigationState : BaseContentState<SideNavigationState>
 {
-    public override string Component => ViewStateComponent.SideNavigation;
+    public override ViewStateComponent Component => ViewStateComponent.SideNavigation;
 
     public NavigationBarVariant? Variant { get; init; }
 

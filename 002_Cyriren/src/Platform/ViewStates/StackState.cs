@@ -2,7 +2,7 @@ namespace Cyriren.Platform.ViewStates;
 
 internal class StackState : BaseContentState<StackState>
 {
-    public override string Component => ViewStateComponent.Stack;
+    public override ViewStateComponent Component => ViewStateComponent.Stack;
 
     public string Gap { get; init; }
 

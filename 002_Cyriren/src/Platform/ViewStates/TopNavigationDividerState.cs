@@ -5,5 +5,5 @@ namespace Cyriren.Platform.ViewStates;
 /// </summary>
 internal class TopNavigationDividerState : BaseViewState<TopNavigationDividerState>
 {
-    public override string Component => ViewStateComponent.TopNavigationDivider;
+    public override ViewStateComponent Component => ViewStateComponent.TopNavigationDivider;
 }

@@ -5,7 +5,7 @@ namespace Cyriren.Platform.ViewStates;
 /// </summary>
 internal class TopNavigationImageItemState : BaseViewState<TopNavigationImageItemState>
 {
-    public override string Component => ViewStateComponent.TopNavigationImageItem;
+    public override ViewStateComponent Component => ViewStateComponent.TopNavigationImageItem;
 
     public bool Active { get; set; }
 

@@ -2,7 +2,7 @@ namespace Cyriren.Platform.ViewStates;
 
 internal class TopNavigationItemState : BaseViewState<TopNavigationItemState>
 {
-    public override string Component => ViewStateComponent.TopNavigationItem;
+    public override ViewStateComponent Component => ViewStateComponent.TopNavigationItem;
 
     public Icon24Name Icon { get; set; }
 

@@ -2,7 +2,7 @@ namespace Cyriren.Platform.ViewStates;
 
 internal class TopNavigationState : BaseViewState<TopNavigationState>
 {
-    public override string Component => ViewStateComponent.TopNavigation;
+    public override ViewStateComponent Component => ViewStateComponent.TopNavigation;
 
     public List<ViewId> LeftContent { get; set; }
 

@@ -87,5 +87,28 @@ enum ViewStateComponent
 	/// <summary>
 	/// JSON values are names, so new members can go anywhere.
 	/// </summary>
-	LineFileLabel
+	LineFileLabel,
+	Stack,
+	PlateAction,
+	ExpandablePlateWithSummary,
+	HtmlForm,
+	MonacoEditor,
+	NumberPatternField,
+	DatePickerSelect,
+	DateRangePickerSelect,
+	TopBarImageItem,
+	SideNavigation,
+	SideNavigationItem,
+	SideNavigationImageItem,
+	SideNavigationDivider,
+	TopNavigation,
+	TopNavigationItem,
+	TopNavigationImageItem,
+	TopNavigationDivider,
+	AudioPlayer,
+	AudioRecorder,
+	VideoPlayer,
+	VideoCameraRecorder,
+	ScreenRecorder,
+	CopyGuard
 }
