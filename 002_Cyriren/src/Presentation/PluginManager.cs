@@ -1,7 +1,6 @@
 using System.Reflection;
 using System.Runtime.Loader;
 using Microsoft.Extensions.DependencyInjection;
-using Cyriren.Presentation.Plugins;
 
 namespace Cyriren.Presentation;
 

@@ -1,5 +1,4 @@
 using Cyriren.Platform;
-using Cyriren.Platform.Actions;
 using Cyriren.Platform.ViewStates;
 using Cyriren.Presentation.Elements;
 using System.Collections.Generic;

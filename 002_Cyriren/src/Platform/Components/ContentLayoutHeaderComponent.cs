@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 
 using Cyriren.Platform.Components;
-using Cyriren.Platform.Rendering;
 using Cyriren.Platform.ViewStates;
 using Cyriren.Presentation.Elements;
-using Cyriren.Presentation.ExpressionEvaluation;
 
 namespace Cyriren.Platform.Components
 {

@@ -1,5 +1,3 @@
-using Cyriren.Presentation.Platform.ViewStates;
-
 namespace Cyriren.Platform.ViewStates
 {
     /// <summary>

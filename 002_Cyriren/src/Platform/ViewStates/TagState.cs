@@ -1,5 +1,3 @@
-using Cyriren.Platform.Theming.Themes;
-
 namespace Cyriren.Platform.ViewStates;
 
 internal class TagState : BaseViewState<TagState>

@@ -1,4 +1,3 @@
-using Cyriren.Presentation.Enumeration;
 using System.Text.Json.Serialization;
 
 namespace Cyriren.Platform.ViewStates;

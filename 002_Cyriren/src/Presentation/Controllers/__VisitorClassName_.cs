@@ -1,6 +1,5 @@
 using Cyriren.Presentation.Controllers;
 using Cyriren.Presentation.Elements;
-using Cyriren.Presentation.Themes;
 using Cyriren.Search;
 using System;
 using System.Collections;

@@ -1,5 +1,3 @@
-using Cyriren.Presentation.Styles.Dimensions;
-
 namespace Cyriren.Presentation.Styles;
 
 /// <summary>

@@ -1,5 +1,3 @@
-using Cyriren.Presentation.Themes.Messages;
-
 namespace Cyriren.Presentation.Components.Text;
 
 internal class TextWithDescriptionState : BaseViewState<TextWithDescriptionState>
