@@ -1,3 +1,5 @@
+using Cyriren.Platform.Components.Badge;
+using Cyriren.Platform.Components.Buttons;
 using Cyriren.Presentation.Elements;
 
 namespace Cyriren.Platform.ViewStates
@@ -205,8 +207,8 @@ namespace Cyriren.Platform.ViewStates
             /// </summary>
             public static readonly ColorWithForeground Color = new()
             {
-                Base = Cyriren.Presentation.Elements.Color.FromHex("#3D3D3D"),
-                Foreground = Cyriren.Presentation.Elements.Color.FromHex("#FFFFFF"),
+                Base = Cyriren.Presentation.Elements.Color.FromHex("#3D3D3D").ToHtmlColor(),
+                Foreground = Cyriren.Presentation.Elements.Color.FromHex("#FFFFFF").ToHtmlColor(),
             };
         }
 

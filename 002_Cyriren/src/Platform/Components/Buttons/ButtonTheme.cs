@@ -36,3 +36,21 @@ internal record ButtonSizeOptions
     /// </summary>
     public int SpaceFactor { get; init; }
 }
+
+internal record ButtonSizesOptions
+{
+    /// <summary>
+    /// Variant "large" appearance options.
+    /// </summary>
+    public ButtonSizeOptions Lg { get; init; } = DefaultTheme.Button.Sizes.Large;
+
+    /// <summary>
+    /// Variant "medium" appearance options.
+    /// </summary>
+    public ButtonSizeOptions Md { get; init; } = DefaultTheme.Button.Sizes.Medium;
+
+    /// <summary>
+    /// Variant "small" appearance options.
+    /// </summary>
+    public ButtonSizeOptions Sm { get; init; } = DefaultTheme.Button.Sizes.Small;
+}
