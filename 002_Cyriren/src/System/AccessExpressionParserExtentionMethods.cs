@@ -10,7 +10,7 @@ static class AccessExpressionParserExtentionMethods
     /// Throws only when the parser returns no rule and also reports an error; a null rule with an
     /// empty error is passed back as null.
     /// </summary>
-    public static IAccessRule Parse(this IAccessExpressionParser parser, string expression)
+    public static Cyriren.Security.Internal.IAccessRule Parse(this IAccessExpressionParser parser, string expression)
     {
         var rule = parser.Parse(expression, out var error);
         if (rule == null && !string.IsNullOrEmpty(error))

@@ -41,7 +41,7 @@ internal class StatusIconComponent : BaseComponent, IHidableComponent
     {
         return _icon.Type switch
         {
-            StatusIconType.None => null,
+            Presentation.Elements.IconType.None => null,
             _ => _icon.Color switch
                 {
                     StatusIconColor.Success => PaletteColorVariant.Success,
@@ -80,7 +80,7 @@ internal class StatusIconComponent : BaseComponent, IHidableComponent
             {
                 Id = Id,
                 Icon = _icon.Type.ConvertToIcon18Type(),
-                Color = _icon.Type == StatusIconType.None ? Color.Transparent : null
+                Color = _icon.Type == Presentation.Elements.IconType.None ? Color.Transparent : null
             };
         }
     }

@@ -1,6 +1,6 @@
 namespace Cyriren.Platform.Controllers;
 
-using Platform.Components;
+using Cyriren.Platform.Components;
 
 [RunsAfterAll]
 class FormElementMarginController : BindingController<View, Element> {
