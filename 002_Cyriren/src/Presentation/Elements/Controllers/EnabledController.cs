@@ -26,9 +26,9 @@ namespace Cyriren.Presentation.Elements.Controllers
             Element element = Element as Element;
 
             if (Element.Enabled)
-                element.SetVisibility(Presentation.Visibility.VisibleEnabled, ENABLED_STATE_VISIBILITY_RULE);
+                element.SetVisibility(Visibility.VisibleEnabled, ENABLED_STATE_VISIBILITY_RULE);
             else
-                element.SetVisibility(Presentation.Visibility.VisibleDisabled, ENABLED_STATE_VISIBILITY_RULE);
+                element.SetVisibility(Visibility.VisibleDisabled, ENABLED_STATE_VISIBILITY_RULE);
         }
     }
 }

@@ -97,7 +97,7 @@ namespace Cyriren.Presentation.Elements.Controllers
 
         private void UpdateReadonlyState()
         {
-            Element.SetVisibility(Element.Readonly ? Presentation.Visibility.Hidden : Presentation.Visibility.Visible, "readonly");
+            Element.SetVisibility(Element.Readonly ? Visibility.Hidden : Visibility.Visible, "readonly");
         }
     }
 }
