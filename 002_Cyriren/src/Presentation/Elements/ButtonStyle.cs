@@ -20,5 +20,10 @@ public enum ButtonStyle
 	Warning,
 	WarningFilled,
 	Danger,
-	DangerFilled
+	DangerFilled,
+	/// <summary>
+	/// Older names: Grey aliases Default (the neutral grey), Green aliases Success.
+	/// </summary>
+	Grey = Default,
+	Green = Success
 }
