@@ -7,5 +7,11 @@ enum Visibility
 {
 	VisibleEnabled,
 	VisibleDisabled,
-	Hidden
+	Hidden,
+	/// <summary>
+	/// Older names still used by some controllers: Visible aliases VisibleEnabled, Disabled aliases
+	/// VisibleDisabled.
+	/// </summary>
+	Visible = VisibleEnabled,
+	Disabled = VisibleDisabled
 }
