@@ -1,5 +1,4 @@
 using System.Text.Json.Serialization;
-using Cyriren.Platform.Extensions;
 
 namespace Cyriren.Platform.ViewStates;
 
@@ -9,7 +8,7 @@ namespace Cyriren.Platform.ViewStates;
 internal class DatePickerSelectState : BaseViewState<DatePickerSelectState>
 {
     /// <inheritdoc/>
-    public override string Component => ViewStateComponent.DatePickerSelect;
+    public override ViewStateComponent Component => ViewStateComponent.DatePickerSelect;
 
     /// <summary>
     /// Gets selected date.

@@ -1,5 +1,4 @@
 using System.Text.Json.Serialization;
-using Cyriren.Platform.Extensions;
 
 namespace Cyriren.Platform.ViewStates;
 
@@ -9,7 +8,7 @@ namespace Cyriren.Platform.ViewStates;
 internal class DateRangePickerSelectState : BaseViewState<DateRangePickerSelectState>
 {
     /// <inheritdoc/>
-    public override string Component => ViewStateComponent.DateRangePickerSelect;
+    public override ViewStateComponent Component => ViewStateComponent.DateRangePickerSelect;
 
     /// <summary>
     /// Gets selected date range.

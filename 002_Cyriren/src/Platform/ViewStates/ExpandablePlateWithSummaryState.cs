@@ -1,5 +1,4 @@
 using System.Text.Json.Serialization;
-using Cyriren.Platform.Extensions;
 
 namespace Cyriren.Platform.ViewStates;
 
@@ -9,7 +8,7 @@ namespace Cyriren.Platform.ViewStates;
 internal class ExpandablePlateWithSummaryState : BaseContentState<ExpandablePlateWithSummaryState>
 {
     /// <inheritdoc/>
-    public override string Component => ViewStateComponent.ExpandablePlateWithSummary;
+    public override ViewStateComponent Component => ViewStateComponent.ExpandablePlateWithSummary;
 
     /// <summary>
     /// Gets summary title.

@@ -1,5 +1,4 @@
 using System.Text.Json.Serialization;
-using Cyriren.Platform.Extensions;
 
 namespace Cyriren.Platform.ViewStates;
 
@@ -18,7 +17,7 @@ internal class HtmlFormState : BaseViewState<HtmlFormState>
     ];
     
     /// <inheritdoc/>
-    public override string Component => ViewStateComponent.HtmlForm;
+    public override ViewStateComponent Component => ViewStateComponent.HtmlForm;
 
     /// <summary>
     /// Gets html template embedded to iframe.
