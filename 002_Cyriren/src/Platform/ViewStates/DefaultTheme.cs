@@ -1,7 +1,6 @@
 using Cyriren.Platform.Components.Badge;
 using Cyriren.Platform.Components.Buttons;
 using Cyriren.Presentation.Elements;
-using Cyriren.Platform.Components.Buttons;
 
 namespace Cyriren.Platform.ViewStates
 {

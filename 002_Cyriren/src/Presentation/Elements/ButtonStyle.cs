@@ -8,10 +8,6 @@ public enum ButtonStyle
 	Neutral = Default,
 	Default = 0,
 	/// <summary>
-	/// Grey is the former name of the neutral style and aliases Default too.
-	/// </summary>
-	Grey = Default,
-	/// <summary>
 	/// Takes 1 from its position after Default = 0, not after Neutral.
 	/// </summary>
 	NeutralFilled,

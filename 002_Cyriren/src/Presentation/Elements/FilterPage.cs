@@ -48,7 +48,7 @@ namespace Cyriren.Presentation.Elements
         /// </summary>
         internal FilterPage()
         {
-            SearchButton = new ActionButton() { Text = "Найти", Style=ButtonStyle.Success };
+            SearchButton = new ActionButton() { Text = "Найти", Style=ButtonStyle.Green };
             FooterActionPanel.Buttons.Add(SearchButton);
 
             ResetButton = new ActionButton() { Text = "Сбросить", Style = ButtonStyle.Grey };
