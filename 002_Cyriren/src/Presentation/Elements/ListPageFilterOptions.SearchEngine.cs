@@ -148,7 +148,7 @@ public class SearchEngineListPageFilterOptions<MODEL> : ListPageFilterOptions<MO
 				this.TokenNamesForSearch.AddRange(tokenDefinitions.Select( x=> x.Name));
 			}
 
-			var tokensLists = await searchContext.SearchTokens(new SearchTokensRequest() {
+			var tokensLists = await searchContext.SearchTokens(new Cyriren.Search.SearchTokensRequest() {
 				DocumentsFilter = filter,
 				Pattern = request.SearchPattern,
 				TokensNames = this.TokenNamesForSearch.ToArray(),
