@@ -6,7 +6,7 @@ namespace Cyriren.Presentation.Controllers
     using System.Linq;
     using System.Linq.Expressions;
     using Cyriren.Presentation.Elements;
-    using Cyriren.Presentation.Elements.Section;
+    using static Cyriren.Presentation.Elements.Section;
 
     /// <summary>
     /// Bound after the other controllers so item builders registered here see the element fully set

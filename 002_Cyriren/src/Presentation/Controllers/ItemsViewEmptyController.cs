@@ -21,7 +21,7 @@ namespace Cyriren.Presentation.Controllers
 			Element.EmptyContent.ShowIfTrueOrHide(Element.Items.Count == 0, EMPTY);
 		}
 
-		void UpdateNoItemsVisibility(System.Collections.Generic.IReadOnlyCollection<Cyriren.Presentation.Elements.CollectionChange> changes)
+		void UpdateNoItemsVisibility(System.Collections.Generic.IReadOnlyCollection<Cyriren.Presentation.CollectionChange> changes)
 		{
 			// The change list is ignored; only the resulting item count matters.
 			UpdateVisibility();

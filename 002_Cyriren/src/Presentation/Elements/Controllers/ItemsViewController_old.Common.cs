@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Linq;
 using System.Threading.Tasks;
-using Group=Cyriren.Presentation.Grouping.Group<object>;
+using Group=Cyriren.Presentation.Elements.Group;
 
 namespace Cyriren.Presentation.Elements.Controllers;
 
