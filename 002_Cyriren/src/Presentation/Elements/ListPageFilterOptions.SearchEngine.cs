@@ -1,5 +1,3 @@
-using Cyriren.Presentation.Infrastructure.JSCode;
-using Cyriren.Presentation.Infrastructure.MarkdownConvert;
 using Cyriren.Search;
 using System.ComponentModel;
 

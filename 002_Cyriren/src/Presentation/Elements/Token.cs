@@ -6,7 +6,7 @@ namespace Cyriren.Presentation.Elements
 	/// Токен фильтра: значение заданного типа с текстом для показа. Токены равны, если равны их
 	/// типы и значения.
 	/// </summary>
-	public abstract class Token : Element, Internal.IInteractive
+	public abstract class Token : Element, Internal.IInteractive, Internal.IHint
 	{
 		string _text;
 		string _hint;
