@@ -14,7 +14,9 @@ class CollectionEditorComponentBuilder : ComponentBuilder<CollectionEditor>
 		content.AddContent(new CaptionDecorator(this.Element));
 		content.AddContent(this.Element.ItemsView);
 		content.AddContent(() => this.Element.Readonly ? null : this.Element.NewItem);
-		content.AddContent(new ValidationMessageComponent(View.Id, this.Element).WithStyle(new Style("margin-top", "8px")));
+		var validationMessage = new ValidationMessageComponent(View.Id, this.Element);
+		validationMessage.WithStyle(new Style("margin-top", "8px"));
+		content.AddContent(validationMessage);
 		return content;
 	}
 }

@@ -21,7 +21,7 @@ internal class TokenSelectorsPanelComponent : BaseComponent
     {
         // Selectors keep the order of Selectors.
         var content = _panel.Selectors
-            .Where(x => x.BindedView != null && x.IsVisible())
+            .Where(x => x.BindedView != null && !IsHiddenElement(x))
             .Select(x => GetHierarchyViewId(x))
             .ToList();
 

@@ -23,7 +23,7 @@ internal class TokensPanelComponent : BaseComponent
         var content = _panel.Tokens
             .Cast<Element>()
             .Append(_panel.TokenInput)
-            .Where(x => x.BindedView != null && x.IsVisible())
+            .Where(x => x.BindedView != null && !IsHiddenElement(x))
             .Select(x => GetHierarchyViewId(x))
             .ToList();
 

@@ -157,7 +157,7 @@ class CollectionEditorController : Controller<CollectionEditor>
         if (page != null)
         {
             // A null model means creating a new item, otherwise editing the given one.
-            page.EditMode = model == null ? EditMode.Create : EditMode.Edit;
+            page.EditMode = model == null ? EditMode.Create : EditMode.Update;
             page.Closed += OnChildPageDisappeared;
         }
 

@@ -15,10 +15,10 @@ class TreeNodeIconController : Controller<TreeNodeIndicator>
 	{
 		var icon = Element.Style switch
 		{
-			TreeNodeIndicatorStyle.Collapsed => IconType.ChevronInsideCircleRight,
-			TreeNodeIndicatorStyle.Expanded => IconType.ChevronInsideCircleDown,
+			TreeNodeIndicatorStyle.Collapsed => Elements.IconType.ChevronInsideCircleRight,
+			TreeNodeIndicatorStyle.Expanded => Elements.IconType.ChevronInsideCircleDown,
 			TreeNodeIndicatorStyle.Leaf => Element.NodeIcon,
-			_ => IconType.DotInsideCircle
+			_ => Elements.IconType.DotInsideCircle
 		};
 
 		Element.ExpandButton.Icon = icon;

@@ -48,7 +48,7 @@ internal abstract class DataSource : BaseNotifyPropertyChanged, IDataSource
     IGroupingSourceSettings IDataSource.Grouping => Grouping;
 
     public FilteringSourceSettings Filtering { get; set; }
-    IFilteringSourceSettings IDataSource.Filtering => Filtering;
+    IFilterSettings IDataSource.Filtering => Filtering;
 
     internal SortingSourceSettings Sorting { get; set; }
 
@@ -66,6 +66,16 @@ internal abstract class DataSource : BaseNotifyPropertyChanged, IDataSource
     public bool IsLoading => _cancellationTokenSource != null;
 
     public bool IsRefreshing => IsLoading && _lastRequest!.StartIndex == 0;
+
+    bool _isFailed;
+    /// <summary>
+    /// The last load threw; the next load clears it.
+    /// </summary>
+    public bool IsFailed
+    {
+        get => _isFailed;
+        private set => SetProperty(ref _isFailed, value);
+    }
 
     internal CancellationTokenSource? CancellationTokenSource
     {
@@ -140,6 +150,7 @@ internal abstract class DataSource : BaseNotifyPropertyChanged, IDataSource
 
         try
         {
+            IsFailed = false;
             IList result = await PopulateCore(request, reset);
             // The token is checked after each await because a newer load may have replaced this
             // one while it was waiting.
@@ -192,6 +203,13 @@ internal abstract class DataSource : BaseNotifyPropertyChanged, IDataSource
         catch (OperationCanceledException)
         {
             OnLoadingCancelled();
+        }
+        catch (Exception)
+        {
+            // The load is over; the error still goes on to the caller.
+            IsFailed = true;
+            OnLoadingCancelled();
+            throw;
         }
     }
 

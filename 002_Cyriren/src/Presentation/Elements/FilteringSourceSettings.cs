@@ -4,7 +4,7 @@ namespace Cyriren.Presentation.Elements;
 
 /// <exclude />
 [EditorBrowsable(EditorBrowsableState.Never)]
-public class FilteringSourceSettings : SourceSettings, IFilteringSourceSettings
+public class FilteringSourceSettings : SourceSettings, IFilterSettings
 {
     private string _searchPattern;
     private object _filterModel;
@@ -49,7 +49,7 @@ public class FilteringSourceSettings : SourceSettings, IFilteringSourceSettings
             DataSource.SchedulePopulate(DataSourcePopulateMode.Reset);
         }
     }
-    object IFilteringSourceSettings.FilterModel
+    object IFilterSettings.FilterModel
     {
         set => FilterModel = value;
         get => FilterModel;

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Cyriren.Utils;
+using Cyriren.Presentation.Elements.CommonItems;
 
 namespace Cyriren.Presentation.Elements;
 
@@ -13,7 +15,7 @@ public class ItemField<MODEL> : ItemField
 {
 	private MODEL _value;
 	private Func<MODEL, Page> _createItemPageDelegate;
-	private TextItem<string> _emptyItem = new("Пусто");
+	private TextItem<string> _emptyItem = new("Пусто", x => x);
 	private List<ItemBuilder> _itemBuilders = new();
 
 	public ItemField(string caption = null) : base(caption)

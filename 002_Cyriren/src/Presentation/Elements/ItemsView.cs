@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Cyriren.Utils;
+using Cyriren.Presentation.Elements.CommonItems;
 
 namespace Cyriren.Presentation.Elements;
 

@@ -82,7 +82,7 @@ public class SearchEngineListPageFilterOptions<MODEL> : ListPageFilterOptions<MO
 			this.DataSource.Page.FlexFilterPanel.LoadTokensListsDelegate = async (usedTokens) =>
 			{
 				var tokensLists = await searchContext.GetTokensByNames(new GetTokensByNamesRequest() {
-					DocumentsFilter = this.ReductionSearchStrategy == ReductionSearchStrategy.SuggestsOnly ? null : this.BuildQuery(this.DataSource.Page.FlexFilterPanel.Tokens),
+					DocumentsFilter = this.ReductionSearchStrategy == ReductionSearchStrategy.OnlySuggests ? null : this.BuildQuery(this.DataSource.Page.FlexFilterPanel.Tokens),
 					TokensNames = this.SuggestedTokenNames.ToArray(),
 					CountPerTokenName = 100
 				},
@@ -118,7 +118,7 @@ public class SearchEngineListPageFilterOptions<MODEL> : ListPageFilterOptions<MO
 					var src_ = await this.CustomizeSuggestedTokensListsDelegate(src);
                     tl = new List<TokensList>(src_.ConvertAll(x => (TokensList)x));
                 }
-				else if (this.ReductionSearchStrategy != ReductionSearchStrategy.SuggestsOnly)
+				else if (this.ReductionSearchStrategy != ReductionSearchStrategy.OnlySuggests)
 				{
 					// When suggestions are narrowed by the current filter, a list with one token
 					// is dropped.

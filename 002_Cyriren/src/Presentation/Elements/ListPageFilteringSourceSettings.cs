@@ -46,7 +46,7 @@ public sealed class ListPageFilteringSourceSettings<MODEL> : BaseNotifyPropertyC
             FirePropertyChanged(nameof(FilterStyle));
 
             // Exactly one panel is enabled per style; any other style disables both panels.
-            var styleIsSearchString = _filterStyle == FilterStyle.SearchString,
+            bool styleIsSearchString = _filterStyle == FilterStyle.SearchString,
                 styleIsFlex = _filterStyle == FilterStyle.Flex;
 
             // A panel that no longer matches the style is closed before it is disabled, so it is

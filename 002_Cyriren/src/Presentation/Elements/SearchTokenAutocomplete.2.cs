@@ -134,7 +134,7 @@ namespace Cyriren.Presentation.Elements
             var dataSource = new CollectionDataSource<Token>(Tokens as BatchObservableCollection<Token>);
             ItemsView.DataSource = dataSource;
             {
-                ItemsView.RegisterItemBuilder(x => new TokenItem(x));
+                ItemsView.RegisterItemBuilder<Token>(x => new TokenItem(x));
             }
         }
 

@@ -164,7 +164,7 @@ public class SetupSearchEngineListPageFlexFilterArgs<MODEL>: ListPageFilteringSo
                 }
                 else
                 {
-                    if (ReductionSearchStrategy != ReductionSearchStrategy.None)
+                    if (ReductionSearchStrategy != ReductionSearchStrategy.NotUse)
                     {
                         var optimized = new List<TokensList>();
                         foreach (var queryTokenList in tokensListsSource)

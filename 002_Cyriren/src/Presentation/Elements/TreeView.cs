@@ -83,7 +83,7 @@ namespace Cyriren.Presentation.Elements
 		Item<TreeNode> BuildItem(TreeNode node)
 		{
 			// The model item is built with the flag false, and the tree row is placed around it.
-			var modelItem = ItemsView.BuildItem(node.Model, false);
+			var modelItem = ItemsView.BuildItem(node.Model);
 
 			return new TreeNodeItem(node, modelItem);
 		}
