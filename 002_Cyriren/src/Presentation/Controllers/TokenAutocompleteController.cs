@@ -29,7 +29,7 @@ internal sealed class TokenAutocompleteController : Controller<SearchTokenAutoco
     /// <inheritdoc />
     protected override void Start()
     {
-        Track(Element.DataSource.Tokens, (_) =>
+        Track((IBatchNotifyCollectionChanged)Element.DataSource.Tokens, (_) =>
         {
             UpdateTokensLists();
         });

@@ -140,6 +140,12 @@ namespace Cyriren.Presentation.Elements
 
         internal ItemsView ItemsView { get; } = new ItemsView();
 
+        /// <summary>
+        /// Adds a token built by a picker of this selector to the filter panel; false when the
+        /// selector is outside a panel or the panel already has an equal token.
+        /// </summary>
+        internal bool CommitToken(Token token) => (Parent as FlexFilterPanel)?.AddToken(token) ?? false;
+
         public TokenType Type { get; }
         public System.Collections.ObjectModel.ObservableCollection<Token> Tokens { get; } = new BatchObservableCollection<Token>();
 
