@@ -1,3 +1,4 @@
+using Cyriren.Presentation;
 using Cyriren.Presentation.Elements;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -12,12 +12,24 @@ internal class PlateState : BaseContentState<PlateState>
     public bool Selected { get; set; }
 
     /// <summary>
-    /// Two states are equal only when both flags and the base content state match.
+    /// The actions show only while the plate is hovered.
+    /// </summary>
+    public bool HideActionsByDefault { get; set; }
+
+    /// <summary>
+    /// Ids of the plate's action views; null when it has none.
+    /// </summary>
+    public List<ViewId>? Actions { get; set; }
+
+    /// <summary>
+    /// Two states are equal only when the flags, the actions and the base content state match.
     /// </summary>
     protected override bool Equals(PlateState other)
     {
         return Readonly.Equals(other.Readonly) &&
             Selected.Equals(other.Selected) &&
+            HideActionsByDefault.Equals(other.HideActionsByDefault) &&
+            (Actions == null ? other.Actions == null : other.Actions != null && Actions.ListEqual(other.Actions)) &&
             base.Equals(other);
     }
 
