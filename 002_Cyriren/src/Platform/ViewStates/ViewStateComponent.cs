@@ -30,6 +30,7 @@ enum ViewStateComponent
 	DropdownField,
 	Dropdown,
 	Plate,
+	PlateAction,
 	Box,
 	Icon,
 	StatusIcon,
