@@ -3,7 +3,7 @@ namespace Cyriren.Search;
 
 /// <summary>
 /// Запрос к документам индекса. Запросы объединяются операторами &amp;, | и !;
-/// пустой (null) операнд не меняет результат.
+/// пустой (null) операнд не меняет результат. Запросы равны, если одинаково построены.
 /// </summary>
 public abstract class Query
 {
@@ -84,6 +84,10 @@ public abstract class Query
 internal sealed class AllwaysQuery : Query
 {
     public override bool Matches(IDocument document) => true;
+
+    public override bool Equals(object? obj) => obj is AllwaysQuery;
+
+    public override int GetHashCode() => typeof(AllwaysQuery).GetHashCode();
 }
 
 internal sealed class AndQuery : Query
@@ -98,6 +102,10 @@ internal sealed class AndQuery : Query
     }
 
     public override bool Matches(IDocument document) => _left.Matches(document) && _right.Matches(document);
+
+    public override bool Equals(object? obj) => obj is AndQuery other && _left.Equals(other._left) && _right.Equals(other._right);
+
+    public override int GetHashCode() => HashCode.Combine(nameof(AndQuery), _left, _right);
 }
 
 internal sealed class OrQuery : Query
@@ -112,6 +120,10 @@ internal sealed class OrQuery : Query
     }
 
     public override bool Matches(IDocument document) => _left.Matches(document) || _right.Matches(document);
+
+    public override bool Equals(object? obj) => obj is OrQuery other && _left.Equals(other._left) && _right.Equals(other._right);
+
+    public override int GetHashCode() => HashCode.Combine(nameof(OrQuery), _left, _right);
 }
 
 internal sealed class NotQuery : Query
@@ -124,6 +136,10 @@ internal sealed class NotQuery : Query
     }
 
     public override bool Matches(IDocument document) => !_query.Matches(document);
+
+    public override bool Equals(object? obj) => obj is NotQuery other && _query.Equals(other._query);
+
+    public override int GetHashCode() => HashCode.Combine(nameof(NotQuery), _query);
 }
 
 internal sealed class ValueIsNullQuery : Query
@@ -137,6 +153,10 @@ internal sealed class ValueIsNullQuery : Query
 
     public override bool Matches(IDocument document) =>
         document.GetTokens(_tokenName).All(x => x.Value == null);
+
+    public override bool Equals(object? obj) => obj is ValueIsNullQuery other && other._tokenName == _tokenName;
+
+    public override int GetHashCode() => HashCode.Combine(nameof(ValueIsNullQuery), _tokenName);
 }
 
 internal sealed class ValueEqualsQuery : Query
@@ -167,4 +187,8 @@ internal sealed class ValueEqualsQuery : Query
         value is byte or sbyte or short or ushort or int or uint or long or ulong or decimal
         || (value is double d && !double.IsNaN(d) && !double.IsInfinity(d) && Math.Abs(d) < 7.9e28)
         || (value is float f && !float.IsNaN(f) && !float.IsInfinity(f));
+
+    public override bool Equals(object? obj) => obj is ValueEqualsQuery other && other._tokenName == _tokenName && ValuesEqual(other._value, _value);
+
+    public override int GetHashCode() => HashCode.Combine(_tokenName, _value is null ? 0 : IsNumber(_value) ? Convert.ToDecimal(_value).GetHashCode() : _value.GetHashCode());
 }

@@ -58,4 +58,18 @@ public class SearchQueryTests
         Assert.False(Query.Build(doc => doc["size"].ValueIsNull()).Matches(Red));
         Assert.True(Query.AllwaysQuery.Matches(Blue));
     }
+
+    [Fact]
+    public void QueriesBuiltAlikeAreEqual()
+    {
+        Assert.Equal(new HasTokenQuery("colour", 1), new HasTokenQuery("colour", 1));
+        Assert.NotEqual(new HasTokenQuery("colour", 1), new HasTokenQuery("colour", 2));
+        Assert.Equal(Query.Build(doc => doc["size"] == 42), Query.Build(doc => doc["size"] == 42L));
+        Assert.Equal(
+            Query.Build(doc => doc["size"] == 42).GetHashCode(),
+            Query.Build(doc => doc["size"] == 42L).GetHashCode());
+        Assert.Equal(
+            Query.Build(doc => doc["colour"] == "red") | new HasTokenQuery("size", 7),
+            Query.Build(doc => doc["colour"] == "red") | new HasTokenQuery("size", 7));
+    }
 }

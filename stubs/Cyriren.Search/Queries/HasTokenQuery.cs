@@ -18,4 +18,8 @@ public sealed class HasTokenQuery : Query
 
     public override bool Matches(IDocument document) =>
         document.GetTokens(TokenName).Any(x => x.Id == TokenId);
+
+    public override bool Equals(object? obj) => obj is HasTokenQuery other && other.TokenName == TokenName && other.TokenId == TokenId;
+
+    public override int GetHashCode() => HashCode.Combine(TokenName, TokenId);
 }
