@@ -29,6 +29,7 @@ internal class ItemsView : Container
 	public ItemsView()
 	{
 		DataSource = new ModernDataSource();
+		LoadPageBusyIndicator.Parent = this;
 		EmptyContent.Parent = this;
 		ErrorContent.Parent = this;
 
