@@ -38,7 +38,7 @@ namespace Cyriren.Presentation.Elements
 		string _title;
 		bool _expanded;
 		bool _alwaysExpanded;
-		string _noItemsText = "Нет элементов";
+		string _noItemsText;
 
 		internal Section(object model)
 		{

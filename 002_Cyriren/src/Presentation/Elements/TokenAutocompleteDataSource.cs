@@ -75,12 +75,5 @@ namespace Cyriren.Presentation.Elements
 				}
 			}
 		}
-
-		public void CancelSearch()
-		{
-			_cancellation?.Cancel();
-			_cancellation = null;
-			IsLoading = false;
-		}
 	}
 }
