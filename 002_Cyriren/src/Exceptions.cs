@@ -15,5 +15,12 @@ namespace Cyriren
 		public CyrirenException(string message) : base(message)
 		{
 		}
+
+		/// <summary>
+		/// Keeps the cause's message and the cause itself.
+		/// </summary>
+		public CyrirenException(Exception innerException) : base(innerException.Message, innerException)
+		{
+		}
 	}
 }

@@ -106,10 +106,24 @@ public abstract class Element : BaseNotifyPropertyChanged
 
 	#endregion
 
+	/// <summary>
+	/// The expander that wraps this element; it is this element's child.
+	/// </summary>
 	internal Expander Expander
 	{
 		get => _expander;
-		set => SetProperty(ref _expander, value);
+		set
+		{
+			var old = _expander;
+			if (!SetProperty(ref _expander, value))
+				return;
+
+			if (old?.Parent == this)
+				old.Parent = null;
+
+			if (value != null)
+				value.Parent = this;
+		}
 	}
 
 	public IAccessRule AccessRule

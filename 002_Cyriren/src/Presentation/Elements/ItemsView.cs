@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Cyriren.Utils;
+using Cyriren.Presentation.Elements.CommonItems;
 
 namespace Cyriren.Presentation.Elements;
 
@@ -28,6 +29,7 @@ internal class ItemsView : Container
 	public ItemsView()
 	{
 		DataSource = new ModernDataSource();
+		LoadPageBusyIndicator.Parent = this;
 		EmptyContent.Parent = this;
 		ErrorContent.Parent = this;
 
