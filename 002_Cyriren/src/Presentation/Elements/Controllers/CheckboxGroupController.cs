@@ -100,7 +100,7 @@ namespace Cyriren.Presentation.Elements.Controllers
             {
                 // Every checkbox is cleared first, then only items present in Value are ticked.
                 checkbox.Value = false;
-                checkbox.SetVisibility(disabled? Visibility.Disabled : Visibility.Visible, "parent disabling state");
+                checkbox.SetVisibility(disabled? Visibility.VisibleDisabled : Visibility.VisibleEnabled, "parent disabling state");
             }
 
             foreach(var item in Element.Value)
