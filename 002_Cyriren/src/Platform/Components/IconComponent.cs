@@ -1,5 +1,6 @@
 using Cyriren.Platform.ViewStates;
 using Cyriren.Presentation.Elements;
+using StatusIcon = Cyriren.Presentation.Elements.StatusIcon;
 
 namespace Cyriren.Platform.Components
 {
@@ -25,7 +26,7 @@ namespace Cyriren.Platform.Components
         /// </summary>
         private PaletteColorVariant? GetColor()
         {
-            if (Element.Type == Cyriren.Presentation.Elements.IconType.Null)
+            if (Element.Type == Cyriren.Presentation.Elements.IconType.None)
             {
                 return null;
             }
@@ -37,7 +38,7 @@ namespace Cyriren.Platform.Components
                 StatusIconColor.Danger => PaletteColorVariant.Danger,
                 StatusIconColor.Primary => PaletteColorVariant.Primary,
                 StatusIconColor.Secondary => PaletteColorVariant.Secondary,
-                StatusIconColor.Grey => PaletteColorVariant.Default,
+                StatusIconColor.Default => PaletteColorVariant.Default,
                 _ => null
             };
         }
@@ -46,11 +47,11 @@ namespace Cyriren.Platform.Components
         /// A Null icon type is drawn transparent; otherwise Color stays null and the palette
         /// variant decides.
         /// </summary>
-        private string GetHexColor()
+        private Color GetHexColor()
         {
-            if (Element.Type == Cyriren.Presentation.Elements.IconType.Null)
+            if (Element.Type == Cyriren.Presentation.Elements.IconType.None)
             {
-                return "#" + ColorBase.Transparent.ToHex();
+                return Color.Transparent;
             }
 
             return null;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Cyriren.Platform.ViewStates;
 using Cyriren.Presentation.Elements;
+using StatusIcon = Cyriren.Presentation.Elements.StatusIcon;
 
 namespace Cyriren.Platform.Components;
 
@@ -41,7 +42,7 @@ internal class StatusIconComponent : BaseComponent, IHidableComponent
     {
         return _icon.Type switch
         {
-            StatusIconType.None => null,
+            Presentation.Elements.IconType.None => null,
             _ => _icon.Color switch
                 {
                     StatusIconColor.Success => PaletteColorVariant.Success,
@@ -80,7 +81,7 @@ internal class StatusIconComponent : BaseComponent, IHidableComponent
             {
                 Id = Id,
                 Icon = _icon.Type.ConvertToIcon18Type(),
-                Color = _icon.Type == StatusIconType.None ? Color.Transparent : null
+                Color = _icon.Type == Presentation.Elements.IconType.None ? Color.Transparent : null
             };
         }
     }
