@@ -1,0 +1,20 @@
+using Cyriren.Presentation.Elements;
+using Cyriren.Platform.Components;
+using Cyriren.Platform.ViewStates;
+
+namespace Cyriren.Platform.ComponentBuilders;
+
+class CalendarPeriodsEditorComponentBuilder : ComponentBuilder<CalendarPeriodsEditor>
+{
+	protected override BaseComponent BuildComponent()
+	{
+		ViewId viewId = (Element.BindedView as View).Id;
+
+		BoxDecorator content = new BoxDecorator(viewId);
+		// The validation message is spaced 12px below the calendar.
+		content.AddContent(new CaptionDecorator(viewId, this.Element),
+						   new CalendarPeriodsEditorComponent(this.Element),
+						   new ValidationMessageComponent(viewId, this.Element).WithStyle(new Style("margin-top", "12px")));
+		return content;
+	}
+}
