@@ -123,7 +123,7 @@ namespace Cyriren.Presentation.Elements
             foreach (var radioButton in _radioButtons)
             {
                 radioButton.Selected = (value == radioButton);
-                radioButton.SetVisibility(isDisabled ? Visibility.Disabled : Visibility.Visible, "parent disabling state");
+                radioButton.SetVisibility(isDisabled ? Visibility.VisibleDisabled : Visibility.VisibleEnabled, "parent disabling state");
             }
 
             _setup = false;
