@@ -30,9 +30,10 @@ internal class ObjectEditorWithAutocompleteHyperlinkController : Controller<Obje
 		if (!canOpen)
 			return;
 
-		// A new object is offered for filling in, with the message built from the typed text.
+		// The link reads as the object's text; for a new object the message is built from the
+		// typed text when a delegate is given.
 		Element.Hyperlink.Text = Element.ObjectState == ObjectState.New
-			? Element.BuildCreateNewObjectActionMessageDelegate?.Invoke(Element.Input?.Text) ?? "Заполнить новый объект"
-			: "Открыть";
+			? Element.BuildCreateNewObjectActionMessageDelegate?.Invoke(Element.Input?.Text) ?? Element.Input?.DisplayText
+			: Element.Input?.DisplayText;
 	}
 }
