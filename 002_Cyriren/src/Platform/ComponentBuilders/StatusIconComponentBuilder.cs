@@ -1,5 +1,6 @@
 using Cyriren.Presentation.Elements;
 using Cyriren.Platform.Components;
+using StatusIcon = Cyriren.Presentation.Elements.StatusIcon;
 
 namespace Cyriren.Platform.ComponentBuilders;
 

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq.Expressions;
+using Cyriren.Presentation.Elements.Internal;
 
 namespace Cyriren.Presentation.Elements
 {
