@@ -34,27 +34,27 @@ internal class ElementGridStyleController : BindingController<View, Element>
 		});
 	}
 
-	Platform.ViewStates.GridItemsAlignment GetJustifySelf(GridCell cell)
+	ViewStates.GridItemsAlignment GetJustifySelf(GridCell cell)
 	{
 		return cell.HorizontalAlignment switch
 		{
-			HorizontalAlignment.Left => Platform.ViewStates.GridItemsAlignment.Start,
-			HorizontalAlignment.Right => Platform.ViewStates.GridItemsAlignment.End,
-			HorizontalAlignment.Center => Platform.ViewStates.GridItemsAlignment.Center,
-			HorizontalAlignment.Stretch => Platform.ViewStates.GridItemsAlignment.Stretch,
-			_ => Platform.ViewStates.GridItemsAlignment.Start
+			HorizontalAlignment.Left => ViewStates.GridItemsAlignment.Start,
+			HorizontalAlignment.Right => ViewStates.GridItemsAlignment.End,
+			HorizontalAlignment.Center => ViewStates.GridItemsAlignment.Center,
+			HorizontalAlignment.Stretch => ViewStates.GridItemsAlignment.Stretch,
+			_ => ViewStates.GridItemsAlignment.Start
 		};
 	}
 
-	Platform.ViewStates.GridItemsAlignment GetAlignSelf(GridCell cell)
+	ViewStates.GridItemsAlignment GetAlignSelf(GridCell cell)
 	{
 		return cell.VerticalAlignment switch
 		{
-			VerticalAlignment.Top => Platform.ViewStates.GridItemsAlignment.Start,
-			VerticalAlignment.Bottom => Platform.ViewStates.GridItemsAlignment.End,
-			VerticalAlignment.Center => Platform.ViewStates.GridItemsAlignment.Center,
-			VerticalAlignment.Stretch => Platform.ViewStates.GridItemsAlignment.Start,
-			_ => Platform.ViewStates.GridItemsAlignment.Start
+			VerticalAlignment.Top => ViewStates.GridItemsAlignment.Start,
+			VerticalAlignment.Bottom => ViewStates.GridItemsAlignment.End,
+			VerticalAlignment.Center => ViewStates.GridItemsAlignment.Center,
+			VerticalAlignment.Stretch => ViewStates.GridItemsAlignment.Start,
+			_ => ViewStates.GridItemsAlignment.Start
 		};
 	}
 }

@@ -12,7 +12,7 @@ public interface ICalendarDatesCollection : IReadOnlyDictionary<DateTime, ICalen
    /// A period returns write-only settings, so values can be applied across its days but not read
    /// back.
    /// </summary>
-   public ICalendarPeriodSettings this[DatePeriod period] { get; }
+   public ICalendarPeriodSettings this[Period period] { get; }
 
    public ICalendarMonthDatesCollection Month(int month);
 }

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Cyriren.Presentation.Elements.CommonItems;
+using Cyriren.Utils;
 
 namespace Cyriren.Presentation.Elements;
 

@@ -7,7 +7,7 @@ namespace Cyriren.Presentation.Elements
     /// <summary>
     /// Represents toggle flag.
     /// </summary>
-    public class Switcher : Entry, ISwitcher
+    public class Switcher : Entry, ISwitcher, IInteractive
     {
         /// <summary>
         /// Value, On and Off all reflect this single flag.
