@@ -47,11 +47,11 @@ namespace Cyriren.Platform.Components
         /// A Null icon type is drawn transparent; otherwise Color stays null and the palette
         /// variant decides.
         /// </summary>
-        private Color GetHexColor()
+        private string GetHexColor()
         {
             if (Element.Type == Cyriren.Presentation.Elements.IconType.None)
             {
-                return Color.Transparent;
+                return Color.Transparent.ToHtmlColor();
             }
 
             return null;

@@ -30,9 +30,9 @@ namespace Cyriren.Presentation.Controllers{
 		#region --life
 
 		protected override void Start(){
-			_moveUpButton = new HoverButton{Internal = true, Icon = IconType.ChevronUp, ActionDelegate = MoveUp};
-			_moveDownButton = new HoverButton{Internal = true, Icon = IconType.ChevronDown, ActionDelegate = MoveDown};
-			_removeButton = new HoverButton{Internal = true, Icon = IconType.Cross, ActionDelegate = RemoveValue};
+			_moveUpButton = new HoverButton{Internal = true, Icon = Elements.IconType.ChevronUp, ActionDelegate = MoveUp};
+			_moveDownButton = new HoverButton{Internal = true, Icon = Elements.IconType.ChevronDown, ActionDelegate = MoveDown};
+			_removeButton = new HoverButton{Internal = true, Icon = Elements.IconType.Cross, ActionDelegate = RemoveValue};
 			// Readonly changes and list changes both alter what each button may do, so either one
 			// triggers a refresh.
 			InvokeAndTrack(() => Control.Readonly, RefreshButtons);

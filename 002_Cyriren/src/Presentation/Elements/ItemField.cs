@@ -15,7 +15,7 @@ public class ItemField<MODEL> : ItemField
 {
 	private MODEL _value;
 	private Func<MODEL, Page> _createItemPageDelegate;
-	private TextItem<string> _emptyItem = new("Пусто");
+	private TextItem<string> _emptyItem = new("Пусто", null);
 	private List<ItemBuilder> _itemBuilders = new();
 
 	public ItemField(string caption = null) : base(caption)
