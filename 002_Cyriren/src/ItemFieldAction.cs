@@ -13,7 +13,7 @@ public class ItemFieldAction<MODEL>
 	{
 		// The owner's value is read and cast when the delegate runs, not when it is set, so the
 		// cast can fail at that point.
-		_owner.CreateItemPageDelegate = () => createItemPageDelegate((MODEL)_owner.Value);
+		_owner.CreateItemPageDelegate = () => createItemPageDelegate(((ItemField<MODEL>)_owner).Value);
 	}
 
 	public void ShowItemPage(Func<Page> createItemPageDelegate)

@@ -23,7 +23,7 @@ namespace Cyriren.Platform.Components
       var listChildren = new List<ViewId>();
       for (int i = 0; i < Element.Items.Count; i++)
       {
-        Badge item = Element.Items[i];
+        Presentation.Elements.Badge item = Element.Items[i];
         if (item.IsVisible() && !item.Text.IsNullOrWhiteSpace())
           listChildren.Add(GetHierarchyViewId(item));
       }

@@ -20,7 +20,7 @@ sealed class CaptionDecorator : BaseComponent, IHidableComponent
         _caption = caption;
 
         // Adds a fixed 12px gap under the caption.
-        Decorate(new Style().WithProperty("margin-bottom", "12px"));
+        WithStyle(new Style().WithProperty("margin-bottom", "12px"));
     }
 
     /// <summary>

@@ -1,4 +1,5 @@
 using System.Linq;
+using Cyriren.Presentation;
 
 namespace Cyriren.Platform.Controllers;
 

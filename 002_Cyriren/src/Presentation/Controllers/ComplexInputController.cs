@@ -95,7 +95,7 @@ namespace Cyriren.Presentation.Controllers
 				Element.BuildValue();
 			}
 
-			if (e.PropertyName == nameof(Entry.Active))
+			if (e.PropertyName == nameof(Input.Active))
 			{
 				Dispatcher.RunOnMainThread(() =>
 				{

@@ -154,6 +154,11 @@ namespace Cyriren.Presentation.Elements
 
 		internal Action<int, int> SelectTextDelegate { get; set; }
 
+		/// <summary>
+		/// Moves the focus to the field on the client; set while the field is bound to a view.
+		/// </summary>
+		internal Action FocusDelegate { get; set; }
+
 		void Internal.IInputElementInteraction.MoveNextInput()
 		{
 			this.MoveNextInputDelegate?.Invoke();
