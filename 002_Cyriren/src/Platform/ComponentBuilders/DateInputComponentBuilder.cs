@@ -4,6 +4,8 @@ using Cyriren.Platform.ViewStates;
 
 namespace Cyriren.Platform.ComponentBuilders;
 
+// Runs after the general input builder, so the picker replaces the plain text field.
+[RunsAfterTypes(typeof(InputComponentBuilder))]
 class DateInputComponentBuilder : ComponentBuilder<DateInput>
 {
 	protected override BaseComponent BuildComponent()
