@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Cyriren.Platform.ViewStates;
 using Cyriren.Presentation.Elements;
+using StatusIcon = Cyriren.Presentation.Elements.StatusIcon;
 
 namespace Cyriren.Platform.Components;
 

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq.Expressions;
+using Cyriren.Presentation.Elements.Internal;
 
 namespace Cyriren.Presentation.Elements
 {
@@ -123,7 +124,7 @@ namespace Cyriren.Presentation.Elements
             foreach (var radioButton in _radioButtons)
             {
                 radioButton.Selected = (value == radioButton);
-                radioButton.SetVisibility(isDisabled ? Visibility.Disabled : Visibility.Visible, "parent disabling state");
+                radioButton.SetVisibility(isDisabled ? Visibility.VisibleDisabled : Visibility.VisibleEnabled, "parent disabling state");
             }
 
             _setup = false;
