@@ -1,5 +1,4 @@
 using System.Text.Json.Serialization;
-using Cyriren.Platform.Extensions;
 
 namespace Cyriren.Platform.ViewStates;
 

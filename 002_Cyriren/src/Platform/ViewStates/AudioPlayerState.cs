@@ -22,7 +22,7 @@ internal class AudioPlayerState : BaseViewState<AudioPlayerState>
     ];
     
     /// <inheritdoc/>
-    public override string Component => ViewStateComponent.AudioPlayer;
+    public override ViewStateComponent Component => ViewStateComponent.AudioPlayer;
 
     /// <summary>
     /// Gets audio source.

@@ -22,7 +22,7 @@ internal class AudioRecorderState : BaseViewState<AudioRecorderState>
     ];
     
     /// <inheritdoc/>
-    public override string Component => ViewStateComponent.AudioRecorder;
+    public override ViewStateComponent Component => ViewStateComponent.AudioRecorder;
 
     /// <summary>
     /// Gets URL for the file upload.

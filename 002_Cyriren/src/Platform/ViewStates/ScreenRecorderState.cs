@@ -16,7 +16,7 @@ internal class ScreenRecorderState : BaseViewState<ScreenRecorderState>
         ViewStateEventType.VideoChunk,
     ];
 
-    public override string Component => ViewStateComponent.ScreenRecorder;
+    public override ViewStateComponent Component => ViewStateComponent.ScreenRecorder;
 
     public ScreenRecorderVideoSettings Video { get; init; }
     

@@ -1,4 +1,3 @@
-using Cyriren.Presentation.Enumeration;
 using System.Text.Json.Serialization;
 
 namespace Cyriren.Platform.ViewStates;
@@ -8,7 +7,7 @@ namespace Cyriren.Platform.ViewStates;
 /// changes what is sent.
 /// </summary>
 [JsonConverter(typeof(JsonViewStateEnumConverter))]
-internal enum VideoPlayerPreload
+internal enum MediaPlayerPreload
 {
     Auto,
     Metadata,

@@ -16,7 +16,7 @@ internal class VideoPlayerState : BaseViewState<VideoPlayerState>
         ViewStateEventType.Error
     ];
 
-    public override string Component => ViewStateComponent.VideoPlayer;
+    public override ViewStateComponent Component => ViewStateComponent.VideoPlayer;
 
     public required string Src { get; init; }
 
