@@ -4,6 +4,7 @@ using Cyriren.Platform.ViewStates.Commands;
 using Cyriren.Presentation.Bindings;
 using Cyriren.Presentation.Elements;
 using AudioRecord = Cyriren.Presentation.Elements.AudioRecord;
+using AudioRecorderState = Cyriren.Presentation.Elements.AudioRecorderState;
 
 namespace Cyriren.Platform.Controllers;
 

@@ -6,7 +6,7 @@ using Cyriren.Presentation.Elements;
 /// <summary>
 /// Контроллер элемента управления создания видеозаписи в приложении
 /// </summary>
-internal class VideoRecorderController : BindingController<Elements.View, VideoRecorder>
+internal class VideoRecorderController : BindingController<View, VideoRecorder>
 {
   protected override void Start()
   {
