@@ -31,5 +31,13 @@ namespace Cyriren.Presentation.Elements
         }
 
         public string FileName { get; private set; }
+
+        /// <summary>
+        /// Reads the attachment's bytes from the file storage service by its id.
+        /// </summary>
+        internal static Task<byte[]> Download(Attachment attachment)
+        {
+            return Service<Services.IFileStorageService>.GetInstance().Download(attachment.Id);
+        }
     }
 }

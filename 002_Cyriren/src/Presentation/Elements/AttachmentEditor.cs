@@ -30,7 +30,7 @@ public class AttachmentEditor : AttachmentsEditorBase
 
     public ValidationRulesList<AttachmentEditor> ValidationRules { get; }
 
-    public sealed override ValidationRulesList GetValidationRules() => ValidationRules;
+    internal sealed override ValidationRulesList GetValidationRules() => ValidationRules;
 
     public Attachment? Attachment
     {

@@ -50,7 +50,7 @@ namespace Cyriren.Presentation.Elements
         
         public void UseOnlineStorage(string route)
         {
-            Storage.UseOnlineStorage(route);
+            Storage.UseOnlineStorageProvider(route);
         }
 
         public int AttachmentsQuantityLimit

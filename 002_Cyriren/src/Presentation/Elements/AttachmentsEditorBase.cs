@@ -143,13 +143,13 @@ public abstract class AttachmentsEditorBase : Entry, IAttachmentsControl
         }
     }
 
-    public sealed override void SetValue(object? value)
+    internal sealed override void SetValue(object? value)
     {
         // Anything that is not an attachment list clears the list to null.
         Attachments = value as IReadOnlyList<Attachment>;
     }
 
-    public sealed override object GetValue()
+    internal sealed override object GetValue()
     {
         return Attachments;
     }
@@ -157,7 +157,7 @@ public abstract class AttachmentsEditorBase : Entry, IAttachmentsControl
     /// <summary>
     /// Non-list values count as null, so two such values compare as their lists do.
     /// </summary>
-    public sealed override bool IsValueEquals(object? oldValue, object? newValue)
+    internal sealed override bool IsValueEquals(object? oldValue, object? newValue)
     {
         var oldAttachments = (oldValue as IReadOnlyList<Attachment>);
         var newAttachments = (newValue as IReadOnlyList<Attachment>);

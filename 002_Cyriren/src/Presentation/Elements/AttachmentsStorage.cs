@@ -4,13 +4,13 @@ namespace Cyriren.Presentation.Elements
 {
     public sealed class AttachmentsStorage : BaseNotifyPropertyChanged
     {
-        IAttachmentsStorageProvider _provider;
-
         internal AttachmentsStorage()
         {
             // Until a provider is chosen, the URLs are empty strings and download or view throws.
-            _provider = new NotInitializedProvider();
+            Provider = new NotInitializedProvider();
         }
+
+        public IAttachmentsStorageProvider Provider { get; private set; }
 
         internal void UseLocalFolder(string path)
         {
@@ -19,27 +19,32 @@ namespace Cyriren.Presentation.Elements
             if (Application.PlatformType == PlatformType.Browser)
                 throw new Exception("Данный тип хранилища не поддерживается при работе через браузер");
 
-            _provider = new FileSystemStorageProvider(path);
+            Provider = new FileSystemStorageProvider(path);
         }
 
-        public void UseOnlineStorage(string baseRoute)
+        public void UseOnlineStorageProvider(string baseRoute)
         {
             // Replaces any earlier provider; the last call wins.
-            _provider = new EmbeddedOnlineStorageProvider(baseRoute);
+            Provider = new EmbeddedOnlineStorageProvider(baseRoute);
         }
 
-        internal void StartDownload(Guid attachmentId) => _provider.StartDownload(attachmentId);
+        public void UseProvider(IAttachmentsStorageProvider provider)
+        {
+            Provider = provider;
+        }
 
-        internal void View(Guid attachmentId) => _provider.View(attachmentId);
+        internal void StartDownload(Attachment attachment) => Provider.StartDownload(attachment);
 
-        internal string FileUploadUrl => _provider.UploadFileUrl;
+        internal void View(Attachment attachment) => Provider.View(attachment);
 
-        internal string FileDeleteUrl => _provider.DeleteFileUrl;
+        internal string FileUploadUrl => Provider.UploadFileUrl;
+
+        internal string FileDeleteUrl => Provider.DeleteFileUrl;
 
         /// <summary>
         /// True once any real provider has been set.
         /// </summary>
-        public bool Initialized => _provider is not NotInitializedProvider;
+        public bool Initialized => Provider is not NotInitializedProvider;
 
         private class NotInitializedProvider : IAttachmentsStorageProvider
         {
@@ -49,12 +54,22 @@ namespace Cyriren.Presentation.Elements
 
             public string DeleteFileUrl => string.Empty;
 
-            public void StartDownload(Guid attachmentId)
+            public void StartDownload(Attachment attachment)
             {
                 throw new Exception(ExceptionMessage);
             }
 
-            public void View(Guid attachmentId)
+            public void View(Attachment attachment)
+            {
+                throw new Exception(ExceptionMessage);
+            }
+
+            public void Print(Attachment attachment)
+            {
+                throw new Exception(ExceptionMessage);
+            }
+
+            public string BuildSourceUrl(Attachment attachment)
             {
                 throw new Exception(ExceptionMessage);
             }
@@ -74,12 +89,22 @@ namespace Cyriren.Presentation.Elements
             public string UploadFileUrl => "attachments/upload";
             public string DeleteFileUrl => "attachments/delete";
 
-            public void StartDownload(Guid attachmentId)
+            public void StartDownload(Attachment attachment)
             {
                 throw new NotImplementedException();
             }
 
-            public void View(Guid attachmentId)
+            public void View(Attachment attachment)
+            {
+                throw new NotImplementedException();
+            }
+
+            public void Print(Attachment attachment)
+            {
+                throw new NotImplementedException();
+            }
+
+            public string BuildSourceUrl(Attachment attachment)
             {
                 throw new NotImplementedException();
             }
@@ -99,28 +124,31 @@ namespace Cyriren.Presentation.Elements
             public string UploadFileUrl => $"{_baseRoute}/upload";
             public string DeleteFileUrl => $"{_baseRoute}/delete";
 
-            public void StartDownload(Guid id)
+            public void StartDownload(Attachment attachment)
             {
                 // Download passes false and view passes true to the URL delegate; the id uses
                 // format D, the hyphenated 32-hex-digit form. Nothing opens when no delegate is
                 // set.
-                Application.Current.OpenUrlDelegate?.Invoke($"{_baseRoute}/download?id={id:D}", false);
+                Application.Current.OpenUrlDelegate?.Invoke(BuildSourceUrl(attachment), false);
             }
 
-            public void View(Guid id)
+            public void View(Attachment attachment)
             {
-                Application.Current.OpenUrlDelegate?.Invoke($"{_baseRoute}/view?id={id:D}", true);
+                Application.Current.OpenUrlDelegate?.Invoke($"{_baseRoute}/view?id={attachment.Id:D}", true);
             }
-        }
 
-        private interface IAttachmentsStorageProvider
-        {
-            public string UploadFileUrl { get; }
+            /// <summary>
+            /// Printing uses the download link, as the custom provider does.
+            /// </summary>
+            public void Print(Attachment attachment)
+            {
+                Application.Current.Print(BuildSourceUrl(attachment));
+            }
 
-            public string DeleteFileUrl { get; }
-                
-            void StartDownload(Guid attachmentId);
-            void View(Guid attachmentId);
+            public string BuildSourceUrl(Attachment attachment)
+            {
+                return $"{_baseRoute}/download?id={attachment.Id:D}";
+            }
         }
     }
 }

@@ -33,7 +33,7 @@ namespace Cyriren.Presentation.Elements
             var fileName = System.Web.HttpUtility.UrlPathEncode(attachment.FileName);
 
             var r = _options.BuildDownloadUrlDelegate ?? DefaultBuildSourceUrl;
-            return r(new() { Id = id, FileName = fileName });
+            return r(new(id, fileName));
         }
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace Cyriren.Presentation.Elements
             var fileName = System.Web.HttpUtility.UrlPathEncode(attachment.FileName);
 
             var getDownloadUrl = _options.BuildDownloadUrlDelegate ?? DefaultBuildSourceUrl;
-            var relativeDownloadUrl = getDownloadUrl(new() { Id = id, FileName = fileName });           
+            var relativeDownloadUrl = getDownloadUrl(new(id, fileName));           
 
             Application.Current.OpenUrl(relativeDownloadUrl, true);
         }
@@ -66,7 +66,7 @@ namespace Cyriren.Presentation.Elements
             // Without a view builder this falls back to the default link, not to the custom
             // download builder.
             var getDownloadUrl = _options.BuildViewUrlDelegate ?? DefaultBuildSourceUrl;
-            var relativeDownloadUrl = getDownloadUrl(new() { Id = id, FileName = fileName });           
+            var relativeDownloadUrl = getDownloadUrl(new(id, fileName));           
 
             Application.Current.OpenUrl(relativeDownloadUrl, true);
         }
@@ -78,7 +78,7 @@ namespace Cyriren.Presentation.Elements
 
             // Printing uses the download link, not the view link.
             var getDownloadUrl = _options.BuildDownloadUrlDelegate ?? DefaultBuildSourceUrl;
-            var relativeDownloadUrl = getDownloadUrl(new() { Id = id, FileName = fileName });
+            var relativeDownloadUrl = getDownloadUrl(new(id, fileName));
 
             Application.Current.Print(relativeDownloadUrl);
         }
