@@ -1,0 +1,76 @@
+using Cyriren.Platform.ViewStates;
+using Cyriren.Presentation.Bindings;
+using Cyriren.Presentation.Elements;
+
+namespace Cyriren.Platform.Controllers;
+
+/// <summary>
+/// Applies the attachments editor's file events from the view: a click hits the attachment, and
+/// an upload or removal replaces the editor's list with the file list the event carries.
+/// </summary>
+internal class AttachmentEditorEventsController : BindingController<View, AttachmentsEditor>
+{
+    protected override void Start()
+    {
+        View.ViewStateEvent += OnViewStateEvent;
+    }
+
+    protected override void Finish()
+    {
+        View.ViewStateEvent -= OnViewStateEvent;
+
+        base.Finish();
+    }
+
+    private void OnViewStateEvent(ViewStateEvent @event)
+    {
+        switch (@event.Type)
+        {
+            case ViewStateEventType.FileClick:
+                // Events with no file or an id that is not a Guid are dropped, as in the viewer.
+                if (@event.Data is FileClickEventData { File: not null } click &&
+                    Guid.TryParse(click.File.Id, out var id))
+                {
+                    Element.HitAttachment(id);
+                }
+                break;
+
+            case ViewStateEventType.FileUploaded:
+                if (@event.Data is FileUploadedEventData uploaded)
+                    UpdateAttachments(uploaded.Files);
+                break;
+
+            case ViewStateEventType.FileRemoved:
+                if (@event.Data is FileRemovedEventData removed)
+                    UpdateAttachments(removed.Files);
+                break;
+
+            case ViewStateEventType.AllFilesUploaded:
+                if (@event.Data is AllFilesUploadedEventData allUploaded)
+                    UpdateAttachments(allUploaded.Files);
+                break;
+        }
+    }
+
+    /// <summary>
+    /// Attachments already in the list are kept by id, so their display names survive; new ids
+    /// become attachments named by the file's name and extension. Files whose id is not a Guid are
+    /// skipped.
+    /// </summary>
+    private void UpdateAttachments(List<FileAttachment>? files)
+    {
+        if (files == null)
+            return;
+
+        var attachments = new List<Attachment>();
+        foreach (var file in files)
+        {
+            if (!Guid.TryParse(file.Id, out var id))
+                continue;
+
+            attachments.Add(Element.Attachments.FirstOrDefault(x => x.Id == id) ?? new Attachment(id, file.ToString()));
+        }
+
+        Element.Attachments = attachments;
+    }
+}
