@@ -1,7 +1,6 @@
 using System;
 using Cyriren;
 using Cyriren.Presentation.Elements;
-using Cyriren.Presentation.ControllerBinders;
 using Cyriren.Presentation.Elements.Maps;
 
 namespace Cyriren.Presentation.Controllers

@@ -1,4 +1,3 @@
-using Cyriren.Presentation.Controls;
 using Cyriren.Presentation.Platform.ViewStates.Commands;
 
 
