@@ -43,13 +43,13 @@ internal class VideoPlayerController : BindingController<View, VideoPlayer>
                 var loadedMetadata = (VideoPlayerLoadedMetadataEventData)@event.Data!;
                 Element.VideoHeight = loadedMetadata.VideoHeight;
                 Element.VideoWidth = loadedMetadata.VideoWidth;
-                Element.Duration = TimeSpan.FromSeconds(loadedMetadata.Duration);
+                Element.Duration = TimeSpan.FromSeconds(loadedMetadata.Duration ?? 0);
                 break;
             case ViewStateEventType.TimeUpdate:
                 var data = (TimeUpdateEventData)@event.Data!;
                 // Duration is refreshed on every time update too, so a length that changes after
                 // the metadata arrived is still picked up.
-                Element.Duration = TimeSpan.FromSeconds(data.Duration);
+                Element.Duration = TimeSpan.FromSeconds(data.Duration ?? 0);
                 // Seconds become a TimeSpan, so 12.5 gives 00:00:12.5.
                 Element.CurrentTime = TimeSpan.FromSeconds(data.CurrentTime);
                 break;
