@@ -40,6 +40,6 @@ internal class AudioPlayerCommandsController : BindingController<View, AudioPlay
 
     private void SendCommand<T>(T command) where T : BaseViewStateCommand
     {
-        _commandManager.SendCommand(command, Element.Root.ContextId);
+        _commandManager.SendCommand(command);
     }
 }

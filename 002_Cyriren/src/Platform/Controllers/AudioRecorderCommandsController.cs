@@ -49,6 +49,6 @@ internal class AudioRecorderCommandsController : BindingController<View, AudioRe
 
     private void SendCommand<T>(T command) where T : BaseViewStateCommand
     {
-        _commandManager.SendCommand(command, Element.Root.ContextId);
+        _commandManager.SendCommand(command);
     }
 }

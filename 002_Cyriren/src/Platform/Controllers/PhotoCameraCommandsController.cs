@@ -36,6 +36,6 @@ internal class PhotoCameraCommandsController : BindingController<View, PhotoCame
 
     private void SendCommand<T>(T command) where T : BaseViewStateCommand
     {
-        _commandManager.SendCommand(command, Element.Root.ContextId);
+        _commandManager.SendCommand(command);
     }
 }

@@ -38,6 +38,6 @@ internal class VideoPlayerCommandsController : BindingController<View, VideoPlay
 
     private void SendCommand<T>(T command) where T : BaseViewStateCommand
     {
-        _commandManager.SendCommand(command, Element.Root.ContextId);
+        _commandManager.SendCommand(command);
     }
 }

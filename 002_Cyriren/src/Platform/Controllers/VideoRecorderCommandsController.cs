@@ -52,6 +52,6 @@ internal class VideoRecorderCommandsController : BindingController<View, VideoRe
 
     private void SendCommand<T>(T command) where T : BaseViewStateCommand
     {
-        _commandManager.SendCommand(command, Element.Root.ContextId);
+        _commandManager.SendCommand(command);
     }
 }
