@@ -13,8 +13,8 @@ internal class DocumentPageElement : Container
     public Button RotateLeftButton { get; } = new Button(IconType.LeftRotation, ButtonStyle.Grey);
     public Button RotateRightButton { get; } = new Button(IconType.RightRotation, ButtonStyle.Grey);
     public Button RemoveButton { get; } = new Button(IconType.Trash, ButtonStyle.Grey);
-    public Button StartMergeBeforeButton { get; } = new Button(IconType.InsertBefore, ButtonStyle.Grey);
-    public Button StartMergeAfterButton { get; } = new Button(IconType.InsertAfter, ButtonStyle.Grey);
+    public Button StartMergeBeforeButton { get; } = new Button(IconType.InsertAbove, ButtonStyle.Grey);
+    public Button StartMergeAfterButton { get; } = new Button(IconType.InsertBelow, ButtonStyle.Grey);
     public DocumentMergeButton TopMergeButton { get; } = new DocumentMergeButton();
     public DocumentMergeButton BottomMergeButton { get; } = new DocumentMergeButton();
 

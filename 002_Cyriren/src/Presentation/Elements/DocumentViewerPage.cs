@@ -12,15 +12,16 @@ internal class DocumentViewerPage : DocumentProcessorPage
     }
 
     /// <summary>
-    /// True only for the View behaviour, so any other behaviour, including Modify, reads as false.
+    /// True only for the ViewAndRotate behaviour, so any other behaviour, including Modify, reads as
+    /// false.
     /// </summary>
     public bool AllowRotatePages
     {
-        get => Panel1.Behaviour == DocumentPanelBehaviour.View;
+        get => Panel1.Behaviour == DocumentPanelBehaviour.ViewAndRotate;
         set
         {
             // Panel2 always mirrors Panel1 when it exists.
-            Panel1.Behaviour = value ? DocumentPanelBehaviour.View : DocumentPanelBehaviour.ViewWithoutRotation;
+            Panel1.Behaviour = value ? DocumentPanelBehaviour.ViewAndRotate : DocumentPanelBehaviour.View;
             if (Panel2 != null)
                 Panel2.Behaviour = Panel1.Behaviour;
         }

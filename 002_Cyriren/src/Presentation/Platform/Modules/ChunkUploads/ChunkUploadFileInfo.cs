@@ -24,25 +24,25 @@ internal sealed record ChunkUploadFileInfo(
 )
 {
     /// <summary>
-    /// Maps the status onto UploadingFile. Only Completed sets IsSentToServer, and only Pending or
-    /// Sending set IsQueuedForSend.
+    /// Maps the status onto UploadingFile. Only Completed sets IsFinished, and only Open or Sealed
+    /// set IsUploading; the module reports no cancelled state, a removed file simply goes away.
     /// </summary>
     public UploadingFile ToModel()
     {
         var isCompleted = Status == ChunkUploadFileStatus.Completed;
-        var isSendingOrPending = this.Status is ChunkUploadFileStatus.Pending or ChunkUploadFileStatus.Sending;
+        var isOpenOrSealed = this.Status is ChunkUploadFileStatus.Open or ChunkUploadFileStatus.Sealed;
         return new UploadingFile(
             Id: this.Id,
-            IsQueuedForSend: isSendingOrPending,
-            IsLocallyVerified: this.PendingChunkCount > 0 && !isCompleted,
-            IsUploadingLocalResource: false,
-            IsSentToServer: isCompleted,
-            CreatedAt : FromUnixMilliseconds(this.CreatedAt),
-            UpdatedAt : FromUnixMilliseconds(this.UpdatedAt),
-            SealedAt  : this.SealedAt.HasValue ? FromUnixMilliseconds(this.SealedAt.Value)  : null,
-            CompletedAt: this.CompletedAt.HasValue ? FromUnixMilliseconds(this.CompletedAt.Value) : null,
-            LastTryAt : null,
-            ChunkCount: this.ChunkCount,
+            IsSealed: this.SealedAt.HasValue,
+            IsUploading: isOpenOrSealed,
+            IsCancelled: false,
+            IsFinished: isCompleted,
+            UtcCreatedAt : FromUnixMilliseconds(this.CreatedAt),
+            UtcUpdatedAt : FromUnixMilliseconds(this.UpdatedAt),
+            UtcSealedAt  : this.SealedAt.HasValue ? FromUnixMilliseconds(this.SealedAt.Value)  : null,
+            UtcFinishedAt: this.CompletedAt.HasValue ? FromUnixMilliseconds(this.CompletedAt.Value) : null,
+            UtcCancelledAt : null,
+            TotalChunkCount: this.ChunkCount,
             UploadedChunkCount: this.UploadedChunkCount,
             PendingChunkCount: this.PendingChunkCount,
             Progress: this.Progress,
