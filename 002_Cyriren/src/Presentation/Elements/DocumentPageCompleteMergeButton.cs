@@ -31,6 +31,6 @@ internal class DocumentPageCompleteMergeButton : ButtonBase
 
         // The noun is inflected by count, so 3 yields "Вставить 3 " followed by the suffixed form
         // of "страница".
-        return $"Вставить {NumberOfPagesToInsert} " + Formatters.TellWordWithSuffix("страница", NumberOfPagesToInsert);
+        return "Вставить " + Converters.HumanReadableConverter.GetDeclension(NumberOfPagesToInsert, "страницу", "страницы", "страниц");
     }
 }
