@@ -7,7 +7,7 @@ namespace Cyriren.Platform.ViewStates;
 /// changes what is sent.
 /// </summary>
 [JsonConverter(typeof(JsonViewStateEnumConverter))]
-internal enum VideoPlayerPreload
+internal enum MediaPlayerPreload
 {
     Auto,
     Metadata,
