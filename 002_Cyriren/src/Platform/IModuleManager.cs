@@ -15,7 +15,7 @@ internal interface IModuleManager
 	/// </summary>
 	void Initialize(Func<BaseModuleCommand, string, Task> sendCommandDelegate);
 	
-	void SendCommand(BaseModuleCommand command, string contextId);
+	void SendCommand(BaseModuleCommand command, string contextId = null);
 
 	void HandleModuleEvent(ModuleEvent @event);
 

@@ -41,6 +41,8 @@ namespace Cyriren.Platform
 
         public static readonly ViewId.IViewIdEncoder Icon = ViewId.GetVirtualViewIdEncoder(nameof(Icon));
 
+        public static readonly ViewId.IViewIdEncoder CopyGuard = ViewId.GetVirtualViewIdEncoder(nameof(CopyGuard));
+
         /// <summary>
         /// Only Scroll ids are decoded when an event's id matches no view directly.
         /// </summary>

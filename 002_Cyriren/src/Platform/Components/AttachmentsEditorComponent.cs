@@ -37,7 +37,7 @@ namespace Cyriren.Platform.Components
           : new FakeAttachmentTransfer(),
         Accept = Element.AcceptFileTypes == null ? null : string.Join(",", Element.AcceptFileTypes),
         // A read-only or disabled editor and one at its limit take no more files.
-        CanAdd = Element.IsEnabled() && !Element.Readonly && Element.Attachments.Count < limit,
+        CanAdd = Element.IsVisibleAndEnabled() && !Element.Readonly && Element.Attachments.Count < limit,
         // The default int.MaxValue means no limit and is not sent.
         MaxCount = limit == int.MaxValue ? null : limit
       };

@@ -11,9 +11,12 @@ internal abstract class BaseComponent
 	private readonly ViewId _id;
 	private List<Func<Style>>? _styles;
 
-	protected BaseComponent(ViewId viewId)
+	/// <summary>
+	/// A component with no id of its own overrides Id.
+	/// </summary>
+	protected BaseComponent(ViewId? viewId)
 	{
-		_id = viewId;
+		_id = viewId ?? default;
 	}
 
 	public virtual ViewId Id => _id;

@@ -36,7 +36,7 @@ class ElementPropertyChangeTrackController : BindingController<View, Element> {
         View? parent = View.Parent;
             
         // Walks up past non-zero ids; the result is non-null only if a view with id 0 is reached.
-        while (parent is { Id: not 0 }) {
+        while (parent != null && (int)parent.Id != 0) {
             parent = parent.Parent;
         }
 

@@ -32,6 +32,6 @@ internal class InputCommandsController : BindingController<View, Input>
 
     private void SendCommand<T>(T command) where T : BaseViewStateCommand
     {
-        _commandManager.SendCommand(command, Element.Root.ContextId);
+        _commandManager.SendCommand(command);
     }
 }

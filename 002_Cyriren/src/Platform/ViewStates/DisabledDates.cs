@@ -7,11 +7,11 @@ namespace Cyriren.Platform.ViewStates;
 /// Dates the picker refuses: explicit ranges plus optional open-ended bounds.
 /// </summary>
 internal class DisabledDates: IEquatable<DisabledDates> {
-  public List<DateRange> Ranges { get; init; }
+  public List<DateRange> Ranges { get; set; }
 
-  public DateTime? After { get; init; }
+  public DateTime? After { get; set; }
 
-  public DateTime? Before { get; init; }
+  public DateTime? Before { get; set; }
 
   /// <summary>
   /// Ranges is hashed by list reference while Equals compares its contents.

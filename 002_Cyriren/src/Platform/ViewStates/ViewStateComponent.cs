@@ -96,7 +96,6 @@ enum ViewStateComponent
 	/// </summary>
 	LineFileLabel,
 	Stack,
-	PlateAction,
 	ExpandablePlateWithSummary,
 	HtmlForm,
 	MonacoEditor,
@@ -112,10 +111,5 @@ enum ViewStateComponent
 	TopNavigationItem,
 	TopNavigationImageItem,
 	TopNavigationDivider,
-	AudioPlayer,
-	AudioRecorder,
-	VideoPlayer,
-	VideoCameraRecorder,
-	ScreenRecorder,
 	CopyGuard
 }

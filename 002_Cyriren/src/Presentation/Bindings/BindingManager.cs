@@ -129,7 +129,7 @@ namespace Cyriren.Presentation.Bindings
 		{
 			// An element bound to itself gets its controllers bound directly, with no Binding
 			// record, so Unbind never finds it in _bindings.
-			if (view is Elements.IElement && view == element)
+			if (view is IElement && view == element)
 			{
 				foreach (var item in controllers)
 				{

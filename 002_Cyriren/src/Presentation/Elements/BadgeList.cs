@@ -11,7 +11,7 @@ public class BadgeList : Control
     public BadgeList()
     {
         // Items is registered as the children collection, so added badges become children.
-        RegisterChildrenCollection(Items);
+        AttachChildrenCollection(Items);
     }
 
     public void Add(Badge badge)

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
+using Cyriren.Presentation.Elements.Internal;
 
 namespace Cyriren.Presentation.Elements
 {

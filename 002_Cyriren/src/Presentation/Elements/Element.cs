@@ -1,8 +1,8 @@
-using System.Collections;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using Cyriren.Platform;
 using Cyriren.Presentation.Bindings;
+using Cyriren.Presentation.Elements.Internal;
 
 namespace Cyriren.Presentation.Elements;
 
@@ -10,12 +10,13 @@ namespace Cyriren.Presentation.Elements;
 /// Элемент дерева приложения. Свои контроллеры элемент запускает при старте, а контроллеры и
 /// построители компонентов представления - при привязке к представлению.
 /// </summary>
-public abstract class Element : BaseNotifyPropertyChanged
+public abstract class Element : BaseNotifyPropertyChanged, IElement
 {
 	private static int _lastKey;
 
 	private readonly ObservableCollection<Element> _children = [];
 	private readonly Dictionary<string, Visibility> _visibilities = [];
+	private Dictionary<object, List<Element>> _childrenCollections;
 	private Element _parent;
 	private Visibility _visibility;
 	private bool _outOfVisibilityTree;
@@ -79,6 +80,12 @@ public abstract class Element : BaseNotifyPropertyChanged
 		Visibility = _visibilities.Values.Max();
 	}
 
+	Visibility IVisual.Visibility => Visibility;
+
+	void IVisual.SetVisibility(Visibility visibility, string context) => SetVisibility(visibility, context);
+
+	IReadOnlyCollection<KeyValuePair<string, Visibility>> IVisual.ActiveVisibilityContexts => _visibilities;
+
 	internal bool Hidden
 	{
 		get => Visibility == Visibility.Hidden;
@@ -135,37 +142,47 @@ public abstract class Element : BaseNotifyPropertyChanged
 	#region Children collections
 
 	/// <summary>
-	/// Items of the collection become children of this element while they are in it.
+	/// Items of the collection become children of this element while they are in it. The collection
+	/// must enumerate as elements (a collection of grid cells enumerates as the cells' elements).
 	/// </summary>
-	internal void AttachChildrenCollection<T>(ObservableCollection<T> collection) where T : Element
+	internal void AttachChildrenCollection(INotifyCollectionChanged collection)
 	{
-		foreach (var item in collection)
-			item.Parent = this;
-
+		(_childrenCollections ??= new(ReferenceEqualityComparer.Instance))[collection] = [];
 		collection.CollectionChanged += OnChildrenCollectionChanged;
+		SyncChildrenCollection(collection);
 	}
 
-	internal void DetachChildrenCollection<T>(ObservableCollection<T> collection) where T : Element
+	internal void DetachChildrenCollection(INotifyCollectionChanged collection)
 	{
 		collection.CollectionChanged -= OnChildrenCollectionChanged;
 
-		foreach (var item in collection.Where(x => x.Parent == this))
+		foreach (var item in _childrenCollections[collection].Where(x => x.Parent == this))
 			item.Parent = null;
+
+		_childrenCollections.Remove(collection);
 	}
 
 	private void OnChildrenCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
 	{
-		foreach (Element item in e.OldItems ?? Array.Empty<Element>())
-			if (item.Parent == this)
-				item.Parent = null;
+		SyncChildrenCollection((INotifyCollectionChanged)sender);
+	}
 
-		// Reset gives no items, so the whole collection is adopted again.
-		foreach (Element item in e.NewItems ?? (e.Action == NotifyCollectionChangedAction.Reset ? (IList)sender : Array.Empty<Element>()))
+	/// <summary>
+	/// Elements that left the collection are detached and new ones adopted, whatever the change was.
+	/// </summary>
+	private void SyncChildrenCollection(INotifyCollectionChanged collection)
+	{
+		var tracked = _childrenCollections[collection];
+		var current = ((IEnumerable<Element>)collection).Where(x => x != null).ToList();
+
+		foreach (var item in tracked.Except(current).Where(x => x.Parent == this))
+			item.Parent = null;
+
+		foreach (var item in current.Except(tracked))
 			item.Parent = this;
 
-		if (e.Action == NotifyCollectionChangedAction.Reset)
-			foreach (var child in _children.ToList().Where(x => !((IList)sender).Contains(x)))
-				child.Parent = null;
+		tracked.Clear();
+		tracked.AddRange(current);
 	}
 
 	#endregion
@@ -231,6 +248,12 @@ public abstract class Element : BaseNotifyPropertyChanged
 		FinishControllers(ref _viewControllers);
 		BindedView = null;
 	}
+
+	void IElement.BindView(object view) => Bind((View)view);
+
+	void IElement.UnbindView() => Unbind();
+
+	object IElement.BindedView => BindedView;
 
 	private List<IController> StartControllers(View? view)
 	{

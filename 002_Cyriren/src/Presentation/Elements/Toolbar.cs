@@ -14,7 +14,7 @@ public class Toolbar : Container
 
     public Toolbar()
     {
-        RegisterChildrenCollection(ToolbarItems);
+        AttachChildrenCollection(ToolbarItems);
     }
 
     /// <summary>

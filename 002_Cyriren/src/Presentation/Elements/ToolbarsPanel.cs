@@ -13,7 +13,7 @@ internal class ToolbarsPanel : Container
 
     public ToolbarsPanel()
     {
-        RegisterChildrenCollection(Toolbars);
+        AttachChildrenCollection(Toolbars);
     }
 
     private Page _toolbarButtonRootPage;
