@@ -94,9 +94,9 @@ namespace Cyriren.Presentation.Controllers{
 				Element.Value = null;
 			}else if(page.CompletionState == EditFormCompletionState.Commited){
 				Element.Value = page.Model;
-				// The item is redrawn after a commit because the stored model may be a different
-				// instance.
-				Element.Item.Refresh();
+				// The item takes the committed model after a commit because the stored model may be
+				// a different instance.
+				Element.Item.Model = page.Model;
 			}
 		}
 

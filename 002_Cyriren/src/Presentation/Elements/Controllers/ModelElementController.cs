@@ -30,7 +30,7 @@ namespace Cyriren.Presentation.Elements.Controllers
 
 		private void FireModelChanged()
 		{
-			(Element as BaseNotifyPropertyChanged)?.FirePropertyChanged(nameof(Cyriren.Presentation.Elements.Internal.IModelBasedElement.Model));
+			(Element as BaseNotifyPropertyChanged)?.FirePropertyChanged(nameof(Cyriren.Presentation.Elements.Internal.ModelBasedElement.Model));
 
 			// called first time if model already set when we initialized element
 			if (Element.Instance.Model != null)
