@@ -58,7 +58,7 @@ internal static class EnumHelper<ENUM> {
             foreach (FieldInfo field in EnumType.GetTypeInfo().DeclaredFields) {
                 foreach (object item in values) {
                     if (field.Name == item.ToString()) {
-                        _map[(ENUM)item] = field.GetCustomAttribute<DescriptionAttribute>()?.Description ?? item.ToString();
+                        _map[(ENUM)item] = field.GetCustomAttribute<DescriptionAttribute>()?.Text ?? item.ToString();
                     }
                 }
             }

@@ -6,5 +6,6 @@ namespace Cyriren.Presentation.Elements;
 public enum SeparatorType
 {
 	Horizontal,
-	HorizontalShort
+	HorizontalShort,
+	Vertical
 }
