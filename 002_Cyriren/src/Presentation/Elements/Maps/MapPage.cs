@@ -9,7 +9,7 @@ namespace Cyriren.Presentation.Elements.Maps
   /// </summary>
   public class MapPage : ContentPage
   {
-    internal Label TitleLabel { get; } = new Label { Text = "Карта", Style = TextStyle.Title3 };
+    internal Label TitleLabel { get; } = new Label { Text = "Карта", Style = TextStyle.Caption };
     internal Button CloseButton { get; } = new Button(IconType.Cross, ButtonStyle.Grey);
 
     public MapPage()
@@ -90,13 +90,13 @@ namespace Cyriren.Presentation.Elements.Maps
     }
 
     /// <summary>
-    /// After the base open, the page is made the root page's modal page; Close below clears it.
+    /// After the base open, the page is made the application's modal page; Close below clears it.
     /// </summary>
     public void Open()
     {
       base.Open();
 
-      Application.Current.RootPage.ModalPage = this;
+      Application.Current.ModalPage = this;
     }
 
     public void Close()
@@ -104,7 +104,7 @@ namespace Cyriren.Presentation.Elements.Maps
       base.Close();
 
       // Clears the modal page even if another page had replaced this one in the meantime.
-      Application.Current.RootPage.ModalPage = null;
+      Application.Current.ModalPage = null;
     }
   }
 }

@@ -6,8 +6,8 @@ namespace Cyriren.Presentation.Elements.Maps
   public class PushPin : Executable
   {
     internal Box Content { get; } = new Box();
-    internal Label TitleLabel { get; } = new Label { Style = TextStyle.Caption2 };
-    internal Label TextLabel { get; } = new Label { Style = TextStyle.Subcaption1 };
+    internal Label TitleLabel { get; } = new Label { Style = TextStyle.Caption };
+    internal Label TextLabel { get; } = new Label { Style = TextStyle.LightCaption };
 
     public PushPin()
     {
