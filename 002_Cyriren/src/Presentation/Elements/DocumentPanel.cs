@@ -32,7 +32,7 @@ internal class DocumentPanel : Container
         PagesCollectionView.DataSource = pagesDataSource;
         // The data source wraps Pages, so changes to that collection flow into the view. Paging is
         // off so every page is listed.
-        pagesDataSource.Data.Wrap(Pages);
+        ((DataSourceSettings<IDocumentPage>)pagesDataSource.Data).Wrap(Pages);
         PagesCollectionView.DataSource.Data.DisablePaging();
         PagesCollectionView.DisableSelection = true;
 
