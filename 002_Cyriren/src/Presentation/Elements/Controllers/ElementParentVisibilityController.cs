@@ -10,7 +10,7 @@ namespace Cyriren.Presentation.Elements.Controllers {
 
         protected override void Start() {
             // Re-subscribes whenever Parent changes, so only the current parent is listened to.
-            InvokeAndTrack<object>(() => Element.Parent, SubscribeOnParentVisibilityChanged);
+            InvokeAndTrack(() => Element.Parent, SubscribeOnParentVisibilityChanged);
         }
         protected override void Finish() {
             if (_parent != null) {
