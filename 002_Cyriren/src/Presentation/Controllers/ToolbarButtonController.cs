@@ -50,7 +50,7 @@ internal class ToolbarButtonController : Controller<ToolbarButton>
 
         if (element.CreatePageDelegate != null)
         {
-            Application.Current.RootPage.ShowTopmostPage(element.CreatePageDelegate());
+            Application.Current.RootPage.Navigation.ShowPageOverRoot(element.CreatePageDelegate());
         }
     }
 
