@@ -1,4 +1,6 @@
+using System.Text.Encodings.Web;
 using System.Text.Json;
+using System.Text.Unicode;
 using Microsoft.Extensions.DependencyInjection;
 using Cyriren.Platform.ViewStates;
 using Cyriren.Platform.ViewStates.Commands;
@@ -19,6 +21,7 @@ public sealed class WebPlatform : PresentationPlatform
 	internal static readonly JsonSerializerOptions JsonOptions = new()
 	{
 		PropertyNamingPolicy = new LowerCaseFirstCharacterNamingPolicy(),
+		Encoder = JavaScriptEncoder.Create(UnicodeRanges.All),
 		Converters = { new JsonViewIdConverter() },
 	};
 

@@ -4,7 +4,8 @@ namespace Cyriren.Platform.Controllers;
 
 /// <summary>
 /// Binds a view under this view for every child of the element and follows the children, so the
-/// whole element tree has views. Runs first, so components find their children's views bound.
+/// whole element tree has views. Runs first, so components find their children's views bound;
+/// unbinding a view unbinds its children's views too (ViewManager).
 /// </summary>
 [RunsBeforeAll]
 class ElementChildrenChangeTrackController : BindingController<View, Element>
@@ -24,12 +25,6 @@ class ElementChildrenChangeTrackController : BindingController<View, Element>
         Track((INotifyCollectionChanged)Element.Children, OnChildrenChanged);
     }
 
-    protected override void Finish()
-    {
-        foreach (var childView in View.Children.ToList())
-            _viewManager.UnbindView(childView);
-    }
-
     private void OnChildrenChanged(NotifyCollectionChangedEventArgs args)
     {
         // Views of elements that left the children are unbound, and new children get views.
@@ -39,7 +34,14 @@ class ElementChildrenChangeTrackController : BindingController<View, Element>
         foreach (var child in Element.Children.Where(x => View.Children.All(v => v.Element != x)).ToList())
             BindChild(child);
 
-        Publish(new ViewChangedMessage { ViewId = (int)View.Id });
+        // A view with no state of its own (a navigation stack, say) is shown by the nearest view
+        // above that has one.
+        var shownBy = View;
+        while (shownBy is { HavingViewState: false })
+            shownBy = shownBy.Parent;
+
+        if (shownBy != null)
+            Publish(new ViewChangedMessage { ViewId = (int)shownBy.Id });
     }
 
     private void BindChild(Element child)
