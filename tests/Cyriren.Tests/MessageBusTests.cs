@@ -1,11 +1,10 @@
 using Cyriren.Messaging;
-using Cyriren.Platform;
-using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace Cyriren.Tests;
 
-public class MessageBusTests
+[Collection("Platform")]
+public class MessageBusTests(PlatformFixture fixture)
 {
     class Ping { }
     class SubPing : Ping { }
@@ -15,9 +14,8 @@ public class MessageBusTests
     [InlineData(false)]
     public void APublishedMessageReachesItsSubscriberUntilItUnsubscribes(bool holdHandler)
     {
-        // Wired as the host wires it: the bus is a service and the factory publishes the provider.
-        new CyrirenServiceProviderFactory(false).CreateServiceProvider(
-            new ServiceCollection().AddSingleton<IMessageBus>(x => new LocalInMemoryMessageBus()));
+        // The bus of the started platform, as the application's code reaches it.
+        Assert.NotNull(fixture.Platform);
         var got = new List<Ping>();
         var token = MessageBus.SubscribeOn<Ping>(got.Add, holdHandler, SubscribtionCallingThread.Unspecified);
 
