@@ -7,7 +7,11 @@ using Cyriren.Platform.ViewStates.Commands;
 using Cyriren.Presentation;
 using Cyriren.Presentation.Bindings;
 using Cyriren.Presentation.Platform.Modules;
+using Cyriren.Presentation.Platform.Modules.ChunkUploads;
+using Cyriren.Presentation.Rendering;
 using Cyriren.Presentation.Services;
+using Cyriren.Security;
+using Cyriren.Services;
 
 namespace Cyriren.Platform;
 
@@ -125,6 +129,15 @@ public sealed class WebPlatform : PresentationPlatform
 			services.AddSingleton(platform._application);
 			services.AddSingleton<IModuleManager, ModuleManager>();
 			services.AddSingleton<IBindingManager, BindingManager>();
+			services.AddSingleton<IUploadManager, ChunkUploadService>();
+			services.AddSingleton<IVideoEnvironment, VideoEnvironment>();
+			services.AddSingleton<IAudioEnvironment, AudioEnvironment>();
+			services.AddSingleton<IAppCloseConfirmationManager, AppCloseConfirmationManager>();
+			services.AddSingleton<IPageCloseDialog, PageCloseDialog>();
+			services.AddSingleton<IRenderingService, RenderingService>();
+			services.AddSingleton<IPluginManager, PluginManager>();
+			services.AddSingleton<IContextRootFactory, ContextRootFactory>();
+			services.AddSingleton<ISecurityService, DefaultSecurityService>();
 		}
 	}
 }

@@ -21,6 +21,7 @@ public abstract class Element : BaseNotifyPropertyChanged, IElement
 	private Visibility _visibility;
 	private bool _outOfVisibilityTree;
 	private Expander _expander;
+	private ExpanderView _expanderView;
 	private IAccessRule _accessRule;
 	private List<IController> _controllers;
 	private List<IController> _viewControllers;
@@ -131,6 +132,15 @@ public abstract class Element : BaseNotifyPropertyChanged, IElement
 			if (value != null)
 				value.Parent = this;
 		}
+	}
+
+	/// <summary>
+	/// The expander view that shows this element.
+	/// </summary>
+	internal ExpanderView ExpanderView
+	{
+		get => _expanderView;
+		set => SetProperty(ref _expanderView, value);
 	}
 
 	public IAccessRule AccessRule
