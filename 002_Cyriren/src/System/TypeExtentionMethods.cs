@@ -203,11 +203,11 @@ namespace System
 
         /// <summary>
         /// Collects declared properties from the type up to, but not including, the first ancestor
-        /// in the Element assembly, which is this one.
+        /// in the Element assembly.
         /// </summary>
         private static IEnumerable<PropertyInfo> GetAllDeclaredPropertiesInternal(Type self)
         {
-            var assemblyFullName = typeof(TypeExtentionMethods).GetTypeInfo().Assembly.FullName;
+            var assemblyFullName = typeof(Element).GetTypeInfo().Assembly.FullName;
 
             // Create type info
             var typeInfo = self?.GetTypeInfo();
