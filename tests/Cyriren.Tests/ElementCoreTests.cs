@@ -50,4 +50,26 @@ public class ElementCoreTests(PlatformFixture fixture)
         var error = await Assert.ThrowsAsync<ModuleRequestException>(() => request.WaitAsync(TimeSpan.FromSeconds(5)));
         Assert.Equal("NotAllowed", error.ErrorCode);
     }
+
+    [Fact]
+    public async Task PickingAComboButtonEntryHitsItsButtonAndClosesThePopoverByACommand()
+    {
+        var hits = 0;
+        var combo = new ComboButton { Text = "Ещё" };
+        combo.Buttons.Add(new Button("Один") { ActionDelegate = () => hits++ });
+        var states = PlatformFixture.States(await fixture.ShowAsync(new TestPage(combo)));
+        var layers = states.Values.Single(x => (string?)x?["component"] == "Layers" && (int)x!["host"]! == PlatformFixture.ViewId(combo))!;
+
+        var messages = await fixture.ClickAsync(PlatformFixture.ViewId(combo.ItemsView.Items[0]));
+        // The selection is cleared 100 ms later; its update is taken so that no other test gets it.
+        while (await fixture.RunAsync(() => combo.ItemsView.SelectedItemIndex != null))
+            await Task.Delay(20);
+        await fixture.TakeUpdatesAsync();
+
+        var command = messages.Single(x => (string)x!["type"]! == "command")!["data"]!;
+        Assert.Equal("ChangeOpenState", (string)command["type"]!);
+        Assert.Equal((int)layers["layers"]![0]!, (int)command["componentId"]!);
+        Assert.False((bool)command["payload"]!["open"]!);
+        Assert.Equal(1, hits);
+    }
 }

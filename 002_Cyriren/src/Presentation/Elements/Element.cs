@@ -166,10 +166,12 @@ public abstract class Element : BaseNotifyPropertyChanged, IElement
 	{
 		collection.CollectionChanged -= OnChildrenCollectionChanged;
 
-		foreach (var item in _childrenCollections[collection].Where(x => x.Parent == this))
-			item.Parent = null;
+		// A collection that was never attached (a container's placeholder layout) has no children here.
+		if (_childrenCollections == null || !_childrenCollections.Remove(collection, out var tracked))
+			return;
 
-		_childrenCollections.Remove(collection);
+		foreach (var item in tracked.Where(x => x.Parent == this))
+			item.Parent = null;
 	}
 
 	private void OnChildrenCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
