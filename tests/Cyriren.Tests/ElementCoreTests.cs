@@ -1,4 +1,7 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.Loader;
 using System.Text.Json.Nodes;
+using Microsoft.Extensions.DependencyInjection;
 using Cyriren.Platform;
 using Cyriren.Presentation;
 using Cyriren.Presentation.Elements;
@@ -72,4 +75,59 @@ public class ElementCoreTests(PlatformFixture fixture)
         Assert.False((bool)command["payload"]!["open"]!);
         Assert.Equal(1, hits);
     }
+
+    [Fact]
+    public void APluginIsAttachedAndStartedWithItsServicesThenDetachedAndUnloaded()
+    {
+        var manager = (PluginManager)Service<IPluginManager>.GetInstance();
+        var id = Guid.NewGuid();
+
+        var (context, states) = AttachAndDetach(manager, id);
+        for (var i = 0; context.IsAlive && i < 10; i++)
+        {
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+        }
+
+        Assert.Equal(new[] { "started", "stopped", "none" }, states);
+        Assert.False(context.IsAlive);
+    }
+
+    [Fact]
+    public void AttachingUnderTheSameIdReplacesThePluginUnlessTheAssemblyFailsToLoad()
+    {
+        var manager = (PluginManager)Service<IPluginManager>.GetInstance();
+        var id = Guid.NewGuid();
+        IPlugin Current() => manager.GetCurrentServiceProvider(() => new ServiceCollection()).GetServices<IPlugin>().Last();
+
+        manager.AttachPlugin(id, PluginAssembly(), Stream.Null);
+        var first = Current();
+        var failed = manager.AttachPlugin(id, new MemoryStream([1, 2, 3]), Stream.Null);
+        var kept = Current();
+        manager.AttachPlugin(id, PluginAssembly(), Stream.Null);
+        var second = Current();
+        manager.DetachPlugin(id);
+
+        Assert.False(failed);
+        Assert.Same(first, kept);
+        Assert.NotSame(first, second);
+        Assert.Equal("stopped", first.ToString());
+        Assert.Throws<ArgumentException>(() => manager.DetachPlugin(id));
+    }
+
+    /// <summary>
+    /// Kept out of the test, so that nothing of the plugin stays referenced from its frame.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    private static (WeakReference Context, string[] States) AttachAndDetach(PluginManager manager, Guid id)
+    {
+        Assert.True(manager.AttachPlugin(id, PluginAssembly(), Stream.Null));
+        var plugin = manager.GetCurrentServiceProvider(() => new ServiceCollection()).GetRequiredService<IPlugin>();
+        var started = plugin.ToString()!;
+        manager.DetachPlugin(id);
+        var after = manager.GetCurrentServiceProvider(() => new ServiceCollection()).GetService<IPlugin>();
+        return (new WeakReference(AssemblyLoadContext.GetLoadContext(plugin.GetType().Assembly)), [started, plugin.ToString()!, after?.ToString() ?? "none"]);
+    }
+
+    private static Stream PluginAssembly() => typeof(ElementCoreTests).Assembly.GetManifestResourceStream("Cyriren.Tests.Plugin.dll")!;
 }
