@@ -166,12 +166,10 @@ public abstract class Element : BaseNotifyPropertyChanged, IElement
 	{
 		collection.CollectionChanged -= OnChildrenCollectionChanged;
 
-		// A collection that was never attached (a container's placeholder layout) has no children here.
-		if (_childrenCollections == null || !_childrenCollections.Remove(collection, out var tracked))
-			return;
-
-		foreach (var item in tracked.Where(x => x.Parent == this))
+		foreach (var item in _childrenCollections[collection].Where(x => x.Parent == this))
 			item.Parent = null;
+
+		_childrenCollections.Remove(collection);
 	}
 
 	private void OnChildrenCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
