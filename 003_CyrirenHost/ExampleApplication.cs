@@ -10,6 +10,7 @@ sealed class ExampleApplication : Application
     public ExampleApplication()
     {
         Title = "Cyriren";
+        ThemeColors.Accent = ThemeColor.FromHue(250);
     }
 
     protected override RootPage CreateRootPage() => new ExampleRootPage();

@@ -130,4 +130,21 @@ public class ElementCoreTests(PlatformFixture fixture)
     }
 
     private static Stream PluginAssembly() => typeof(ElementCoreTests).Assembly.GetManifestResourceStream("Cyriren.Tests.Plugin.dll")!;
+
+    [Fact]
+    public async Task TheApplicationsThemeColoursAndWebFontArriveInTheRootLayoutState()
+    {
+        var font = new WebFontFamily("Inter", new WebFontFace("fonts/inter.woff2", 100, MaxWeight: 900)) { LetterSpacing = LetterSpacing.Em(-0.01) };
+        await fixture.TakeUpdatesAsync();
+        await fixture.RunAsync(() => fixture.Application.WebFont = font);
+        var root = PlatformFixture.States(await fixture.TakeUpdatesAsync())[0]!;
+        await fixture.RunAsync(() => fixture.Application.WebFont = null);
+        await fixture.TakeUpdatesAsync();
+
+        var colors = fixture.FullState["0"]!["theme"]!["descriptor"]!["colors"]!.AsObject();
+        var webFont = root["theme"]!["descriptor"]!["webFont"]!;
+        Assert.Equal("""{"accent":{"kind":"hue","hue":250}}""", colors.ToJsonString());
+        Assert.Equal("""{"name":"Inter","faces":[{"source":"fonts/inter.woff2","weight":100,"style":"normal","maxWeight":900}],"letterSpacingEm":-0.01}""", webFont.ToJsonString());
+        Assert.Throws<InvalidOperationException>(() => fixture.Application.ThemeColors.Accent = ThemeColor.FromHue(10));
+    }
 }

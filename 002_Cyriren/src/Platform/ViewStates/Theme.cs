@@ -14,4 +14,5 @@ internal record Theme
 	public PaletteOptions Palette { get; init; }
 	public SpacingOptions Spacing { get; init; }
 	public ComponentsThemeOptions Components { get; init; }
+	public CyrirenThemeDescriptor Descriptor { get; init; }
 }

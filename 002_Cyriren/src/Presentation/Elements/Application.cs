@@ -16,6 +16,7 @@ public abstract class Application : Container, IRootElement
 	private string _title;
 	private string _icon;
 	private ApplicationLogo _logo = new();
+	private WebFontFamily _webFont;
 
 	protected Application()
 	{
@@ -40,6 +41,15 @@ public abstract class Application : Container, IRootElement
 	public ApplicationBar Bar { get; }
 
 	public ApplicationThemeColors ThemeColors { get; } = new ApplicationThemeColors();
+
+	/// <summary>
+	/// Шрифт приложения; null - шрифт клиента.
+	/// </summary>
+	public WebFontFamily WebFont
+	{
+		get => _webFont;
+		set => SetProperty(ref _webFont, value);
+	}
 
 	public bool IsDebugMode { get; set; }
 
@@ -134,6 +144,8 @@ public abstract class Application : Container, IRootElement
 	/// </summary>
 	internal new Task Start()
 	{
+		// The root layout reads the theme colours, which tell no one of a change: they are set before the start.
+		ThemeColors.Freeze();
 		base.Start();
 		return Task.CompletedTask;
 	}
