@@ -34,7 +34,17 @@ public sealed class PlatformFixture
     public Task<T> RunAsync<T>(Func<T> function)
     {
         var result = new TaskCompletionSource<T>();
-        Service<IMainThreadDispatcher>.GetInstance().BeginInvoke(() => result.SetResult(function()));
+        Service<IMainThreadDispatcher>.GetInstance().BeginInvoke(() =>
+        {
+            try
+            {
+                result.SetResult(function());
+            }
+            catch (Exception e)
+            {
+                result.SetException(e);
+            }
+        });
         return result.Task;
     }
 
