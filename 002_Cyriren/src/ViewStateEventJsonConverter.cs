@@ -78,6 +78,10 @@ class ViewStateEventJsonConverter : JsonConverter<ViewStateEvent>
         JsonConverter? converter = null;
         switch (result.Type)
         {
+            case ViewStateEventType.InputValueChanged:
+                converter = options.GetConverter(typeof(HtmlFormInputValueChangedEventData));
+                result.Data = ((JsonConverter<HtmlFormInputValueChangedEventData>)converter).Read(ref reader, typeof(HtmlFormInputValueChangedEventData), options);
+                return;
             case ViewStateEventType.FileClick:
                 converter = options.GetConverter(typeof(FileClickEventData));
                 result.Data = ((JsonConverter<FileClickEventData>)converter).Read(ref reader, typeof(FileClickEventData), options);
@@ -103,7 +107,7 @@ class ViewStateEventJsonConverter : JsonConverter<ViewStateEvent>
         }
 
         // When Type has no typed payload, Data may be only a bool or a string; numbers, objects
-        // and arrays are rejected.
+        // and arrays are rejected, but for a change (see below).
         if (reader.TokenType == JsonTokenType.True)
         {
             result.Data = true;
@@ -120,6 +124,27 @@ class ViewStateEventJsonConverter : JsonConverter<ViewStateEvent>
         {
             result.Data = reader.GetString();
             return;
+        }
+
+        // A change may carry a rating's number, a calendar's date ranges, a date range, or a
+        // formatted field's value with its formatted text.
+        if (result.Type == ViewStateEventType.Change)
+        {
+            switch (reader.TokenType)
+            {
+                case JsonTokenType.Number:
+                    result.Data = reader.GetInt32();
+                    return;
+                case JsonTokenType.StartArray:
+                    result.Data = JsonSerializer.Deserialize<DateRange[]>(ref reader, options);
+                    return;
+                case JsonTokenType.StartObject:
+                    var data = JsonSerializer.Deserialize<JsonElement>(ref reader, options);
+                    result.Data = data.TryGetProperty("formattedValue", out _)
+                        ? data.Deserialize<FormattableFieldChangedEventData>(options)
+                        : data.Deserialize<DateRange>(options);
+                    return;
+            }
         }
 
         throw new JsonException();
