@@ -141,6 +141,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.FlexFilterPanelComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.FormPageComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.HoverButtonComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.HtmlFormComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.HtmlViewerComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.HyperlinkComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ImageComponentBuilder));
@@ -181,6 +182,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TagComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TagsSelectorComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TagsSwitcherComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TextBlockComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TextFieldComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TokensCollectionViewComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ValueAutocompleteComponentBuilder));
@@ -194,7 +196,9 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.Controllers.ElementPropertyChangeTrackController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.FormatInputInteractionController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.FormElementMarginController));
+      services.AddController(typeof(global::Cyriren.Platform.Controllers.HtmlFormEventsHandlerController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.InputViewInteractionController));
+      services.AddController(typeof(global::Cyriren.Platform.Controllers.InputCommandsController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.InteractiveHitController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.ElementGridStyleController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.ItemSelectorInputInteractionController));
@@ -205,6 +209,7 @@ namespace Cyriren.Presentation
       // which is registered above. The two share a short name, and both are registered.
       services.AddController(typeof(global::Cyriren.Platform.Controllers.ObjectEditorWithAutocompleteHyperlinkController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.RadioButtonsGroupViewInteractionController));
+      services.AddController(typeof(global::Cyriren.Platform.Controllers.RadioButtonsGroupItemChangeTrackController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.RatingInteractionController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.RichTextEditorController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.SearchTokenSelectorPopoverController));

@@ -10,9 +10,9 @@ class ExpanderComponent : BaseContentComponent, IHidableComponent
     public ExpanderComponent(Expander expander) : base(GetViewId(expander))
     {
         _expander = expander;
-        // The expander's body is rendered as a grid over the same element, passed as the only
-        // content.
-        AddContent(new GridComponent(expander, null));
+        // The expander's body is the element it wraps (its parent), passed as the only content;
+        // since this component is that element's expander, the element's own id is used.
+        AddContent(() => expander.Content);
     }
 
     /// <summary>
