@@ -7,6 +7,22 @@ namespace Cyriren.Tests;
 
 public enum Fruit { Apple, Pear }
 
+/// <summary>
+/// A composite value, as an application builds one: a name from two fields.
+/// </summary>
+sealed class FullNameInput : ComplexInput<string>
+{
+    public FullNameInput() : base("ФИО") => Layout = new HorizontalStack(First, Last);
+
+    public TextInput First { get; } = new("Имя");
+
+    public TextInput Last { get; } = new("Фамилия");
+
+    protected internal override void BuildValue() => Value = $"{First.Text} {Last.Text}";
+
+    protected internal override void SetupElements() { }
+}
+
 [Collection("Platform")]
 public class InputTests(PlatformFixture fixture)
 {
@@ -148,5 +164,22 @@ public class InputTests(PlatformFixture fixture)
         Assert.Equal(("Минск", "Мурманск", "Москва"), (combo.Value, autocomplete.Value, editor.Value));
         Assert.Equal(["Минск", "Москва"], cities.Value);
         Assert.Contains("Му", patterns);
+    }
+
+    [Fact]
+    public async Task TypedRowsAndPartsBuildTheValues()
+    {
+        var phones = new MultiValueInput<string>("Телефоны") { BuildInputDelegate = () => new TextInput() };
+        var name = new FullNameInput();
+        var states = PlatformFixture.States(await fixture.ShowAsync(new TestPage(phones, name)));
+
+        var rows = await TypeAsync(phones.Inputs.Single(), "\"111\"");
+        await TypeAsync(name.First, "\"Иван\"");
+        await TypeAsync(name.Last, "\"Петров\"");
+
+        Assert.Equal(["Телефоны", "ФИО"], states.Values.Where(x => (string?)x?["variant"] == "Label").Select(x => (string)x!["text"]!));
+        Assert.Equal(["111"], phones.Value);
+        Assert.Equal(2, rows.Values.Count(x => (string?)x?["component"] == "TextField"));
+        Assert.Equal("Иван Петров", name.Value);
     }
 }

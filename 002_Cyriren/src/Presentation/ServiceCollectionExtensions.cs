@@ -132,6 +132,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.CollectionEditorComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.CollectionViewerComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ComboButtonComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ComplexInputComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.DateInputComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.DatePeriodInputComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.DocumentViewComponentBuilder));
@@ -156,6 +157,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.MarkdownViewerComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.MaskedNumberInputComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.MultiValueAutocompleteComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.MultiValueInputComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.NamedBoxComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.NavigationButtonComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.NavigationPanelComponentBuilder));
