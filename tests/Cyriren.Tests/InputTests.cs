@@ -97,15 +97,17 @@ public class InputTests(PlatformFixture fixture)
     {
         var checkboxes = new CheckboxGroup("Флажки") { Items = ["a", "b"] };
         var radio = new RadioButtonsGroup<Fruit>("Фрукт");
+        var fruits = new TagsSelector<Fruit>("Фрукты");
         var tags = new TagsSelector("Теги") { Items = ["t1", "t2"] };
         var switcherTags = new TagsSwitcher("Режим") { Items = ["s1", "s2"] };
         var switcher = new Switcher("Включено");
         var rating = new Rating("Оценка");
-        var states = PlatformFixture.States(await fixture.ShowAsync(new TestPage(checkboxes, radio, tags, switcherTags, switcher, rating)));
+        var states = PlatformFixture.States(await fixture.ShowAsync(new TestPage(checkboxes, radio, fruits, tags, switcherTags, switcher, rating)));
         var pear = states[PlatformFixture.ViewId(radio)]!["items"]!.AsArray().Single(x => (string)x!["label"]! == "Pear")!;
 
         await SendAsync(PlatformFixture.ViewId(checkboxes.Checkboxes[1]), "Change", "true");
         await SendAsync(PlatformFixture.ViewId(radio), "Change", $"\"{pear["value"]}\"");
+        await SendAsync(PlatformFixture.ViewId(fruits.Checkboxes[0]), "Change", "true");
         await fixture.ClickAsync(PlatformFixture.ViewId(tags.Tags[0]));
         await fixture.ClickAsync(PlatformFixture.ViewId(switcherTags.Tags[1]));
         await fixture.ClickAsync(PlatformFixture.ViewId(switcher));
@@ -113,6 +115,7 @@ public class InputTests(PlatformFixture fixture)
 
         Assert.Equal(["b"], checkboxes.Value);
         Assert.Equal(Fruit.Pear, radio.Value);
+        Assert.Equal([Fruit.Apple], fruits.Value);
         Assert.Equal(["t1"], tags.Value);
         Assert.Equal("s2", switcherTags.Value);
         Assert.True(switcher.On);
