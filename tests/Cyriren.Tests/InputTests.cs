@@ -5,27 +5,27 @@ using Xunit;
 
 namespace Cyriren.Tests;
 
-public enum Fruit { Apple, Pear }
-
-/// <summary>
-/// A composite value, as an application builds one: a name from two fields.
-/// </summary>
-sealed class FullNameInput : ComplexInput<string>
-{
-    public FullNameInput() : base("ФИО") => Layout = new HorizontalStack(First, Last);
-
-    public TextInput First { get; } = new("Имя");
-
-    public TextInput Last { get; } = new("Фамилия");
-
-    protected internal override void BuildValue() => Value = $"{First.Text} {Last.Text}";
-
-    protected internal override void SetupElements() { }
-}
-
 [Collection("Platform")]
 public class InputTests(PlatformFixture fixture)
 {
+    public enum Fruit { Apple, Pear }
+
+    /// <summary>
+    /// A composite value, as an application builds one: a name from two fields.
+    /// </summary>
+    sealed class FullNameInput : ComplexInput<string>
+    {
+        public FullNameInput() : base("ФИО") => Layout = new HorizontalStack(First, Last);
+
+        public TextInput First { get; } = new("Имя");
+
+        public TextInput Last { get; } = new("Фамилия");
+
+        protected internal override void BuildValue() => Value = $"{First.Text} {Last.Text}";
+
+        protected internal override void SetupElements() { }
+    }
+
     private async Task<JsonArray> SendAsync(int viewId, string type, string? data = null) =>
         JsonNode.Parse(await fixture.Platform.HandleEventAsync(data == null
             ? $$"""{"id":{{viewId}},"type":"{{type}}"}"""
