@@ -132,6 +132,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.CollectionEditorComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.CollectionViewerComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ComboButtonComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ComplexInputComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.DateInputComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.DatePeriodInputComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.DocumentViewComponentBuilder));
@@ -141,6 +142,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.FlexFilterPanelComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.FormPageComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.HoverButtonComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.HtmlFormComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.HtmlViewerComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.HyperlinkComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ImageComponentBuilder));
@@ -155,6 +157,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.MarkdownViewerComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.MaskedNumberInputComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.MultiValueAutocompleteComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.MultiValueInputComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.NamedBoxComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.NavigationButtonComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.NavigationPanelComponentBuilder));
@@ -181,6 +184,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TagComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TagsSelectorComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TagsSwitcherComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TextBlockComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TextFieldComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TokensCollectionViewComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ValueAutocompleteComponentBuilder));
@@ -194,7 +198,9 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.Controllers.ElementPropertyChangeTrackController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.FormatInputInteractionController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.FormElementMarginController));
+      services.AddController(typeof(global::Cyriren.Platform.Controllers.HtmlFormEventsHandlerController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.InputViewInteractionController));
+      services.AddController(typeof(global::Cyriren.Platform.Controllers.InputCommandsController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.InteractiveHitController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.ElementGridStyleController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.ItemSelectorInputInteractionController));
@@ -205,6 +211,7 @@ namespace Cyriren.Presentation
       // which is registered above. The two share a short name, and both are registered.
       services.AddController(typeof(global::Cyriren.Platform.Controllers.ObjectEditorWithAutocompleteHyperlinkController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.RadioButtonsGroupViewInteractionController));
+      services.AddController(typeof(global::Cyriren.Platform.Controllers.RadioButtonsGroupItemChangeTrackController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.RatingInteractionController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.RichTextEditorController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.SearchTokenSelectorPopoverController));
