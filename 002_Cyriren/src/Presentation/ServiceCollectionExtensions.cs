@@ -48,6 +48,15 @@ namespace Cyriren.Presentation
       services.AddController(typeof(Elements.Controllers.ComboButtonSelectionController));
       services.AddController(typeof(Controllers.ComplexInputController));
       services.AddController(typeof(Controllers.ComplexInputValidationController));
+      services.AddController(typeof(Controllers.DocumentPageController));
+      services.AddController(typeof(Controllers.DocumentPageMergeController));
+      services.AddController(typeof(Controllers.DocumentPageModificationController));
+      services.AddController(typeof(Controllers.DocumentPanelBehaviourController));
+      services.AddController(typeof(Controllers.DocumentPanelController));
+      services.AddController(typeof(Controllers.DocumentPanelSelectionController));
+      services.AddController(typeof(Controllers.DocumentPanelZoomController));
+      services.AddController(typeof(Controllers.DocumentProcessorPageController));
+      services.AddController(typeof(Controllers.DocumentProcessorUndoRedoController));
       services.AddController(typeof(Controllers.ContentPageHeaderController));
       services.AddController(typeof(Elements.Controllers.ElementOutOfVisibilityTreeController));
       services.AddController(typeof(Elements.Controllers.EnabledController));
@@ -61,11 +70,13 @@ namespace Cyriren.Presentation
       services.AddController(typeof(Elements.Controllers.ItemsViewController));
       services.AddController(typeof(Controllers.ItemsViewEmptyController));
       services.AddController(typeof(Controllers.ItemsViewErrorController));
+      services.AddController(typeof(Controllers.MapZoomController));
       services.AddController(typeof(Elements.Controllers.LabelController));
       services.AddController(typeof(Controllers.MultiValueInputController));
       services.AddController(typeof(Controllers.MultiValueInputValidationController));
       services.AddController(typeof(Controllers.MultiValueInputValueController));
       services.AddController(typeof(Controllers.PageHeaderPanelController));
+      services.AddController(typeof(Controllers.PushPinController));
       services.AddController(typeof(Controllers.RootPageController));
       services.AddController(typeof(Controllers.CyrirenCloseButtonController));
       services.AddController(typeof(Controllers.SandwichNavigationPageHeaderController));
@@ -106,6 +117,9 @@ namespace Cyriren.Presentation
       services.AddController(typeof(Elements.Controllers.NavigationButtonController));
       services.AddController(typeof(Elements.Controllers.NavigationPanelController));
       services.AddController(typeof(Elements.RadioButtonsGroupController));
+      services.AddController(typeof(Elements.AttachmentEditorController));
+      services.AddController(typeof(Elements.AttachmentViewerController));
+      services.AddController(typeof(Elements.AttachmentsViewerEmptyController));
       services.AddController(typeof(Elements.Controllers.RadioButtonsGroupEnumController));
       services.AddController(typeof(Elements.Controllers.TagsSelectorController));
       services.AddController(typeof(Elements.Controllers.TagsSwitcherController));
@@ -162,6 +176,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ObjectEditorComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.PageHeaderPanelComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.PhoneInputComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.PhotoCameraComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.QRCodeComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.RadioButtonsGroupComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.RatingComponentBuilder));
@@ -184,8 +199,14 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TextFieldComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TokensCollectionViewComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ValueAutocompleteComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.VideoPlayerComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.VideoRecorderComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.AttachmentEditorEventsController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.AttachmentViewerFileClickController));
+      services.AddController(typeof(global::Cyriren.Platform.Controllers.AudioPlayerCommandsController));
+      services.AddController(typeof(global::Cyriren.Platform.Controllers.AudioPlayerEventsHandlerController));
+      services.AddController(typeof(global::Cyriren.Platform.Controllers.AudioRecorderCommandsController));
+      services.AddController(typeof(global::Cyriren.Platform.Controllers.AudioRecorderEventsHandlerController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.CalendarNavigatorInteractionController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.CalendarPeriodsEditorInteractionController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.CheckboxInteractionController));
@@ -204,12 +225,17 @@ namespace Cyriren.Presentation
       // This is a different type from Controllers.ObjectEditorWithAutocompleteHyperlinkController,
       // which is registered above. The two share a short name, and both are registered.
       services.AddController(typeof(global::Cyriren.Platform.Controllers.ObjectEditorWithAutocompleteHyperlinkController));
+      services.AddController(typeof(global::Cyriren.Platform.Controllers.PhotoCameraCommandsController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.RadioButtonsGroupViewInteractionController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.RatingInteractionController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.RichTextEditorController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.SearchTokenSelectorPopoverController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.TabViewInteractionController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.TokenActionHitController));
+      services.AddController(typeof(global::Cyriren.Platform.Controllers.VideoPlayerCommandsController));
+      services.AddController(typeof(global::Cyriren.Platform.Controllers.VideoPlayerEventsHandlerController));
+      services.AddController(typeof(global::Cyriren.Platform.Controllers.VideoRecorderCommandsController));
+      services.AddController(typeof(global::Cyriren.Platform.Controllers.VideoRecorderController));
     }
   }
 }
