@@ -98,6 +98,26 @@ class ViewStateEventJsonConverter : JsonConverter<ViewStateEvent>
                 converter = options.GetConverter(typeof(FileRemovedEventData));
                 result.Data = ((JsonConverter<FileRemovedEventData>)converter).Read(ref reader, typeof(FileRemovedEventData), options);
                 return;
+            case ViewStateEventType.TimeUpdate:
+                converter = options.GetConverter(typeof(TimeUpdateEventData));
+                result.Data = ((JsonConverter<TimeUpdateEventData>)converter).Read(ref reader, typeof(TimeUpdateEventData), options);
+                return;
+            case ViewStateEventType.RecordingStarted:
+                converter = options.GetConverter(typeof(RecordingStartedEventData));
+                result.Data = ((JsonConverter<RecordingStartedEventData>)converter).Read(ref reader, typeof(RecordingStartedEventData), options);
+                return;
+            case ViewStateEventType.RecordingStopped:
+                converter = options.GetConverter(typeof(RecordingStoppedEventData));
+                result.Data = ((JsonConverter<RecordingStoppedEventData>)converter).Read(ref reader, typeof(RecordingStoppedEventData), options);
+                return;
+            case ViewStateEventType.RecordingError:
+                converter = options.GetConverter(typeof(RecordingErrorEventData));
+                result.Data = ((JsonConverter<RecordingErrorEventData>)converter).Read(ref reader, typeof(RecordingErrorEventData), options);
+                return;
+            case ViewStateEventType.AudioChunk:
+                converter = options.GetConverter(typeof(AudioChunkEventData));
+                result.Data = ((JsonConverter<AudioChunkEventData>)converter).Read(ref reader, typeof(AudioChunkEventData), options);
+                return;
             default:
                 break;
         }

@@ -1,5 +1,6 @@
 using System.Text.Json.Nodes;
 using Cyriren.Platform;
+using Cyriren.Presentation.Elements;
 using Cyriren.Presentation.Platform.Modules.ChunkUploads;
 using Xunit;
 
@@ -102,5 +103,35 @@ public class MediaTests(PlatformFixture fixture)
 
         Assert.Equal("Нет связи", uploads.Files["c"]!.LastError);
         Assert.Equal("c", error.FileId);
+    }
+
+    private async Task SendAsync(Element element, string type, string data) =>
+        await fixture.Platform.HandleEventAsync($$"""{"id":{{PlatformFixture.ViewId(element)}},"type":"{{type}}","data":{{data}}}""");
+
+    [Fact]
+    public async Task MediaIsPlayedRecordedAndPhotographedByCommandsOutAndEventsIn()
+    {
+        var player = new VideoPlayer("Видео") { Source = VideoSource.FromUrl("/video.mp4") };
+        var music = new AudioPlayer();
+        var recorder = new VideoRecorder("Запись");
+        var microphone = new AudioRecorder();
+        var camera = new PhotoCamera("Фото");
+        var states = PlatformFixture.States(await fixture.ShowAsync(new TestPage(player, music, recorder, microphone, camera)));
+
+        await fixture.RunAsync(() => { player.StartPlay(); music.StartPlay(); recorder.StartRecord(); microphone.StartRecord(); camera.CapturePhoto(); });
+        var commands = (await fixture.TakeUpdatesAsync()).Where(x => (string)x!["type"]! == "command")
+            .Select(x => ((string)x!["data"]!["type"]!, (int)x["data"]!["componentId"]!)).ToList();
+        await SendAsync(player, "TimeUpdate", """{"currentTime":12.5,"duration":60}""");
+        await SendAsync(recorder, "RecordingStarted", """{"sessionId":"s1","mimeType":"video/webm"}""");
+        var session = Guid.NewGuid();
+        await SendAsync(microphone, "RecordingStarted", $$"""{"sessionId":"{{session}}","mimeType":"audio/webm"}""");
+
+        int Id(Element element) => PlatformFixture.ViewId(element);
+        Assert.Equal("/video.mp4", (string)states[Id(player)]!["src"]!);
+        Assert.Equal([("Play", Id(player)), ("Play", Id(music)), ("StartRecording", Id(recorder)), ("StartRecording", Id(microphone)),
+            ("PausePreview", Id(camera)), ("UploadPhoto", Id(camera))], commands);
+        Assert.Equal(TimeSpan.FromSeconds(12.5), player.PlayedDuration);
+        Assert.True(recorder.State.Recording);
+        Assert.Equal(session, microphone.CurrentAudioRecord!.Id);
     }
 }
