@@ -1,5 +1,8 @@
+using System.Collections;
+using System.ComponentModel;
 using System.Text.Json.Nodes;
 using Cyriren.Presentation.Elements;
+using Cyriren.Presentation.Services;
 using Xunit;
 
 namespace Cyriren.Tests;
@@ -44,5 +47,116 @@ public class FilesTests(PlatformFixture fixture)
         Assert.Equal("act.pdf", selected!.Attachment.FileName);
         Assert.Equal(["act"], removed[Id(editor)]!["files"]!.AsArray().Select(x => (string)x!["name"]!));
         Assert.Equal([act], ((IReadOnlyList<Attachment>)single.Value).Select(x => x.Id));
+    }
+
+    /// <summary>
+    /// Runs the work with the application's own services added to the platform's, as an
+    /// application registers them in its modules.
+    /// </summary>
+    private static async Task<T> WithServicesAsync<T>(Func<Task<T>> work, params object[] services)
+    {
+        var platform = GlobalServiceProvider.Current;
+        GlobalServiceProvider.SetProvider(() => new ServicesOf(platform, services));
+        try
+        {
+            return await work();
+        }
+        finally
+        {
+            GlobalServiceProvider.SetProvider(() => platform);
+        }
+    }
+
+    private sealed class ServicesOf(IServiceProvider platform, object[] services) : IServiceProvider
+    {
+        public object? GetService(Type type)
+        {
+            var all = type.IsGenericType && type.GetGenericTypeDefinition() == typeof(IEnumerable<>) ? type.GetGenericArguments()[0] : null;
+            var found = services.Where(x => (all ?? type).IsInstanceOfType(x)).ToArray();
+            if (found.Length == 0)
+                return platform.GetService(type);
+            if (all == null)
+                return found[0];
+            var array = Array.CreateInstance(all, found.Length);
+            found.CopyTo(array, 0);
+            return array;
+        }
+    }
+
+    /// <summary>
+    /// Documents whose pages are their names' letters; a saved document is the letters of its
+    /// pages, a rotated page's letter in upper case.
+    /// </summary>
+    private sealed class Documents : IDocumentsService
+    {
+        public bool IsSupportExtention(string ext, bool modifyMode) => ext == ".pdf";
+
+        public Task<IDocument> Load(string path) => throw new NotSupportedException();
+
+        public async Task<IDocument> Load(Stream stream, string fileName)
+        {
+            var text = await new StreamReader(stream).ReadToEndAsync();
+            var document = new Document(fileName);
+            foreach (var letter in text)
+                document.Pages.Add(new Sheet(document, letter));
+            return document;
+        }
+    }
+
+    private sealed class Document(string name) : IDocument
+    {
+        public string Name => name;
+        public IDocumentPagesCollection Pages { get; } = new DocumentPagesCollection();
+        public Task<IDocumentPage> MergePage(int index, IDocumentPage page) => throw new NotSupportedException();
+        public Task<byte[]> Save() => Task.FromResult(Pages.Select(x => ((Sheet)x).Letter).Select(x => (byte)x).ToArray());
+        public void Dispose() { }
+        public event PropertyChangedEventHandler? PropertyChanged;
+    }
+
+    private sealed class Sheet(IDocument document, char letter) : IDocumentPage
+    {
+        public char Letter { get; private set; } = letter;
+        public IDocument Document => document;
+        public int Number => document.Pages.IndexOf(this) + 1;
+        public int Width => 210;
+        public int Height => 297;
+        public double ResolutionPerInch => 72;
+        public Task<byte[]> Render() => Task.FromResult(new[] { (byte)Letter });
+        public Task<byte[]> RenderPreview() => Render();
+        public Task<byte[]> RenderFine() => Render();
+        public Task RotateLeft() { Letter = char.IsUpper(Letter) ? char.ToLower(Letter) : char.ToUpper(Letter); return Task.CompletedTask; }
+        public Task RotateRight() => RotateLeft();
+        public event Action? ContentChanged;
+        public event PropertyChangedEventHandler? PropertyChanged;
+    }
+
+    [Fact]
+    public async Task ADocumentIsModifiedWithUndoAndRedoAndSaved()
+    {
+        var saved = new TaskCompletionSource<byte[]>();
+        await WithServicesAsync(async () =>
+        {
+            await await fixture.RunAsync(() => DocumentProcessor.Modify(x =>
+            {
+                x.Document = x.LoadDocumentFromBuffer("abc"u8.ToArray(), "scan.pdf");
+                x.SaveDelegate = bytes => { saved.SetResult(bytes); return Task.CompletedTask; };
+            }));
+            var page = (DocumentModifierPage)fixture.Application.ModalPage;
+            // The panel adds its pages on the main thread's next turns.
+            for (var i = 0; i < 100 && await fixture.RunAsync(() => page.Panel1.PagesCollectionView.Items.Count) < 3; i++)
+                await Task.Delay(20);
+            var sheets = page.Panel1.PagesCollectionView.Items.Cast<DocumentProcessorPageItem>().Select(x => x.Content).ToList();
+            await fixture.RunAsync(() => sheets[1].Selected = true);
+            await fixture.ClickAsync(PlatformFixture.ViewId(sheets[1].RotateLeftButton));
+            await fixture.ClickAsync(PlatformFixture.ViewId(sheets[1].RemoveButton));
+            await fixture.ClickAsync(PlatformFixture.ViewId(page.ToolBar.UndoButton));
+            await fixture.ClickAsync(PlatformFixture.ViewId(page.ToolBar.UndoButton));
+            await fixture.ClickAsync(PlatformFixture.ViewId(page.ToolBar.RedoButton));
+            await fixture.ClickAsync(PlatformFixture.ViewId(page.ToolBar.SaveButton));
+            return true;
+        }, new Documents());
+
+        Assert.Equal("aBc", System.Text.Encoding.ASCII.GetString(await saved.Task.WaitAsync(TimeSpan.FromSeconds(5))));
+        Assert.Null(fixture.Application.ModalPage);
     }
 }
