@@ -159,4 +159,44 @@ public class FilesTests(PlatformFixture fixture)
         Assert.Equal("aBc", System.Text.Encoding.ASCII.GetString(await saved.Task.WaitAsync(TimeSpan.FromSeconds(5))));
         Assert.Null(fixture.Application.ModalPage);
     }
+
+    private sealed class Store : IFileStorageService
+    {
+        public Dictionary<Guid, byte[]> Files { get; } = [];
+        public long FileSizeLimit => 1 << 20;
+        public Task<Guid> Upload(string fileName, byte[] bytes) { var id = Guid.NewGuid(); Files[id] = bytes; return Task.FromResult(id); }
+        public Task<byte[]> Download(Guid fileId) => Task.FromResult(Files[fileId]);
+        public Task Delete(Guid fileId) => Task.FromResult(Files.Remove(fileId));
+    }
+
+    private sealed class Disk : IFileSystemService
+    {
+        public List<string> Opened { get; } = [];
+        public Task<string> ShowOpenFileDialog(string defaultPath, string defaultFileName, MimeType mimeTypes) => throw new NotSupportedException();
+        public Task<string> ShowSaveFileDialog(string defaultPath, string defaultFileName, MimeType mimeTypes) => throw new NotSupportedException();
+        public Task WriteFile(string filePath, byte[] buffer) => throw new NotSupportedException();
+        public Task<byte[]> ReadFile(string filePath) => throw new NotSupportedException();
+        public Task OpenFileInExternalProcess(string filePath) { Opened.Add(filePath); return Task.CompletedTask; }
+    }
+
+    [Fact]
+    public async Task AStoredFileIsPreviewedAndALocalFileOpenedThroughTheirServices()
+    {
+        var store = new Store();
+        var disk = new Disk();
+        var id = await store.Upload("act.pdf", "xyz"u8.ToArray());
+        var viewer = new AttachmentsViewer("Акты") { Attachments = [new Attachment(id, "act.pdf")], SelectAttachmentDelegate = x => x.ShowPreviewPage("Акт") };
+        await fixture.ShowAsync(new TestPage(viewer));
+
+        var preview = await WithServicesAsync(async () =>
+        {
+            await SendAsync(viewer, "FileClick", $$"""{"file":{{File(id, "act")}}}""");
+            await FileSystem.OpenFile("/docs/act.pdf");
+            return await fixture.RunAsync(() => (DocumentViewerPage)fixture.Application.ModalPage);
+        }, new Documents(), store, disk);
+        await fixture.RunAsync(preview.Close);
+
+        Assert.Equal(("Акт", 3), (preview.ToolBar.DocumentName.Text, preview.Panel1.Document.Pages.Count));
+        Assert.Equal(["/docs/act.pdf"], disk.Opened);
+    }
 }
