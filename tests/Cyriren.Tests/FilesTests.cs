@@ -107,7 +107,12 @@ public class FilesTests(PlatformFixture fixture)
     {
         public string Name => name;
         public IDocumentPagesCollection Pages { get; } = new DocumentPagesCollection();
-        public Task<IDocumentPage> MergePage(int index, IDocumentPage page) => throw new NotSupportedException();
+        public Task<IDocumentPage> MergePage(int index, IDocumentPage page)
+        {
+            var merged = new Sheet(this, ((Sheet)page).Letter);
+            Pages.Insert(index, merged);
+            return Task.FromResult<IDocumentPage>(merged);
+        }
         public Task<byte[]> Save() => Task.FromResult(Pages.Select(x => ((Sheet)x).Letter).Select(x => (byte)x).ToArray());
         public void Dispose() { }
         public event PropertyChangedEventHandler? PropertyChanged;
@@ -130,33 +135,66 @@ public class FilesTests(PlatformFixture fixture)
         public event PropertyChangedEventHandler? PropertyChanged;
     }
 
-    [Fact]
-    public async Task ADocumentIsModifiedWithUndoAndRedoAndSaved()
+    /// <summary>
+    /// The tiles of the panel's pages, once the panel has added them on the main thread's next turns.
+    /// </summary>
+    private async Task<List<DocumentPageElement>> TilesAsync(DocumentPanel panel, int count)
     {
-        var saved = new TaskCompletionSource<byte[]>();
+        for (var i = 0; i < 100 && await fixture.RunAsync(() => panel.PagesCollectionView.Items.Count) != count; i++)
+            await Task.Delay(20);
+        return panel.PagesCollectionView.Items.Cast<DocumentProcessorPageItem>().Select(x => x.Content).ToList();
+    }
+
+    private async Task<T> OpenAsync<T>(Func<Task> open) where T : DocumentProcessorPage
+    {
+        await await fixture.RunAsync(open);
+        return (T)fixture.Application.ModalPage;
+    }
+
+    private Task ClickAsync(Element button) => fixture.ClickAsync(PlatformFixture.ViewId(button));
+
+    [Fact]
+    public async Task DocumentsAreModifiedWithUndoAndRedoAndMerged()
+    {
+        var saved = new List<string>();
+        Task Save(byte[] bytes) { saved.Add(System.Text.Encoding.ASCII.GetString(bytes)); return Task.CompletedTask; }
+
         await WithServicesAsync(async () =>
         {
-            await await fixture.RunAsync(() => DocumentProcessor.Modify(x =>
+            var modifier = await OpenAsync<DocumentModifierPage>(() => DocumentProcessor.Modify(x =>
             {
                 x.Document = x.LoadDocumentFromBuffer("abc"u8.ToArray(), "scan.pdf");
-                x.SaveDelegate = bytes => { saved.SetResult(bytes); return Task.CompletedTask; };
+                x.SaveDelegate = Save;
             }));
-            var page = (DocumentModifierPage)fixture.Application.ModalPage;
-            // The panel adds its pages on the main thread's next turns.
-            for (var i = 0; i < 100 && await fixture.RunAsync(() => page.Panel1.PagesCollectionView.Items.Count) < 3; i++)
+            var tile = (await TilesAsync(modifier.Panel1, 3))[1];
+            await fixture.RunAsync(() => tile.Selected = true);
+            await ClickAsync(tile.RotateLeftButton);
+            await ClickAsync(tile.RemoveButton);
+            await ClickAsync(modifier.ToolBar.UndoButton);
+            await ClickAsync(modifier.ToolBar.UndoButton);
+            await ClickAsync(modifier.ToolBar.RedoButton);
+            await ClickAsync(modifier.ToolBar.SaveButton);
+
+            var merger = await OpenAsync<DocumentMergerPage>(() => DocumentProcessor.Merge(x =>
+            {
+                x.Document = x.LoadDocumentFromBuffer("ab"u8.ToArray(), "first.pdf");
+                x.SecondDocument = x.LoadDocumentFromBuffer("xy"u8.ToArray(), "second.pdf");
+                x.SaveDelegate = Save;
+            }));
+            var target = (await TilesAsync(merger.Panel1, 2))[0];
+            var source = (await TilesAsync(merger.Panel2, 2))[1];
+            await fixture.RunAsync(() => target.Selected = true);
+            await ClickAsync(target.StartMergeAfterButton);
+            await fixture.RunAsync(() => source.Selected = true);
+            // The selection reaches the merge button on the main thread's next turns.
+            for (var i = 0; i < 100 && await fixture.RunAsync(() => target.BottomMergeButton.CompleteMergeButton.NumberOfPagesToInsert) != 1; i++)
                 await Task.Delay(20);
-            var sheets = page.Panel1.PagesCollectionView.Items.Cast<DocumentProcessorPageItem>().Select(x => x.Content).ToList();
-            await fixture.RunAsync(() => sheets[1].Selected = true);
-            await fixture.ClickAsync(PlatformFixture.ViewId(sheets[1].RotateLeftButton));
-            await fixture.ClickAsync(PlatformFixture.ViewId(sheets[1].RemoveButton));
-            await fixture.ClickAsync(PlatformFixture.ViewId(page.ToolBar.UndoButton));
-            await fixture.ClickAsync(PlatformFixture.ViewId(page.ToolBar.UndoButton));
-            await fixture.ClickAsync(PlatformFixture.ViewId(page.ToolBar.RedoButton));
-            await fixture.ClickAsync(PlatformFixture.ViewId(page.ToolBar.SaveButton));
+            await ClickAsync(target.BottomMergeButton.CompleteMergeButton);
+            await ClickAsync(merger.ToolBar.SaveButton);
             return true;
         }, new Documents());
 
-        Assert.Equal("aBc", System.Text.Encoding.ASCII.GetString(await saved.Task.WaitAsync(TimeSpan.FromSeconds(5))));
+        Assert.Equal(["aBc", "ayb"], saved);
         Assert.Null(fixture.Application.ModalPage);
     }
 
