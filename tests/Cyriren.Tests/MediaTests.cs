@@ -134,4 +134,20 @@ public class MediaTests(PlatformFixture fixture)
         Assert.True(recorder.State.Recording);
         Assert.Equal(session, microphone.CurrentAudioRecord!.Id);
     }
+
+    [Fact]
+    public async Task StartingARecordingRecorderSendsNothingAndStartingAPausedOneResumesIt()
+    {
+        var recorder = new VideoRecorder();
+        await fixture.ShowAsync(new TestPage(recorder));
+        async Task<IEnumerable<string>> StartAsync(string reported)
+        {
+            await fixture.Platform.HandleEventAsync($$"""{"id":{{PlatformFixture.ViewId(recorder)}},"type":"{{reported}}"}""");
+            await fixture.RunAsync(recorder.StartRecord);
+            return (await fixture.TakeUpdatesAsync()).Where(x => (string)x!["type"]! == "command").Select(x => (string)x!["data"]!["type"]!);
+        }
+
+        Assert.Empty(await StartAsync("RecordingResumed"));
+        Assert.Equal(["ResumeRecording"], await StartAsync("RecordingPaused"));
+    }
 }
