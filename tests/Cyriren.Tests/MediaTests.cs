@@ -128,6 +128,7 @@ public class MediaTests(PlatformFixture fixture)
 
         int Id(Element element) => PlatformFixture.ViewId(element);
         Assert.Equal("/video.mp4", (string)states[Id(player)]!["src"]!);
+        Assert.Equal("AudioPlayer", (string)states[Id(music)]!["component"]!);
         Assert.Equal([("Play", Id(player)), ("Play", Id(music)), ("StartRecording", Id(recorder)), ("StartRecording", Id(microphone)),
             ("PausePreview", Id(camera)), ("UploadPhoto", Id(camera))], commands);
         Assert.Equal(TimeSpan.FromSeconds(12.5), player.PlayedDuration);
