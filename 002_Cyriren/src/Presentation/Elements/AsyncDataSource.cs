@@ -9,6 +9,11 @@ namespace Cyriren.Presentation.Elements;
 /// </summary>
 internal class AsyncDataSource<MODEL> : DataSource<MODEL>
 {
+    internal AsyncDataSource()
+    {
+        Filtering = new FilteringSourceSettings(this);
+    }
+
     internal new DataSourceSettings<MODEL> Data => (DataSourceSettings<MODEL>)base.Data;
 
     public Func<DataRequest, Task<List<MODEL>>> LoadModelsDelegate
