@@ -1,4 +1,5 @@
 using System.Text.Json.Nodes;
+using Cyriren.Messaging;
 using Cyriren.Platform;
 using Cyriren.Presentation;
 using Cyriren.Presentation.Elements;
@@ -50,15 +51,16 @@ public class ListTests(PlatformFixture fixture)
     {
         var page = new FruitsPage(Load);
         page.DataSource.SetupPaging(2);
-        var first = await SettleAsync(fixture, await fixture.ShowAsync(page));
+        await SettleAsync(fixture, await fixture.ShowAsync(page));
+        var first = await ShownTextsAsync(fixture, page);
 
-        await fixture.Platform.HandleEventAsync($$"""{"id":{{(int)IdEncoders.Scroll.Encode(page.BindedView.Id)}},"type":"ReachBottom"}""");
-        var next = await SettleAsync(fixture);
+        var next = await SettleAsync(fixture, JsonNode.Parse(await fixture.Platform.HandleEventAsync(
+            $$"""{"id":{{(int)IdEncoders.Scroll.Encode(page.BindedView.Id)}},"type":"ReachBottom"}"""))!.AsArray());
         var texts = await ShownTextsAsync(fixture, page);
         await fixture.RunAsync(() => page.SearchPattern = "ш");
         await SettleAsync(fixture);
 
-        Assert.Equal(2, first.Values.Count(x => (string?)x?["component"] == "Plate"));
+        Assert.Equal(Fruits[..2], first);
         Assert.Equal(2, next.Values.Count(x => (string?)x?["component"] == "Plate"));
         Assert.Equal(Fruits[..4], texts);
         Assert.Equal(new[] { "груша", "вишня" }, await ShownTextsAsync(fixture, page));
@@ -77,5 +79,49 @@ public class ListTests(PlatformFixture fixture)
 
         Assert.True(emptyShown);
         Assert.DoesNotContain(PlatformFixture.ViewId(failing.ItemsView.EmptyContent), shown["content"]!.AsArray().Select(x => (int)x!));
+    }
+}
+
+sealed record Fruit(string Name);
+
+sealed class FruitBasketPage : ListPage<Fruit>
+{
+    public FruitBasketPage(params Fruit[] fruits)
+    {
+        Title = "Корзина";
+        DataSource.Fill(fruits);
+        RegisterBuildItemDelegate(x => new Cyriren.Presentation.Elements.CommonItems.TextItem<Fruit>(x, y => y.Name));
+    }
+}
+
+[Collection("Platform")]
+public class ModelManagerTests(PlatformFixture fixture)
+{
+    [Fact]
+    public async Task AListFollowsModelsPublishedAsCreatedUpdatedAndDeleted()
+    {
+        Fruit apple = new("яблоко"), pear = new("груша"), plum = new("слива"), ripePear = new("спелая груша");
+        var page = new FruitBasketPage(apple, pear);
+        await fixture.ShowAsync(page);
+        var pearId = await fixture.RunAsync(() => PlatformFixture.ViewId(page.GetModelItem(pear)));
+        var tokens = new[]
+        {
+            MessageBus.SubscribeOn<Cyriren.Presentation.Messages.ModelCreatedMessage<Fruit>>(x => page.DataSource.Add(x.Model), true, SubscribtionCallingThread.MainThread),
+            MessageBus.SubscribeOn<Cyriren.Presentation.Messages.ModelUpdatedMessage<Fruit>>(x => page.DataSource.Insert(page.DataSource.Models.Count, x.Model), true, SubscribtionCallingThread.MainThread),
+            MessageBus.SubscribeOn<Cyriren.Presentation.Messages.ModelDeletedMessage<Fruit>>(x => page.DataSource.Remove(x.Model), true, SubscribtionCallingThread.MainThread),
+        };
+
+        ModelManager.PublishModelUpdated(null, plum);
+        ModelManager.PublishModelUpdated(pear, ripePear);
+        ModelManager.PublishModelDeleted(pear);
+        var states = await ListTests.SettleAsync(fixture);
+        foreach (var token in tokens)
+            MessageBus.Unsubscribe(token);
+
+        var texts = states.Values.Where(x => (string?)x?["component"] == "Typography").Select(x => (string)x!["text"]!).ToList();
+        Assert.Equal(new[] { "яблоко", "слива", "спелая груша" }, page.DataSource.Models.Select(x => x.Name));
+        Assert.Contains("слива", texts);
+        Assert.Contains("спелая груша", texts);
+        Assert.Null(states[pearId]);
     }
 }

@@ -174,7 +174,7 @@ public static class ModelManager
         MessageBus.Publish(_modelDeletedMessageBuildersMap
             .GetOrAdd(model.GetType(), type =>
             {
-                var messageType = typeof(ModelUpdatedMessage<>).MakeGenericType(type);
+                var messageType = typeof(ModelDeletedMessage<>).MakeGenericType(type);
                 var constructor = messageType.GetConstructor([type])!;
 
                 return (x) => constructor.Invoke([x]);
