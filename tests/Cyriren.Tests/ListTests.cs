@@ -86,11 +86,11 @@ sealed record Fruit(string Name);
 
 sealed class FruitBasketPage : ListPage<Fruit>
 {
-    public FruitBasketPage(params Fruit[] fruits)
+    public FruitBasketPage(Func<Fruit, Item<Fruit>>? buildItem, params Fruit[] fruits)
     {
         Title = "Корзина";
         DataSource.Fill(fruits);
-        RegisterBuildItemDelegate(x => new Cyriren.Presentation.Elements.CommonItems.TextItem<Fruit>(x, y => y.Name));
+        RegisterBuildItemDelegate(buildItem ?? (x => new Cyriren.Presentation.Elements.CommonItems.TextItem<Fruit>(x, y => y.Name)));
     }
 }
 
@@ -101,7 +101,7 @@ public class ModelManagerTests(PlatformFixture fixture)
     public async Task AListFollowsModelsPublishedAsCreatedUpdatedAndDeleted()
     {
         Fruit apple = new("яблоко"), pear = new("груша"), plum = new("слива"), ripePear = new("спелая груша");
-        var page = new FruitBasketPage(apple, pear);
+        var page = new FruitBasketPage(null, apple, pear);
         await fixture.ShowAsync(page);
         var pearId = await fixture.RunAsync(() => PlatformFixture.ViewId(page.GetModelItem(pear)));
         var tokens = new[]
@@ -123,5 +123,29 @@ public class ModelManagerTests(PlatformFixture fixture)
         Assert.Contains("слива", texts);
         Assert.Contains("спелая груша", texts);
         Assert.Null(states[pearId]);
+    }
+}
+
+[Collection("Platform")]
+public class ItemTests(PlatformFixture fixture)
+{
+    [Fact]
+    public async Task AnItemBuiltFromAModelRunsItsHoverButtonAndOpensItsPageOnAClick()
+    {
+        Fruit apple = new("яблоко"), pear = new("груша");
+        var eaten = new List<Fruit>();
+        var page = new FruitBasketPage(x => new Cyriren.Presentation.Elements.CommonItems.TextItem<Fruit>(x, y => y.Name)
+        {
+            HoverButtons = { new HoverButton(IconType.Briefcase) { ActionDelegate = () => eaten.Add(x) } },
+        }, apple, pear) { CreateItemPageDelegate = x => new TestPage(new Label(x.Name)) { Title = x.Name } };
+        await fixture.ShowAsync(page);
+        var item = await fixture.RunAsync(() => page.GetModelItem(pear));
+
+        await fixture.ClickAsync(PlatformFixture.ViewId(item.HoverButtons[0]));
+        var opened = await ListTests.SettleAsync(fixture, await fixture.ClickAsync(PlatformFixture.ViewId(item)));
+
+        Assert.Equal(new[] { pear }, eaten);
+        Assert.True(item.Selected);
+        Assert.Contains(opened.Values, x => (string?)x?["text"] == "груша" && (string?)x["variant"] == "Heading");
     }
 }
