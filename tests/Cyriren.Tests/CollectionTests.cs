@@ -3,6 +3,15 @@ using Xunit;
 
 namespace Cyriren.Tests;
 
+sealed class FruitEditPage : EditFormPage
+{
+    public FruitEditPage(Fruit model)
+    {
+        Title = "Фрукт";
+        Model = model;
+    }
+}
+
 [Collection("Platform")]
 public class CollectionTests(PlatformFixture fixture)
 {
@@ -24,5 +33,23 @@ public class CollectionTests(PlatformFixture fixture)
         Assert.Equal(pear.Model, viewer.SelectedItem);
         Assert.True((bool)clicked[PlatformFixture.ViewId(pear)]!["selected"]!);
         Assert.Contains(clicked.Values, x => (string?)x?["text"] == "груша" && (string?)x["variant"] == "Heading");
+    }
+
+    [Fact]
+    public async Task ACollectionEditorAddsAnItemThroughItsEditPageAndMovesAndRemovesItemsByTheirButtons()
+    {
+        Fruit apple = new("яблоко"), pear = new("груша"), plum = new("слива"), added = new("новый");
+        var editor = new CollectionEditor<Fruit>("Фрукты") { Items = { apple, pear, plum }, CreateItemEditPageDelegate = x => new FruitEditPage(x ?? added) };
+        await fixture.ShowAsync(new TestPage(editor));
+
+        var opened = await ListTests.SettleAsync(fixture, await fixture.ClickAsync(PlatformFixture.ViewId(editor.NewItem)));
+        // Moving re-adds the items from the moved one on, and their buttons are made anew.
+        Task<int> ButtonAsync(Fruit model, int index) =>
+            fixture.RunAsync(() => PlatformFixture.ViewId(editor.ItemsView.Items.Single(x => x.Model == model).ActionButtons[index]));
+        await fixture.ClickAsync(await ButtonAsync(apple, 1));
+        await fixture.ClickAsync(await ButtonAsync(plum, 2));
+
+        Assert.Contains(opened.Values, x => (string?)x?["text"] == "Фрукт" && (string?)x["variant"] == "Heading");
+        Assert.Equal(new[] { pear, apple, added }, editor.Items);
     }
 }
