@@ -79,6 +79,11 @@ namespace Cyriren.Presentation
       services.AddController(typeof(Controllers.TokenAutocompleteSearchController));
       services.AddController(typeof(Controllers.TokenController));
       services.AddController(typeof(Controllers.TokenSelectorController));
+      services.AddController(typeof(Controllers.TreeNodeIconController));
+      services.AddController(typeof(Controllers.TreeNodeItemController));
+      services.AddController(typeof(Controllers.TreeViewController));
+      services.AddController(typeof(Controllers.TreeViewItemSelectionController));
+      services.AddController(typeof(Controllers.TreeViewPageFilteringController));
       services.AddController(typeof(Controllers.FlexFilterPanelController));
       services.AddController(typeof(Elements.Controllers.EditFormPageController));
       services.AddController(typeof(Controllers.FormPageDefaultLayoutController));
@@ -183,6 +188,8 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TagsSwitcherComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TextFieldComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TokensCollectionViewComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TreeViewComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TreeViewerComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ValueAutocompleteComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.AttachmentEditorEventsController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.AttachmentViewerFileClickController));

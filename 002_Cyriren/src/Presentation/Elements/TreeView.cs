@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using Cyriren.Presentation.Elements.Internal;
@@ -90,8 +91,9 @@ namespace Cyriren.Presentation.Elements
 
 		internal new object SelectedItem
 		{
-			get { return ItemsView.SelectedItemModel; }
-			set { ItemsView.SelectedItemModel = value; }
+			// The items view holds the nodes; the selected item is the model of the selected node.
+			get { return (ItemsView.SelectedItemModel as TreeNode)?.Model; }
+			set { ItemsView.SelectedItemModel = Nodes.FirstOrDefault(x => Equals(x.Model, value)); }
 		}
 
 		internal Func<object, ContentPage> CreateItemPageDelegate

@@ -1,0 +1,42 @@
+using Cyriren.Presentation.Elements;
+using Xunit;
+
+namespace Cyriren.Tests;
+
+[Collection("Platform")]
+public class TreeTests(PlatformFixture fixture)
+{
+    static readonly Dictionary<string, string[]> Children = new()
+    {
+        ["Фрукты"] = ["яблоко", "груша"],
+        ["Овощи"] = ["морковь"],
+    };
+
+    [Fact]
+    public async Task ATreeViewerLoadsChildrenWhenANodeIsExpandedAndSelectsAClickedNode()
+    {
+        var asked = new List<string>();
+        var tree = new TreeViewer<string>("Продукты");
+        tree.DataSource.SetupDefferedLoadingTree(x =>
+        {
+            x.LoadRootsDelegate = _ => Task.FromResult<IEnumerable<string>>(Children.Keys);
+            x.LoadChildrenDelegate = (model, _) => { asked.Add(model); return Task.FromResult<IEnumerable<string>>(Children.GetValueOrDefault(model, [])); };
+            x.HasChildrenDelegate = model => Children.ContainsKey(model);
+        });
+        tree.CreateItemPageDelegate = x => new TestPage { Title = x };
+        var shown = await ListTests.SettleAsync(fixture, await fixture.ShowAsync(new TestPage(tree)));
+        Task<List<TreeNodeItem>> ItemsAsync() => fixture.RunAsync(() => tree.TreeView.ItemsView.Items.Cast<TreeNodeItem>().ToList());
+        var roots = await ItemsAsync();
+
+        var expanded = await ListTests.SettleAsync(fixture, await fixture.ClickAsync(PlatformFixture.ViewId(roots[0].Indicator.ExpandButton)));
+        var items = await ItemsAsync();
+        var clicked = await ListTests.SettleAsync(fixture, await fixture.ClickAsync(PlatformFixture.ViewId(items[2])));
+
+        Assert.Equal(new[] { "Фрукты", "Овощи" }, roots.Select(x => x.Model.Model));
+        Assert.Equal(new[] { "Фрукты" }, asked);
+        Assert.Equal(new[] { "Фрукты", "яблоко", "груша", "Овощи" }, items.Select(x => x.Model.Model));
+        Assert.Contains(expanded.Values, x => (string?)x?["text"] == "груша");
+        Assert.Equal("груша", tree.TreeView.SelectedItem);
+        Assert.Contains(clicked.Values, x => (string?)x?["text"] == "груша" && (string?)x["variant"] == "Heading");
+    }
+}
