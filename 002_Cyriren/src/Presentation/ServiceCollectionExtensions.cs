@@ -79,6 +79,9 @@ namespace Cyriren.Presentation
       services.AddController(typeof(Controllers.TokenAutocompleteSearchController));
       services.AddController(typeof(Controllers.TokenController));
       services.AddController(typeof(Controllers.TokenSelectorController));
+      services.AddController(typeof(Controllers.ToolbarButtonController));
+      services.AddController(typeof(Controllers.ToolbarComboButtonController));
+      services.AddController(typeof(Controllers.ToolbarController));
       services.AddController(typeof(Controllers.TreeNodeIconController));
       services.AddController(typeof(Controllers.TreeNodeItemController));
       services.AddController(typeof(Controllers.TreeViewController));
@@ -188,6 +191,8 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TagsSwitcherComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TextFieldComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TokensCollectionViewComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ToolbarButtonComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ToolbarComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TreeViewComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TreeViewerComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ValueAutocompleteComponentBuilder));
