@@ -67,6 +67,24 @@ public class ListTests(PlatformFixture fixture)
     }
 
     [Fact]
+    public async Task ATokenOfTheFlexFilterNarrowsTheLoadUntilItIsClosed()
+    {
+        var page = new FruitsPage(request => Load(request).ContinueWith(x =>
+            x.Result.Where(y => request.GetTokens().All(z => y.Contains((string)z.Value))).ToList()));
+        var token = new Token<string>("ш", new TokenType("буква")) { Text = "ш" };
+        page.Filtering.SetupRemoteFlexFilter(x => x.InitialTokens.Add(token));
+        page.Filtering.ShowFilterPanel();
+        var shown = await SettleAsync(fixture, await fixture.ShowAsync(page));
+        var filtered = await ShownTextsAsync(fixture, page);
+
+        await SettleAsync(fixture, JsonNode.Parse(await fixture.Platform.HandleEventAsync($$"""{"id":{{PlatformFixture.ViewId(token)}},"type":"ActionClick"}"""))!.AsArray());
+
+        Assert.Contains(shown.Values, x => (string?)x?["component"] == "Tag" && (string?)x["text"] == "ш");
+        Assert.Equal(new[] { "груша", "вишня" }, filtered);
+        Assert.Equal(Fruits, await ShownTextsAsync(fixture, page));
+    }
+
+    [Fact]
     public async Task AnEmptyResultShowsTheEmptyViewAndAFailingLoadTheErrorView()
     {
         var empty = new FruitsPage(_ => Task.FromResult(new List<string>()));

@@ -47,6 +47,7 @@ internal class ListPageComponent : ContentPageComponent<ListPage>
 
     private IEnumerable<Element> GetLayoutElements()
     {
+        yield return Page.FlexFilterPanel;
         yield return Page.ItemsView;
     }
 }

@@ -30,7 +30,7 @@ internal class FlexFilterPanelController : Controller<FlexFilterPanel>
         InvokeAndTrack(() => Element.TokenInput.StartSearchDelay, UpdateSearchDelay);
         InvokeAndTrack(() => Element.Enabled, UpdateVisibility);
         InvokeAndTrack(() => Element.Active, UpdateVisibility);
-        Track(() => Element.Active, ApplyFilter);
+        InvokeAndTrack(() => Element.Active, ApplyFilter);
         Track(() => Element.LoadTokensListsDelegate, LoadSelectors);
         Track((IBatchNotifyCollectionChanged)Element.Tokens, _ => OnTokensChanged());
 

@@ -9,6 +9,7 @@ namespace Cyriren.Presentation.Elements
         internal ItemsPageExtraPanel(ItemsPage itemsPage)
         {
             Page = itemsPage;
+            Parent = itemsPage;
             CloseButton.Parent = this;
         }
 
