@@ -85,6 +85,24 @@ public class ListTests(PlatformFixture fixture)
     }
 
     [Fact]
+    public async Task AQueryTokenOfTheSearchEngineFilterFindsTheDocumentsItMatches()
+    {
+        var page = new FruitsPage(null!);
+        var colour = new QueryTokenType("colour");
+        page.Filtering.SetupSearchEngineFlexFilter(x =>
+        {
+            x.SearchContext = new FruitIndex();
+            x.TokenNamesToLoad.Add("colour");
+            x.ConvertDocumentToModelDelegate = FruitIndex.FruitOf;
+            x.InitialTokens.Add(colour.GetToken(new Cyriren.Search.Queries.HasTokenQuery("colour", FruitIndex.Red.Id), "Красный"));
+        });
+        page.Filtering.ShowFilterPanel();
+        await SettleAsync(fixture, await fixture.ShowAsync(page));
+
+        Assert.Equal(new[] { "яблоко", "вишня" }, await ShownTextsAsync(fixture, page));
+    }
+
+    [Fact]
     public async Task AnEmptyResultShowsTheEmptyViewAndAFailingLoadTheErrorView()
     {
         var empty = new FruitsPage(_ => Task.FromResult(new List<string>()));
@@ -166,4 +184,40 @@ public class ItemTests(PlatformFixture fixture)
         Assert.True(item.Selected);
         Assert.Contains(opened.Values, x => (string?)x?["text"] == "груша" && (string?)x["variant"] == "Heading");
     }
+}
+
+/// <summary>
+/// The application's search index over a few coloured fruits: each document is a fruit with a colour token.
+/// </summary>
+sealed class FruitIndex : Cyriren.Search.ISearchIndex
+{
+    internal sealed record SearchToken(string Name, long Id, object? Value, string? StringValue) : Cyriren.Search.ISearchToken;
+
+    sealed record Document(string Fruit, SearchToken Colour) : Cyriren.Search.IDocument
+    {
+        public IEnumerable<Cyriren.Search.ISearchToken> GetTokens(string tokenName) => tokenName == Colour.Name ? [Colour] : [];
+    }
+
+    sealed class Definitions : List<Cyriren.Search.ITokenDefinition>, Cyriren.Search.ITokenDefinitionList
+    {
+        public Cyriren.Search.ITokenDefinition? this[string name] => null;
+    }
+
+    internal static readonly SearchToken Red = new("colour", 1, "red", "Красный");
+
+    static readonly Document[] Documents = [new("яблоко", Red), new("груша", new("colour", 2, "yellow", "Жёлтый")), new("вишня", Red)];
+
+    public Task<Cyriren.Search.ITokenDefinitionList> LoadTokenDefinitions(CancellationToken cancellation = default) =>
+        Task.FromResult<Cyriren.Search.ITokenDefinitionList>(new Definitions());
+
+    public Task<IReadOnlyCollection<Cyriren.Search.ITokensList>> GetTokensByNames(Cyriren.Search.GetTokensByNamesRequest request, CancellationToken cancellation = default) =>
+        Task.FromResult<IReadOnlyCollection<Cyriren.Search.ITokensList>>([]);
+
+    public Task<IReadOnlyCollection<Cyriren.Search.ITokensList>> SearchTokens(Cyriren.Search.SearchTokensRequest request, CancellationToken cancellation = default) =>
+        Task.FromResult<IReadOnlyCollection<Cyriren.Search.ITokensList>>([]);
+
+    public Task<IReadOnlyCollection<Cyriren.Search.IDocument>> SearchDocuments(Cyriren.Search.SearchDocumentsRequest request, CancellationToken cancellation = default) =>
+        Task.FromResult<IReadOnlyCollection<Cyriren.Search.IDocument>>(Documents.Where(x => request.SearchQuery?.Matches(x) != false).ToList());
+
+    internal static string FruitOf(Cyriren.Search.IDocument document) => ((Document)document).Fruit;
 }
