@@ -36,6 +36,24 @@ public class CollectionTests(PlatformFixture fixture)
     }
 
     [Fact]
+    public async Task ACollectionViewerShowsItsGroupsAndAClickTogglesAGroup()
+    {
+        var viewer = new CollectionViewer<Fruit>();
+        viewer.RegisterItemBuilder(x => new Cyriren.Presentation.Elements.CommonItems.TextItem<Fruit>(x, y => y.Name));
+        viewer.Data.Fill(new("слива"), new("яблоко"), new("груша"));
+        viewer.Grouping.AddTitleOnlyGroupLevel(x => { x.ExpandingBehaviour = GroupLevelExpandingBehaviour.AllGroupsExpandedInitially; x.GetItemGroupTitleDelegate = y => y.Name.Length > 5 ? "длинные" : "короткие"; });
+        await ListTests.SettleAsync(fixture, await fixture.ShowAsync(new TestPage(viewer)));
+        Task<string[]> RowsAsync() => fixture.RunAsync(() => viewer.ItemsView.Items.Select(x => x.Model is Group g ? g.Title : ((Fruit)x.Model).Name).ToArray());
+        var rows = await RowsAsync();
+
+        var shortGroup = await fixture.RunAsync(() => viewer.ItemsView.Items.First(x => x.Model is Group { Title: "короткие" }));
+        await ListTests.SettleAsync(fixture, await fixture.ClickAsync(PlatformFixture.ViewId(shortGroup)));
+
+        Assert.Equal(new[] { "длинные", "яблоко", "короткие", "слива", "груша" }, rows);
+        Assert.Equal(new[] { "длинные", "яблоко", "короткие" }, await RowsAsync());
+    }
+
+    [Fact]
     public async Task ACollectionEditorAddsAnItemThroughItsEditPageAndMovesAndRemovesItemsByTheirButtons()
     {
         Fruit apple = new("яблоко"), pear = new("груша"), plum = new("слива"), added = new("новый");

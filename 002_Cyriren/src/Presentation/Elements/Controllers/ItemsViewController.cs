@@ -87,9 +87,9 @@ namespace Cyriren.Presentation.Elements.Controllers
 
                 List<Item> newItems = new();
 
-                foreach (object model in Element.DataSource.Objects)
+                foreach (object model in ExpandObjects(Element.DataSource.Objects))
                 {
-                    Item item = oldItems.GetOrDefault(model, x => Element.BuildItem(x));
+                    Item item = oldItems.GetOrDefault(model, x => x is Group group ? new GroupItem(group, new GroupTiteItem(group)) : Element.BuildItem(x));
 
                     newItems.Add(item);
                 }
@@ -139,6 +139,21 @@ namespace Cyriren.Presentation.Elements.Controllers
             finally
             {
                 items?.EndUpdate();
+            }
+        }
+
+        /// <summary>
+        /// A group shows as its title row followed, while it is expanded, by its own objects.
+        /// </summary>
+        private static IEnumerable<object> ExpandObjects(IEnumerable<object> objects)
+        {
+            foreach (object model in objects)
+            {
+                yield return model;
+
+                if (model is Group group && group.Expanded)
+                    foreach (object x in ExpandObjects(group.Items))
+                        yield return x;
             }
         }
 
