@@ -3,6 +3,19 @@ using Xunit;
 
 namespace Cyriren.Tests;
 
+sealed class ProductsPage : TreePage<string>
+{
+    public ProductsPage(Func<TreeViewRequest, IEnumerable<string>> roots)
+    {
+        Title = "Продукты";
+        DataSource.SetupDefferedLoadingTree(x =>
+        {
+            x.LoadRootsDelegate = request => Task.FromResult(roots(request));
+            x.LoadChildrenDelegate = (_, _) => Task.FromResult<IEnumerable<string>>([]);
+        });
+    }
+}
+
 [Collection("Platform")]
 public class TreeTests(PlatformFixture fixture)
 {
@@ -38,5 +51,18 @@ public class TreeTests(PlatformFixture fixture)
         Assert.Contains(expanded.Values, x => (string?)x?["text"] == "груша");
         Assert.Equal("груша", tree.TreeView.SelectedItem);
         Assert.Contains(clicked.Values, x => (string?)x?["text"] == "груша" && (string?)x["variant"] == "Heading");
+    }
+
+    [Fact]
+    public async Task ATreePageShowsTheRootsThatMatchItsSearchPattern()
+    {
+        var page = new ProductsPage(request => Children.Keys.Where(x => request.SearchPattern == null || x.Contains(request.SearchPattern)));
+        var shown = await ListTests.SettleAsync(fixture, await fixture.ShowAsync(page));
+        await fixture.RunAsync(() => page.Filtering.SearchPattern = "Ов");
+        var found = await ListTests.SettleAsync(fixture);
+
+        Assert.Equal(new[] { "Фрукты", "Овощи" }, shown.Values.Where(x => (string?)x?["variant"] == "Body").Select(x => (string)x!["text"]!));
+        Assert.Equal(new[] { "Овощи" }, await fixture.RunAsync(() => page.TreeView.ItemsView.Items.Select(x => ((TreeNode)x.Model).Model).ToArray()));
+        Assert.Contains(found.Values, x => x == null);
     }
 }

@@ -193,6 +193,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TokensCollectionViewComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ToolbarButtonComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ToolbarComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TreePageComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TreeViewComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TreeViewerComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ValueAutocompleteComponentBuilder));

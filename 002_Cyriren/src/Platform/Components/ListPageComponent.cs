@@ -4,7 +4,7 @@ using Cyriren.Platform.ViewStates;
 
 namespace Cyriren.Platform.Components;
 
-internal class ListPageComponent : ContentPageComponent<ListPage>
+internal class ListPageComponent : ContentPageComponent<ItemsPage>
 {
     /// <summary>
     /// Shared by every list page, so changes to this instance affect all of them.
@@ -15,7 +15,7 @@ internal class ListPageComponent : ContentPageComponent<ListPage>
         { "margin-top", "200px" }
     };
 
-    public ListPageComponent(ListPage page)
+    public ListPageComponent(ItemsPage page)
         : base(page)
     {
         //Topmost scrollable decorator
@@ -48,6 +48,6 @@ internal class ListPageComponent : ContentPageComponent<ListPage>
     private IEnumerable<Element> GetLayoutElements()
     {
         yield return Page.FlexFilterPanel;
-        yield return Page.ItemsView;
+        yield return Page.ItemsContainer;
     }
 }
