@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using Cyriren.Presentation.Elements.Internal;
