@@ -90,6 +90,14 @@ namespace Cyriren.Presentation
       services.AddController(typeof(Controllers.TokenAutocompleteSearchController));
       services.AddController(typeof(Controllers.TokenController));
       services.AddController(typeof(Controllers.TokenSelectorController));
+      services.AddController(typeof(Controllers.ToolbarButtonController));
+      services.AddController(typeof(Controllers.ToolbarComboButtonController));
+      services.AddController(typeof(Controllers.ToolbarController));
+      services.AddController(typeof(Controllers.TreeNodeIconController));
+      services.AddController(typeof(Controllers.TreeNodeItemController));
+      services.AddController(typeof(Controllers.TreeViewController));
+      services.AddController(typeof(Controllers.TreeViewItemSelectionController));
+      services.AddController(typeof(Controllers.TreeViewPageFilteringController));
       services.AddController(typeof(Controllers.FlexFilterPanelController));
       services.AddController(typeof(Elements.Controllers.EditFormPageController));
       services.AddController(typeof(Controllers.FormPageDefaultLayoutController));
@@ -203,6 +211,11 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TextBlockComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TextFieldComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TokensCollectionViewComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ToolbarButtonComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ToolbarComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TreePageComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TreeViewComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TreeViewerComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ValueAutocompleteComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.VideoPlayerComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.VideoRecorderComponentBuilder));

@@ -1,0 +1,223 @@
+using System.Text.Json.Nodes;
+using Cyriren.Messaging;
+using Cyriren.Platform;
+using Cyriren.Presentation;
+using Cyriren.Presentation.Elements;
+using Xunit;
+
+namespace Cyriren.Tests;
+
+sealed class FruitsPage : ListPage<string>
+{
+    public FruitsPage(Func<DataRequest, Task<List<string>>> load)
+    {
+        Title = "Фрукты";
+        DataSource.LoadAsyncDelegate = load;
+    }
+}
+
+[Collection("Platform")]
+public class ListTests(PlatformFixture fixture)
+{
+    static readonly string[] Fruits = ["яблоко", "груша", "слива", "вишня", "персик"];
+
+    static Task<List<string>> Load(DataRequest request) =>
+        Task.FromResult(Fruits.Where(x => request.SearchPattern == null || x.Contains(request.SearchPattern))
+            .Skip(request.StartIndex).Take(request.RequestedCount).ToList());
+
+    /// <summary>
+    /// The states the client gets until the async loads are over.
+    /// </summary>
+    internal static async Task<Dictionary<int, JsonObject?>> SettleAsync(PlatformFixture fixture, JsonArray? first = null)
+    {
+        var states = first != null ? PlatformFixture.States(first) : new();
+        for (var i = 0; i < 10; i++)
+        {
+            await Task.Delay(30);
+            foreach (var x in PlatformFixture.States(await fixture.TakeUpdatesAsync()))
+                states[x.Key] = x.Value;
+        }
+        return states;
+    }
+
+    /// <summary>
+    /// The texts of the items that the items view shows, in order.
+    /// </summary>
+    static Task<string[]> ShownTextsAsync(PlatformFixture fixture, ListPage page) =>
+        fixture.RunAsync(() => page.ItemsView.Items.Select(x => ((Cyriren.Presentation.Elements.CommonItems.TextItem<object>)x).Text.Text).ToArray());
+
+    [Fact]
+    public async Task AListPageLoadsPagesOnScrollingToTheBottomAndSearches()
+    {
+        var page = new FruitsPage(Load);
+        page.DataSource.SetupPaging(2);
+        await SettleAsync(fixture, await fixture.ShowAsync(page));
+        var first = await ShownTextsAsync(fixture, page);
+
+        var next = await SettleAsync(fixture, JsonNode.Parse(await fixture.Platform.HandleEventAsync(
+            $$"""{"id":{{(int)IdEncoders.Scroll.Encode(page.BindedView.Id)}},"type":"ReachBottom"}"""))!.AsArray());
+        var texts = await ShownTextsAsync(fixture, page);
+        await fixture.RunAsync(() => page.SearchPattern = "ш");
+        await SettleAsync(fixture);
+
+        Assert.Equal(Fruits[..2], first);
+        Assert.Equal(2, next.Values.Count(x => (string?)x?["component"] == "Plate"));
+        Assert.Equal(Fruits[..4], texts);
+        Assert.Equal(new[] { "груша", "вишня" }, await ShownTextsAsync(fixture, page));
+    }
+
+    [Fact]
+    public async Task ATokenOfTheFlexFilterNarrowsTheLoadUntilItIsClosed()
+    {
+        var page = new FruitsPage(request => Load(request).ContinueWith(x =>
+            x.Result.Where(y => request.GetTokens().All(z => y.Contains((string)z.Value))).ToList()));
+        var token = new Token<string>("ш", new TokenType("буква")) { Text = "ш" };
+        page.Filtering.SetupRemoteFlexFilter(x => x.InitialTokens.Add(token));
+        page.Filtering.ShowFilterPanel();
+        var shown = await SettleAsync(fixture, await fixture.ShowAsync(page));
+        var filtered = await ShownTextsAsync(fixture, page);
+
+        await SettleAsync(fixture, JsonNode.Parse(await fixture.Platform.HandleEventAsync($$"""{"id":{{PlatformFixture.ViewId(token)}},"type":"ActionClick"}"""))!.AsArray());
+
+        Assert.Contains(shown.Values, x => (string?)x?["component"] == "Tag" && (string?)x["text"] == "ш");
+        Assert.Equal(new[] { "груша", "вишня" }, filtered);
+        Assert.Equal(Fruits, await ShownTextsAsync(fixture, page));
+    }
+
+    [Fact]
+    public async Task AQueryTokenOfTheSearchEngineFilterFindsTheDocumentsItMatches()
+    {
+        var page = new FruitsPage(null!);
+        var colour = new QueryTokenType("colour");
+        page.Filtering.SetupSearchEngineFlexFilter(x =>
+        {
+            x.SearchContext = new FruitIndex();
+            x.TokenNamesToLoad.Add("colour");
+            x.ConvertDocumentToModelDelegate = FruitIndex.FruitOf;
+            x.InitialTokens.Add(colour.GetToken(new Cyriren.Search.Queries.HasTokenQuery("colour", FruitIndex.Red.Id), "Красный"));
+        });
+        page.Filtering.ShowFilterPanel();
+        await SettleAsync(fixture, await fixture.ShowAsync(page));
+
+        Assert.Equal(new[] { "яблоко", "вишня" }, await ShownTextsAsync(fixture, page));
+    }
+
+    [Fact]
+    public async Task AnEmptyResultShowsTheEmptyViewAndAFailingLoadTheErrorView()
+    {
+        var empty = new FruitsPage(_ => Task.FromResult(new List<string>()));
+        var states = await SettleAsync(fixture, await fixture.ShowAsync(empty));
+        var emptyShown = states.ContainsKey(PlatformFixture.ViewId(empty.ItemsView.EmptyContent));
+
+        var failing = new FruitsPage(_ => throw new InvalidOperationException("нет связи"));
+        var failed = await SettleAsync(fixture, await fixture.ShowAsync(failing));
+        var shown = failed.Values.Single(x => (string?)x?["component"] == "Box" && x["content"]!.AsArray().Any(y => (int)y! == PlatformFixture.ViewId(failing.ItemsView.ErrorContent)))!;
+
+        Assert.True(emptyShown);
+        Assert.DoesNotContain(PlatformFixture.ViewId(failing.ItemsView.EmptyContent), shown["content"]!.AsArray().Select(x => (int)x!));
+    }
+}
+
+sealed record Fruit(string Name);
+
+sealed class FruitBasketPage : ListPage<Fruit>
+{
+    public FruitBasketPage(Func<Fruit, Item<Fruit>>? buildItem, params Fruit[] fruits)
+    {
+        Title = "Корзина";
+        DataSource.Fill(fruits);
+        RegisterBuildItemDelegate(buildItem ?? (x => new Cyriren.Presentation.Elements.CommonItems.TextItem<Fruit>(x, y => y.Name)));
+    }
+}
+
+[Collection("Platform")]
+public class ModelManagerTests(PlatformFixture fixture)
+{
+    [Fact]
+    public async Task AListFollowsModelsPublishedAsCreatedUpdatedAndDeleted()
+    {
+        Fruit apple = new("яблоко"), pear = new("груша"), plum = new("слива"), ripePear = new("спелая груша");
+        var page = new FruitBasketPage(null, apple, pear);
+        await fixture.ShowAsync(page);
+        var pearId = await fixture.RunAsync(() => PlatformFixture.ViewId(page.GetModelItem(pear)));
+        var tokens = new[]
+        {
+            MessageBus.SubscribeOn<Cyriren.Presentation.Messages.ModelCreatedMessage<Fruit>>(x => page.DataSource.Add(x.Model), true, SubscribtionCallingThread.MainThread),
+            MessageBus.SubscribeOn<Cyriren.Presentation.Messages.ModelUpdatedMessage<Fruit>>(x => page.DataSource.Insert(page.DataSource.Models.Count, x.Model), true, SubscribtionCallingThread.MainThread),
+            MessageBus.SubscribeOn<Cyriren.Presentation.Messages.ModelDeletedMessage<Fruit>>(x => page.DataSource.Remove(x.Model), true, SubscribtionCallingThread.MainThread),
+        };
+
+        ModelManager.PublishModelUpdated(null, plum);
+        ModelManager.PublishModelUpdated(pear, ripePear);
+        ModelManager.PublishModelDeleted(pear);
+        var states = await ListTests.SettleAsync(fixture);
+        foreach (var token in tokens)
+            MessageBus.Unsubscribe(token);
+
+        var texts = states.Values.Where(x => (string?)x?["component"] == "Typography").Select(x => (string)x!["text"]!).ToList();
+        Assert.Equal(new[] { "яблоко", "слива", "спелая груша" }, page.DataSource.Models.Select(x => x.Name));
+        Assert.Contains("слива", texts);
+        Assert.Contains("спелая груша", texts);
+        Assert.Null(states[pearId]);
+    }
+}
+
+[Collection("Platform")]
+public class ItemTests(PlatformFixture fixture)
+{
+    [Fact]
+    public async Task AnItemBuiltFromAModelRunsItsHoverButtonAndOpensItsPageOnAClick()
+    {
+        Fruit apple = new("яблоко"), pear = new("груша");
+        var eaten = new List<Fruit>();
+        var page = new FruitBasketPage(x => new Cyriren.Presentation.Elements.CommonItems.TextItem<Fruit>(x, y => y.Name)
+        {
+            HoverButtons = { new HoverButton(IconType.Briefcase) { ActionDelegate = () => eaten.Add(x) } },
+        }, apple, pear) { CreateItemPageDelegate = x => new TestPage(new Label(x.Name)) { Title = x.Name } };
+        await fixture.ShowAsync(page);
+        var item = await fixture.RunAsync(() => page.GetModelItem(pear));
+
+        await fixture.ClickAsync(PlatformFixture.ViewId(item.HoverButtons[0]));
+        var opened = await ListTests.SettleAsync(fixture, await fixture.ClickAsync(PlatformFixture.ViewId(item)));
+
+        Assert.Equal(new[] { pear }, eaten);
+        Assert.True(item.Selected);
+        Assert.Contains(opened.Values, x => (string?)x?["text"] == "груша" && (string?)x["variant"] == "Heading");
+    }
+}
+
+/// <summary>
+/// The application's search index over a few coloured fruits: each document is a fruit with a colour token.
+/// </summary>
+sealed class FruitIndex : Cyriren.Search.ISearchIndex
+{
+    internal sealed record SearchToken(string Name, long Id, object? Value, string? StringValue) : Cyriren.Search.ISearchToken;
+
+    sealed record Document(string Fruit, SearchToken Colour) : Cyriren.Search.IDocument
+    {
+        public IEnumerable<Cyriren.Search.ISearchToken> GetTokens(string tokenName) => tokenName == Colour.Name ? [Colour] : [];
+    }
+
+    sealed class Definitions : List<Cyriren.Search.ITokenDefinition>, Cyriren.Search.ITokenDefinitionList
+    {
+        public Cyriren.Search.ITokenDefinition? this[string name] => null;
+    }
+
+    internal static readonly SearchToken Red = new("colour", 1, "red", "Красный");
+
+    static readonly Document[] Documents = [new("яблоко", Red), new("груша", new("colour", 2, "yellow", "Жёлтый")), new("вишня", Red)];
+
+    public Task<Cyriren.Search.ITokenDefinitionList> LoadTokenDefinitions(CancellationToken cancellation = default) =>
+        Task.FromResult<Cyriren.Search.ITokenDefinitionList>(new Definitions());
+
+    public Task<IReadOnlyCollection<Cyriren.Search.ITokensList>> GetTokensByNames(Cyriren.Search.GetTokensByNamesRequest request, CancellationToken cancellation = default) =>
+        Task.FromResult<IReadOnlyCollection<Cyriren.Search.ITokensList>>([]);
+
+    public Task<IReadOnlyCollection<Cyriren.Search.ITokensList>> SearchTokens(Cyriren.Search.SearchTokensRequest request, CancellationToken cancellation = default) =>
+        Task.FromResult<IReadOnlyCollection<Cyriren.Search.ITokensList>>([]);
+
+    public Task<IReadOnlyCollection<Cyriren.Search.IDocument>> SearchDocuments(Cyriren.Search.SearchDocumentsRequest request, CancellationToken cancellation = default) =>
+        Task.FromResult<IReadOnlyCollection<Cyriren.Search.IDocument>>(Documents.Where(x => request.SearchQuery?.Matches(x) != false).ToList());
+
+    internal static string FruitOf(Cyriren.Search.IDocument document) => ((Document)document).Fruit;
+}
