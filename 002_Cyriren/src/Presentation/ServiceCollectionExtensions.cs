@@ -201,6 +201,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.Controllers.ItemSelectorInputKeyboardController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.ItemsViewHeightController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.ListPageScrollViewInteractionController));
+      services.AddController(typeof(global::Cyriren.Platform.Controllers.MainLayoutApplicationBarController));
       // This is a different type from Controllers.ObjectEditorWithAutocompleteHyperlinkController,
       // which is registered above. The two share a short name, and both are registered.
       services.AddController(typeof(global::Cyriren.Platform.Controllers.ObjectEditorWithAutocompleteHyperlinkController));

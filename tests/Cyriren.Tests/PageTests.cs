@@ -1,0 +1,65 @@
+using System.Text.Json.Nodes;
+using Cyriren.Presentation.Elements;
+using Xunit;
+
+namespace Cyriren.Tests;
+
+[Collection("Platform")]
+public class PageTests(PlatformFixture fixture)
+{
+    /// <summary>
+    /// The main layout's last state in the messages.
+    /// </summary>
+    private static JsonObject MainLayout(JsonArray messages) =>
+        PlatformFixture.States(messages).Values.Last(x => (string?)x?["component"] == "MainLayout")!;
+
+    [Fact]
+    public async Task PagesOpenOverAfterAndInsteadOfThePageAndClose()
+    {
+        var (a, b, c, d) = (new TestPage(), new TestPage(), new TestPage(), new TestPage());
+        var shown = MainLayout(await fixture.ShowAsync(a));
+
+        await fixture.RunAsync(() => a.Navigation.ShowPageAfter(b));
+        var after = MainLayout(await fixture.TakeUpdatesAsync());
+        await fixture.RunAsync(() => b.Navigation.ShowPageOver(c));
+        var over = MainLayout(await fixture.TakeUpdatesAsync());
+        var cId = PlatformFixture.ViewId(c);
+        await fixture.RunAsync(() => c.Close());
+        var closed = MainLayout(await fixture.TakeUpdatesAsync());
+        var bId = PlatformFixture.ViewId(b);
+        await fixture.RunAsync(() => b.Navigation.ShowPageInstead(d));
+        var instead = MainLayout(await fixture.TakeUpdatesAsync());
+
+        Assert.Equal(PlatformFixture.ViewId(a), (int)shown["details"]!);
+        Assert.Equal(bId, (int)after["extraDetails"]!);
+        Assert.Equal(cId, (int)over["extraDetails"]!);
+        Assert.Equal(bId, (int)closed["extraDetails"]!);
+        Assert.Equal(PlatformFixture.ViewId(d), (int)instead["extraDetails"]!);
+        Assert.False(b.IsOpened || c.IsOpened);
+    }
+
+    [Fact]
+    public async Task TheApplicationBarShowsItsButtonsAndWarningAndGoesBack()
+    {
+        var bar = fixture.Application.Bar;
+        var clicked = false;
+        var button = new ApplicationBarButton("Справка") { ActionDelegate = () => clicked = true };
+        var page = new TestPage();
+        var shown = MainLayout(await fixture.ShowAsync(page));
+
+        await fixture.RunAsync(() => { bar.Buttons.Add(button); bar.WarningMessage = "Нет связи"; });
+        var states = PlatformFixture.States(await fixture.TakeUpdatesAsync());
+        var topBar = states[(int)shown["topBar"]!]!;
+        var buttonId = PlatformFixture.ViewId(button);
+        await fixture.ClickAsync(buttonId);
+        await fixture.ClickAsync(PlatformFixture.ViewId(bar.BackButton));
+        await fixture.RunAsync(() => { bar.Buttons.Remove(button); bar.WarningMessage = null; });
+
+        Assert.Equal("TopBar", (string)topBar["component"]!);
+        Assert.Equal(buttonId, (int)topBar["rightContent"]![0]!);
+        Assert.Contains(topBar["leftContent"]!.AsArray(), x => (string?)states.GetValueOrDefault((int)x!)?["text"] == "Нет связи");
+        Assert.True(clicked);
+        Assert.False(page.Active);
+        Assert.Null(page.BindedView);
+    }
+}
