@@ -114,7 +114,7 @@ namespace Cyriren.Presentation.Controllers
                     header.CloseButton.Hidden = false;
                     // Captures sandwich, topPage and editFormPage as they are now; the delegate is
                     // replaced on every update.
-                    header.CloseButton.ActionDelegate = () =>
+                    Action close = () =>
                     {
                         if (editFormPage != null)
                         {
@@ -141,6 +141,12 @@ namespace Cyriren.Presentation.Controllers
                             sandwich.NavigationStack[topIndex - 1].Navigation.MakeTopOnDepthStack();
                             sandwich.Navigation.MakeLastOnHorizontalStack();
                         }
+                    };
+                    // The closing pages confirm first; the page closes only when the user agrees.
+                    header.CloseButton.ActionDelegate = () =>
+                    {
+                        var root = Element.FindParent<RootPage>();
+                        _ = root.CloseConfirmation.RunAsync(root, () => PageCloseConfirmationCoordinator.ForClose(Element, sandwich, topPage), close);
                     };
                 }
             }

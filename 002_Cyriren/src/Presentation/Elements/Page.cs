@@ -28,6 +28,11 @@ namespace Cyriren.Presentation.Elements
         public event EventHandler Closed;
 
         /// <summary>
+        /// Whether closing the page must be confirmed, and with what message.
+        /// </summary>
+        public Func<PageCloseConfirmation> GetCloseConfirmationMessageDelegate { get; set; }
+
+        /// <summary>
         /// A page becomes active only when its parent page is active or it has no parent page; it
         /// is opened on its first appearance before Appeared is raised.
         /// </summary>

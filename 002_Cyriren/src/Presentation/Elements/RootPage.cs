@@ -17,6 +17,11 @@ namespace Cyriren.Presentation.Elements
         /// </summary>
         internal SandwichNavigationPage Content { get; } = new(new CyrirenNavigationPage());
 
+        /// <summary>
+        /// Confirms closing pages of this root through the platform's close dialog.
+        /// </summary>
+        internal PageCloseConfirmationCoordinator CloseConfirmation { get; } = new(message => Service<IPageCloseDialog>.GetInstance().ConfirmAsync(message));
+
         protected RootPage()
         {
             // Parents must be set so that FindParent lookups from nested pages reach this root.

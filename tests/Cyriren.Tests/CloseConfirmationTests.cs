@@ -1,0 +1,58 @@
+using System.Text.Json.Nodes;
+using Cyriren.Presentation.Elements;
+using Xunit;
+
+namespace Cyriren.Tests;
+
+[Collection("Platform")]
+public class CloseConfirmationTests(PlatformFixture fixture)
+{
+    private static JsonObject Module(JsonArray messages) =>
+        messages.Single(x => (string)x!["type"]! == "module")!["data"]!.AsObject();
+
+    /// <summary>
+    /// Clicks the close button of the page and answers the confirmation the client is asked for.
+    /// </summary>
+    private async Task<JsonObject> CloseAndAnswerAsync(ContentPage page, bool confirmed)
+    {
+        var request = Module(await fixture.ClickAsync(PlatformFixture.ViewId(page.PageHeader.CloseButton)));
+        var requestId = (string)request["payload"]!["requestId"]!;
+        var answer = new JsonObject { ["requestId"] = requestId, ["requestType"] = "ConfirmPageClose", ["data"] = new JsonObject { ["confirmed"] = confirmed } };
+        await fixture.Platform.HandleModuleEventAsync(new JsonObject { ["moduleId"] = "Navigation", ["type"] = "Response", ["payload"] = answer }.ToJsonString());
+        await fixture.TakeUpdatesAsync();
+        return request;
+    }
+
+    [Fact]
+    public async Task ClosingAPageWithUnsavedChangesAsksTheClientAndClosesOnlyWhenConfirmed()
+    {
+        var (list, form) = (new TestPage(), new TestPage());
+        form.GetCloseConfirmationMessageDelegate = () => PageCloseConfirmation.Required("Изменения не сохранены");
+        await fixture.ShowAsync(list);
+        await fixture.RunAsync(() => list.Navigation.ShowPageOver(form));
+        await fixture.TakeUpdatesAsync();
+
+        var request = await CloseAndAnswerAsync(form, false);
+        var keptOpen = form.IsOpened;
+        await CloseAndAnswerAsync(form, true);
+
+        Assert.Equal("Изменения не сохранены", (string)request["payload"]!["message"]!);
+        Assert.True(keptOpen);
+        Assert.False(form.IsOpened);
+    }
+
+    [Fact]
+    public async Task TheBrowserWarnsBeforeUnloadWhileAnyRuleIsEnabled()
+    {
+        var confirmation = fixture.Application.Environment.CloseConfirmation;
+        await fixture.TakeUpdatesAsync();
+
+        await fixture.RunAsync(() => { confirmation.SetEnabled("a", true); confirmation.SetEnabled("b", true); confirmation.SetEnabled("a", false); });
+        var enabled = await fixture.TakeUpdatesAsync();
+        await fixture.RunAsync(() => confirmation.SetEnabled("b", false));
+        var disabled = await fixture.TakeUpdatesAsync();
+
+        Assert.True((bool)Module(enabled)["payload"]!["enabled"]!);
+        Assert.False((bool)Module(disabled)["payload"]!["enabled"]!);
+    }
+}
