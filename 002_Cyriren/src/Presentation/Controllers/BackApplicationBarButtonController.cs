@@ -33,8 +33,11 @@ class BackApplicationBarButtonController : Controller<BackApplicationBarButton>
             return;
         }
 
-        // Pops to the second-to-last entry, i.e. exactly one level back.
-        _rootPageContent.PopToPage(_rootPageContent.NavigationStack[^2]);
+        // Pops to the second-to-last entry, i.e. exactly one level back, once the closing pages
+        // confirm.
+        var (root, content) = (_rootPage!, _rootPageContent);
+        _ = root.CloseConfirmation.RunAsync(root, () => PageCloseConfirmationCoordinator.ForBack(root),
+            () => content.PopToPage(content.NavigationStack[^2]));
     }
 
     /// <summary>
