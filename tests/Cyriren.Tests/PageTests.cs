@@ -62,4 +62,26 @@ public class PageTests(PlatformFixture fixture)
         Assert.False(page.Active);
         Assert.Null(page.BindedView);
     }
+
+    [Fact]
+    public async Task AButtonOpensAUrlInANewTabAndPrintsAPdfOnTheClient()
+    {
+        var button = new Button("Печать")
+        {
+            ActionDelegate = () =>
+            {
+                Application.Current.OpenUrl("https://example.org/report", true);
+                Application.Current.Print("/files/report.pdf");
+            }
+        };
+        await fixture.ShowAsync(new TestPage(button));
+
+        var commands = (await fixture.ClickAsync(PlatformFixture.ViewId(button)))
+            .Where(x => (string)x!["type"]! == "module").Select(x => x!["data"]!).ToList();
+
+        Assert.Equal(["Navigation", "PrintPdf"], commands.Select(x => (string)x["moduleId"]!));
+        Assert.Equal("https://example.org/report", (string)commands[0]["payload"]!["url"]!);
+        Assert.Equal("Blank", (string)commands[0]["payload"]!["target"]!);
+        Assert.Equal("/files/report.pdf", (string)commands[1]["payload"]!["url"]!);
+    }
 }
