@@ -84,4 +84,37 @@ public class PageTests(PlatformFixture fixture)
         Assert.Equal("Blank", (string)commands[0]["payload"]!["target"]!);
         Assert.Equal("/files/report.pdf", (string)commands[1]["payload"]!["url"]!);
     }
+
+    sealed class TestStartupPage : StartupPage
+    {
+        public Button Next { get; }
+
+        public TestStartupPage()
+        {
+            Title = "Запуск";
+            Next = new Button("Далее") { ActionDelegate = Close };
+            FooterActionPanel.Buttons.Add(Next);
+        }
+    }
+
+    [Fact]
+    public async Task AStartupPageEndsWhenItsButtonClosesItAndPlaceholderPagesShowTheirText()
+    {
+        var startup = new TestStartupPage();
+        var empty = new EmptyPage("Отчёты", null);
+        var underConstruction = new UnderConstructionPage();
+        await fixture.ShowAsync(startup);
+        var waited = await fixture.RunAsync(startup.Wait);
+
+        await fixture.ClickAsync(PlatformFixture.ViewId(startup.Next));
+        var texts = PlatformFixture.States(await fixture.ShowAsync(empty))
+            .Concat(PlatformFixture.States(await fixture.ShowAsync(underConstruction)))
+            .Select(x => (string?)x.Value?["text"]).ToList();
+
+        await waited.WaitAsync(TimeSpan.FromSeconds(5));
+        Assert.False(startup.IsOpened);
+        Assert.Contains("Отчёты", texts);
+        Assert.Contains("Пусто", texts);
+        Assert.Contains("В РАЗРАБОТКЕ", texts);
+    }
 }
