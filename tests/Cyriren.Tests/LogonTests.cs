@@ -1,0 +1,43 @@
+using System.Text.Json.Nodes;
+using Cyriren.Presentation.Elements;
+using Cyriren.Security;
+using Xunit;
+
+namespace Cyriren.Tests;
+
+[Collection("Platform")]
+public class LogonTests(PlatformFixture fixture)
+{
+    [Fact]
+    public async Task TheLogonPageTakesTheLoginAndPasswordAndClosesWithTheUser()
+    {
+        var (login, password) = (new TextInput("Логин"), new PasswordInput("Пароль"));
+        var page = new LogonPage("Вход");
+        var submit = new Button("Войти")
+        {
+            ActionDelegate = () =>
+            {
+                if (password.Text == "secret")
+                {
+                    page.User = new SecurityUser(login.Text, "Иван Петров");
+                    page.Close();
+                }
+            }
+        };
+        page.Content.Add(login);
+        page.Content.Add(password);
+        page.FooterActionPanel.Buttons.Add(submit);
+        var state = PlatformFixture.States(await fixture.ShowAsync(page))[PlatformFixture.ViewId(page)]!;
+        var waited = await fixture.RunAsync(page.Wait);
+
+        await fixture.Platform.HandleEventAsync($$"""{"id":{{PlatformFixture.ViewId(login)}},"type":"Change","data":"ivan"}""");
+        await fixture.Platform.HandleEventAsync($$"""{"id":{{PlatformFixture.ViewId(password)}},"type":"Change","data":"secret"}""");
+        await fixture.ClickAsync(PlatformFixture.ViewId(submit));
+
+        await waited.WaitAsync(TimeSpan.FromSeconds(5));
+        Assert.Equal("PaperWithImageLayout", (string)state["component"]!);
+        Assert.Equal(4, state["content"]!.AsArray().Count);
+        Assert.Equal("ivan", page.User.Login);
+        Assert.False(page.IsOpened);
+    }
+}
