@@ -42,4 +42,19 @@ public class ActionFormTests(PlatformFixture fixture)
         Assert.Null(page.PageHeader.ActionFormPanel);
         Assert.Null(closed[formId]);
     }
+
+    [Fact]
+    public async Task AnActionButtonOfAPanelOpensItsActionFormOnItsPage()
+    {
+        var form = new RenameForm(_ => { });
+        var button = new ActionButton("Переименовать") { CreateActionFormDelegate = () => form };
+        var page = new TestPage();
+        page.FooterActionPanel.Buttons.Add(button);
+        await fixture.ShowAsync(page);
+
+        await fixture.ClickAsync(PlatformFixture.ViewId(button));
+
+        Assert.Same(form, page.PageHeader.ActionFormPanel?.Form);
+        Assert.True(form.IsOpened);
+    }
 }

@@ -42,6 +42,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(Elements.Containers.Controllers.NamedBoxController));
       services.AddController(typeof(Controllers.AccessController));
       services.AddController(typeof(Controllers.ShowActionFormButtonController));
+      services.AddController(typeof(Controllers.ActionButtonController));
       services.AddController(typeof(Controllers.ActionsPanelController));
       services.AddController(typeof(Elements.Controllers.ButtonController));
       services.AddController(typeof(Controllers.ComboButtonController));

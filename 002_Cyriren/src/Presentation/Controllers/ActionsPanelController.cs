@@ -69,6 +69,9 @@ namespace Cyriren.Presentation.Controllers{
 					if(button is ShowActionFormButton showFormButton){
 						showFormButton.Page = Element.Page;
 					}
+					if(button is ActionButton actionButton){
+						actionButton.Page = Element.Page;
+					}
 					if(button is ComboButton comboButton){
 						foreach(var childShowFormButton in comboButton.Buttons.OfType<ShowActionFormButton>()){
 							childShowFormButton.Page = Element.Page;
