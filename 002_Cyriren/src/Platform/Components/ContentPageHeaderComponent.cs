@@ -27,7 +27,7 @@ class ContentPageHeaderComponent : BaseContentComponent
 
         if (_header.Parent is TabSelectorPage)
         {
-            _tabs = new ElementReference(_header.TabsPanel);
+            _tabs = new ElementReference(() => _header.TabsPanel);
         }
 
 

@@ -17,8 +17,8 @@ internal class MainLayoutComponent : BaseElementComponent<RootPage>
     {
         var bar = Application.Current.Bar;
         var navigation = Element.Content.TopPage as CyrirenNavigationPage;
-        var details = navigation?.LeftPage?.TopContentPage;
-        var extraDetails = navigation?.RightPages.LastOrDefault()?.TopContentPage;
+        var details = navigation?.LeftPage?.TopPage;
+        var extraDetails = navigation?.RightPages.LastOrDefault()?.TopPage;
 
         return new MainLayoutState
         {
