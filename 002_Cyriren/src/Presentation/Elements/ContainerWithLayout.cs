@@ -31,6 +31,7 @@ namespace Cyriren.Presentation.Elements
             // A container never starts with a null layout; the empty placeholder holds children
             // without displaying them.
             _layout = new EmptyLayout();
+            AttachChildrenCollection(_layout.Grid.Cells);
         }
 
         /// <summary>
