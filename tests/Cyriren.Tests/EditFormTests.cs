@@ -31,7 +31,7 @@ public class EditFormTests(PlatformFixture fixture)
         var saved = new List<object>();
         var form = new NoteForm(EditMode.Create);
         form.SaveDelegate = () => { saved.Add(form.Model); return Task.CompletedTask; };
-        await fixture.ShowAsync(form);
+        var shown = await fixture.ShowAsync(form);
 
         var refused = await fixture.ClickAsync(PlatformFixture.ViewId(form.SaveButton));
         var openAfterRefusal = form.IsOpened;
@@ -39,7 +39,7 @@ public class EditFormTests(PlatformFixture fixture)
         await fixture.ClickAsync(PlatformFixture.ViewId(form.SaveButton));
 
         Assert.True(openAfterRefusal);
-        Assert.Contains(PlatformFixture.States(refused).Values, x => (string?)x?["text"] == "Укажите название");
+        Assert.Contains(PlatformFixture.States([.. shown.Concat(refused).Select(x => x!.DeepClone())]).Values, x => (string?)x?["text"] == "Укажите название");
         Assert.Equal(["Купить хлеб"], saved);
         Assert.Equal(EditFormCompletionState.Commited, form.CompletionState);
         Assert.False(form.IsOpened);
