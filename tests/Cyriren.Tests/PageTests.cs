@@ -64,6 +64,22 @@ public class PageTests(PlatformFixture fixture)
     }
 
     [Fact]
+    public async Task TheApplicationLogoIsLoadedFromItsStream()
+    {
+        var logo = fixture.Application.Logo;
+        var loaded = new TaskCompletionSource<ContentSource>();
+        logo.PropertyChanged += (_, _) =>
+        {
+            if (logo.CollapsedNavigationBarImageSource?.Source is ContentSource { LoadContentDelegate: null } source)
+                loaded.TrySetResult(source);
+        };
+
+        await fixture.RunAsync(() => logo.CollapsedNavigationBarImageSource = ImageSource.FromStream(() => new MemoryStream([1, 2, 3])));
+
+        Assert.Equal("AQID", (await loaded.Task.WaitAsync(TimeSpan.FromSeconds(5))).Data.DataBase64);
+    }
+
+    [Fact]
     public async Task AButtonOpensAUrlInANewTabAndPrintsAPdfOnTheClient()
     {
         var button = new Button("Печать")
