@@ -29,4 +29,24 @@ public class TabTests(PlatformFixture fixture)
         Assert.Contains(states.Values, x => (string?)x?["text"] == "Важные заметки");
         Assert.Null(firstPage!.BindedView);
     }
+
+    [Fact]
+    public async Task LeavingATabWithUnsavedChangesWaitsForTheClientToConfirm()
+    {
+        var selector = new TabSelectorPage();
+        var edited = new TestPage { GetCloseConfirmationMessageDelegate = () => PageCloseConfirmation.Required("Черновик не сохранён") };
+        var (first, second) = (new Tab("Черновик") { CreateContentDelegate = () => edited }, new Tab("Все") { CreateContentDelegate = () => new TestPage() });
+        selector.TabsPanel.Tabs.AddRange([first, second]);
+        selector.TabsPanel.SelectedTab = first;
+        await fixture.ShowAsync(selector);
+
+        var request = (await fixture.ClickAsync(PlatformFixture.ViewId(second))).Single(x => (string)x!["type"]! == "module")!["data"]!;
+        var answer = new JsonObject { ["requestId"] = (string)request["payload"]!["requestId"]!, ["requestType"] = "ConfirmPageClose", ["data"] = new JsonObject { ["confirmed"] = false } };
+        await fixture.Platform.HandleModuleEventAsync(new JsonObject { ["moduleId"] = "Navigation", ["type"] = "Response", ["payload"] = answer }.ToJsonString());
+        await fixture.TakeUpdatesAsync();
+
+        Assert.Equal("Черновик не сохранён", (string)request["payload"]!["message"]!);
+        Assert.Same(first, selector.TabsPanel.SelectedTab);
+        Assert.Same(edited, selector.Content);
+    }
 }

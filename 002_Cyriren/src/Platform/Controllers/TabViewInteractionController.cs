@@ -29,6 +29,18 @@ internal class TabViewInteractionController : BindingController<View, Tab>
 	{
 		if (Element.Parent is not TabsPanel tabsPanel)
 			return;
+
+		// The pages that the switch closes confirm first; without a root page there is nothing to
+		// confirm.
+		var root = Element.FindParent<RootPage>();
+		if (root == null)
+			Select(tabsPanel);
+		else
+			_ = root.CloseConfirmation.RunAsync(root, () => PageCloseConfirmationCoordinator.ForTab(tabsPanel), () => Select(tabsPanel));
+	}
+
+	void Select(TabsPanel tabsPanel)
+	{
 		if (tabsPanel.Parent is TabSelectorView)
 		{
 			Element.Selected = true;
