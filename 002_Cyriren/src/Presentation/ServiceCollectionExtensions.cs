@@ -42,6 +42,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(Elements.Containers.Controllers.NamedBoxController));
       services.AddController(typeof(Controllers.AccessController));
       services.AddController(typeof(Controllers.ShowActionFormButtonController));
+      services.AddController(typeof(Controllers.ActionButtonController));
       services.AddController(typeof(Controllers.ActionsPanelController));
       services.AddController(typeof(Elements.Controllers.ButtonController));
       services.AddController(typeof(Controllers.ComboButtonController));
@@ -242,6 +243,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.Controllers.ItemSelectorInputKeyboardController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.ItemsViewHeightController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.ListPageScrollViewInteractionController));
+      services.AddController(typeof(global::Cyriren.Platform.Controllers.MainLayoutApplicationBarController));
       // This is a different type from Controllers.ObjectEditorWithAutocompleteHyperlinkController,
       // which is registered above. The two share a short name, and both are registered.
       services.AddController(typeof(global::Cyriren.Platform.Controllers.ObjectEditorWithAutocompleteHyperlinkController));

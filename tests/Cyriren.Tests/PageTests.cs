@@ -1,0 +1,165 @@
+using System.Text.Json.Nodes;
+using Cyriren.Presentation.Elements;
+using Xunit;
+
+namespace Cyriren.Tests;
+
+[Collection("Platform")]
+public class PageTests(PlatformFixture fixture)
+{
+    /// <summary>
+    /// The main layout's last state in the messages.
+    /// </summary>
+    private static JsonObject MainLayout(JsonArray messages) =>
+        PlatformFixture.States(messages).Values.Last(x => (string?)x?["component"] == "MainLayout")!;
+
+    [Fact]
+    public async Task PagesOpenOverAfterAndInsteadOfThePageAndClose()
+    {
+        var (a, b, c, d) = (new TestPage(), new TestPage(), new TestPage(), new TestPage());
+        var shown = MainLayout(await fixture.ShowAsync(a));
+
+        await fixture.RunAsync(() => a.Navigation.ShowPageAfter(b));
+        var after = MainLayout(await fixture.TakeUpdatesAsync());
+        await fixture.RunAsync(() => b.Navigation.ShowPageOver(c));
+        var over = MainLayout(await fixture.TakeUpdatesAsync());
+        var cId = PlatformFixture.ViewId(c);
+        await fixture.RunAsync(() => c.Close());
+        var closed = MainLayout(await fixture.TakeUpdatesAsync());
+        var bId = PlatformFixture.ViewId(b);
+        await fixture.RunAsync(() => b.Navigation.ShowPageInstead(d));
+        var instead = MainLayout(await fixture.TakeUpdatesAsync());
+
+        Assert.Equal(PlatformFixture.ViewId(a), (int)shown["details"]!);
+        Assert.Equal(bId, (int)after["extraDetails"]!);
+        Assert.Equal(cId, (int)over["extraDetails"]!);
+        Assert.Equal(bId, (int)closed["extraDetails"]!);
+        Assert.Equal(PlatformFixture.ViewId(d), (int)instead["extraDetails"]!);
+        Assert.False(b.IsOpened || c.IsOpened);
+    }
+
+    [Fact]
+    public async Task TheApplicationBarShowsItsButtonsAndWarningAndGoesBack()
+    {
+        var bar = fixture.Application.Bar;
+        var clicked = false;
+        var button = new ApplicationBarButton("Справка") { ActionDelegate = () => clicked = true };
+        var page = new TestPage();
+        var shown = MainLayout(await fixture.ShowAsync(page));
+
+        await fixture.RunAsync(() => { bar.Buttons.Add(button); bar.WarningMessage = "Нет связи"; });
+        var states = PlatformFixture.States(await fixture.TakeUpdatesAsync());
+        var topBar = states[(int)shown["topBar"]!]!;
+        var buttonId = PlatformFixture.ViewId(button);
+        await fixture.ClickAsync(buttonId);
+        await fixture.ClickAsync(PlatformFixture.ViewId(bar.BackButton));
+        await fixture.RunAsync(() => { bar.Buttons.Remove(button); bar.WarningMessage = null; });
+
+        Assert.Equal("TopBar", (string)topBar["component"]!);
+        Assert.Equal(buttonId, (int)topBar["rightContent"]![0]!);
+        Assert.Contains(topBar["leftContent"]!.AsArray(), x => (string?)states.GetValueOrDefault((int)x!)?["text"] == "Нет связи");
+        Assert.True(clicked);
+        Assert.False(page.Active);
+        Assert.Null(page.BindedView);
+    }
+
+    [Fact]
+    public async Task TheApplicationLogoIsLoadedFromItsStream()
+    {
+        var logo = fixture.Application.Logo;
+        var loaded = new TaskCompletionSource<ContentSource>();
+        logo.PropertyChanged += (_, _) =>
+        {
+            if (logo.CollapsedNavigationBarImageSource?.Source is ContentSource { LoadContentDelegate: null } source)
+                loaded.TrySetResult(source);
+        };
+
+        await fixture.RunAsync(() => logo.CollapsedNavigationBarImageSource = ImageSource.FromStream(() => new MemoryStream([1, 2, 3])));
+
+        Assert.Equal("AQID", (await loaded.Task.WaitAsync(TimeSpan.FromSeconds(5))).Data.DataBase64);
+    }
+
+    [Fact]
+    public async Task AButtonOpensAUrlInANewTabAndPrintsAPdfOnTheClient()
+    {
+        var button = new Button("Печать")
+        {
+            ActionDelegate = () =>
+            {
+                Application.Current.OpenUrl("https://example.org/report", true);
+                Application.Current.Print("/files/report.pdf");
+            }
+        };
+        await fixture.ShowAsync(new TestPage(button));
+
+        var commands = (await fixture.ClickAsync(PlatformFixture.ViewId(button)))
+            .Where(x => (string)x!["type"]! == "module").Select(x => x!["data"]!).ToList();
+
+        Assert.Equal(["Navigation", "PrintPdf"], commands.Select(x => (string)x["moduleId"]!));
+        Assert.Equal("https://example.org/report", (string)commands[0]["payload"]!["url"]!);
+        Assert.Equal("Blank", (string)commands[0]["payload"]!["target"]!);
+        Assert.Equal("/files/report.pdf", (string)commands[1]["payload"]!["url"]!);
+    }
+
+    sealed class TestStartupPage : StartupPage
+    {
+        public Button Next { get; }
+
+        public TestStartupPage()
+        {
+            Title = "Запуск";
+            Next = new Button("Далее") { ActionDelegate = Close };
+            FooterActionPanel.Buttons.Add(Next);
+        }
+    }
+
+    [Fact]
+    public async Task AStartupPageEndsWhenItsButtonClosesItAndPlaceholderPagesShowTheirText()
+    {
+        var startup = new TestStartupPage();
+        var empty = new EmptyPage("Отчёты", null);
+        var underConstruction = new UnderConstructionPage();
+        await fixture.ShowAsync(startup);
+        var waited = await fixture.RunAsync(startup.Wait);
+
+        await fixture.ClickAsync(PlatformFixture.ViewId(startup.Next));
+        var texts = PlatformFixture.States(await fixture.ShowAsync(empty))
+            .Concat(PlatformFixture.States(await fixture.ShowAsync(underConstruction)))
+            .Select(x => (string?)x.Value?["text"]).ToList();
+
+        await waited.WaitAsync(TimeSpan.FromSeconds(5));
+        Assert.False(startup.IsOpened);
+        Assert.Contains("Отчёты", texts);
+        Assert.Contains("Пусто", texts);
+        Assert.Contains("В РАЗРАБОТКЕ", texts);
+    }
+
+    sealed class NoteFilterPage : FilterPage<List<string>>
+    {
+        public TextInput Text { get; } = new("Текст");
+
+        public NoteFilterPage()
+        {
+            Content.Add(Text);
+            SetupDelegate = () => Text.Text = Model.FirstOrDefault();
+        }
+
+        protected override List<string> CreateEmptyFilterModel() => ["хлеб"];
+    }
+
+    [Fact]
+    public async Task AFilterPageShowsSearchAndResetButtonsAndSetsItselfUpFromItsModel()
+    {
+        var page = new NoteFilterPage();
+        var states = PlatformFixture.States(await fixture.ShowAsync(page));
+        var model = await fixture.RunAsync(() => page.Model);
+        var value = PlatformFixture.States(await fixture.TakeUpdatesAsync())[PlatformFixture.ViewId(page.Text)]!["value"];
+
+        var texts = states.Values.Select(x => (string?)x?["text"]).ToList();
+
+        Assert.Equal(["хлеб"], model);
+        Assert.Equal("хлеб", (string)value!);
+        Assert.Contains("Найти", texts);
+        Assert.Contains("Сбросить", texts);
+    }
+}
