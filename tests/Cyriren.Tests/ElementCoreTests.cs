@@ -147,4 +147,18 @@ public class ElementCoreTests(PlatformFixture fixture)
         Assert.Equal("""{"name":"Inter","faces":[{"source":"fonts/inter.woff2","weight":100,"style":"normal","maxWeight":900}],"letterSpacingEm":-0.01}""", webFont.ToJsonString());
         Assert.Throws<InvalidOperationException>(() => fixture.Application.ThemeColors.Accent = ThemeColor.FromHue(10));
     }
+
+    [Fact]
+    public async Task TheRendererOfTheElementsNearestTypeRendersItAndTheViewIsBound()
+    {
+        var label = new Label("текст");
+        var view = new object();
+        var rendering = new Cyriren.Presentation.Rendering.RenderingService();
+
+        var rendered = await PlatformFixture.WithServicesAsync(() => fixture.RunAsync(() => rendering.RenderAndBindView(label)),
+            new Cyriren.Presentation.Rendering.FactoryRenderer<Control>(x => view));
+
+        Assert.Same(view, rendered);
+        Assert.Same(label, await fixture.RunAsync(() => Service<Cyriren.Presentation.Bindings.IBindingManager>.GetInstance().GetBindedElement(view)));
+    }
 }

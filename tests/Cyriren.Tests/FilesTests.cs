@@ -50,40 +50,6 @@ public class FilesTests(PlatformFixture fixture)
     }
 
     /// <summary>
-    /// Runs the work with the application's own services added to the platform's, as an
-    /// application registers them in its modules.
-    /// </summary>
-    private static async Task<T> WithServicesAsync<T>(Func<Task<T>> work, params object[] services)
-    {
-        var platform = GlobalServiceProvider.Current;
-        GlobalServiceProvider.SetProvider(() => new ServicesOf(platform, services));
-        try
-        {
-            return await work();
-        }
-        finally
-        {
-            GlobalServiceProvider.SetProvider(() => platform);
-        }
-    }
-
-    private sealed class ServicesOf(IServiceProvider platform, object[] services) : IServiceProvider
-    {
-        public object? GetService(Type type)
-        {
-            var all = type.IsGenericType && type.GetGenericTypeDefinition() == typeof(IEnumerable<>) ? type.GetGenericArguments()[0] : null;
-            var found = services.Where(x => (all ?? type).IsInstanceOfType(x)).ToArray();
-            if (found.Length == 0)
-                return platform.GetService(type);
-            if (all == null)
-                return found[0];
-            var array = Array.CreateInstance(all, found.Length);
-            found.CopyTo(array, 0);
-            return array;
-        }
-    }
-
-    /// <summary>
     /// Documents whose pages are their names' letters; a saved document is the letters of its
     /// pages, a rotated page's letter in upper case.
     /// </summary>
@@ -159,7 +125,7 @@ public class FilesTests(PlatformFixture fixture)
         var saved = new List<string>();
         Task Save(byte[] bytes) { saved.Add(System.Text.Encoding.ASCII.GetString(bytes)); return Task.CompletedTask; }
 
-        await WithServicesAsync(async () =>
+        await PlatformFixture.WithServicesAsync(async () =>
         {
             var modifier = await OpenAsync<DocumentModifierPage>(() => DocumentProcessor.Modify(x =>
             {
@@ -226,7 +192,7 @@ public class FilesTests(PlatformFixture fixture)
         var viewer = new AttachmentsViewer("Акты") { Attachments = [new Attachment(id, "act.pdf")], SelectAttachmentDelegate = x => x.ShowPreviewPage("Акт") };
         await fixture.ShowAsync(new TestPage(viewer));
 
-        var preview = await WithServicesAsync(async () =>
+        var preview = await PlatformFixture.WithServicesAsync(async () =>
         {
             await SendAsync(viewer, "FileClick", $$"""{"file":{{File(id, "act")}}}""");
             await FileSystem.OpenFile("/docs/act.pdf");

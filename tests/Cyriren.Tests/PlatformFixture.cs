@@ -75,6 +75,40 @@ public sealed class PlatformFixture
             .ToDictionary(x => x.Key, x => x.Last().Value?.AsObject());
 
     internal static int ViewId(Element element) => (int)element.BindedView.Id;
+
+    /// <summary>
+    /// Runs the work with the application's own services added to the platform's, as an
+    /// application registers them in its modules.
+    /// </summary>
+    internal static async Task<T> WithServicesAsync<T>(Func<Task<T>> work, params object[] services)
+    {
+        var platform = GlobalServiceProvider.Current;
+        GlobalServiceProvider.SetProvider(() => new ServicesOf(platform, services));
+        try
+        {
+            return await work();
+        }
+        finally
+        {
+            GlobalServiceProvider.SetProvider(() => platform);
+        }
+    }
+
+    private sealed class ServicesOf(IServiceProvider platform, object[] services) : IServiceProvider
+    {
+        public object? GetService(Type type)
+        {
+            var all = type.IsGenericType && type.GetGenericTypeDefinition() == typeof(IEnumerable<>) ? type.GetGenericArguments()[0] : null;
+            var found = services.Where(x => (all ?? type).IsInstanceOfType(x)).ToArray();
+            if (found.Length == 0)
+                return platform.GetService(type);
+            if (all == null)
+                return found[0];
+            var array = Array.CreateInstance(all, found.Length);
+            found.CopyTo(array, 0);
+            return array;
+        }
+    }
 }
 
 [CollectionDefinition("Platform")]
