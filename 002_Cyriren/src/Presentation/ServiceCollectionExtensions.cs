@@ -64,6 +64,8 @@ namespace Cyriren.Presentation
       services.AddController(typeof(Elements.Controllers.EntryController));
       services.AddController(typeof(Controllers.GroupItemController));
       services.AddController(typeof(Elements.Controllers.HoverButtonController));
+      services.AddController(typeof(Elements.Controllers.ImageController));
+      services.AddController(typeof(Elements.Controllers.ImageHitController));
       services.AddController(typeof(Elements.Controllers.InputController));
       services.AddController(typeof(Controllers.ItemActionButtonsController));
       services.AddController(typeof(Elements.Controllers.ItemController));
