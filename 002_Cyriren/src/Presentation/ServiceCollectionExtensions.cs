@@ -29,7 +29,11 @@ namespace Cyriren.Presentation
       services.AddController(typeof(Controllers.BackApplicationBarButtonController));
       services.AddController(typeof(Controllers.BarButtonController));
       services.AddController(typeof(Controllers.BarComboButtonController));
+      services.AddController(typeof(Controllers.CalendarController));
+      services.AddController(typeof(Controllers.CalendarDayButtonController));
+      services.AddController(typeof(Controllers.CalendarDayButtonTodayController));
       services.AddController(typeof(Controllers.CalendarNavigationControlController));
+      services.AddController(typeof(Controllers.CalendarSelectionController));
       services.AddController(typeof(Elements.Controllers.CheckboxGroupController));
       services.AddController(typeof(Elements.Controllers.CheckboxGroupEnumController));
       services.AddController(typeof(Controllers.CollectionEditorController));
