@@ -37,8 +37,8 @@ public class ApplicationTests(PlatformFixture fixture)
     [Fact]
     public async Task ClickingANavigationButtonShowsItsPage()
     {
-        var items = fixture.FullState.Where(x => (string)x.Value!["component"]! == "NavigationItem")
-            .ToDictionary(x => (string)x.Value!["text"]!, x => int.Parse(x.Key));
+        var items = await fixture.RunAsync(() => fixture.Application.RootPage.NavigationButtons
+            .ToDictionary(x => x.Text, x => PlatformFixture.ViewId(x)));
 
         var states = PlatformFixture.States(await fixture.ClickAsync(items["Заметки"]));
         await fixture.ClickAsync(items["Главная"]);

@@ -27,14 +27,20 @@ public class LogonTests(PlatformFixture fixture)
         page.Content.Add(login);
         page.Content.Add(password);
         page.FooterActionPanel.Buttons.Add(submit);
-        var state = PlatformFixture.States(await fixture.ShowAsync(page))[PlatformFixture.ViewId(page)]!;
-        var waited = await fixture.RunAsync(page.Wait);
+        var root = fixture.Application.Content;
+        await fixture.TakeUpdatesAsync();
+        var closed = await fixture.RunAsync(() => fixture.Application.ShowUntilClosedAsync(page));
+        var shown = PlatformFixture.States(await fixture.TakeUpdatesAsync());
+        var id = PlatformFixture.ViewId(page);
+        var state = shown[id]!;
 
         await fixture.Platform.HandleEventAsync($$"""{"id":{{PlatformFixture.ViewId(login)}},"type":"Change","data":"ivan"}""");
         await fixture.Platform.HandleEventAsync($$"""{"id":{{PlatformFixture.ViewId(password)}},"type":"Change","data":"secret"}""");
         await fixture.ClickAsync(PlatformFixture.ViewId(submit));
 
-        await waited.WaitAsync(TimeSpan.FromSeconds(5));
+        await closed.WaitAsync(TimeSpan.FromSeconds(5));
+        await fixture.RunAsync(() => fixture.Application.Content = root);
+        Assert.Equal([id], shown[0]!["content"]!.AsArray().Select(x => (int)x!));
         Assert.Equal("PaperWithImageLayout", (string)state["component"]!);
         Assert.Equal(4, state["content"]!.AsArray().Count);
         Assert.Equal("ivan", page.User.Login);

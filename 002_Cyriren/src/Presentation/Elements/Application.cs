@@ -130,13 +130,26 @@ public abstract class Application : Container, IRootElement
 	}
 
 	/// <summary>
-	/// Shows the root page. An application that needs a startup page shows it here first.
+	/// Shows the root page. An application that needs a startup or logon page shows it here first,
+	/// with <see cref="ShowUntilClosedAsync"/>.
 	/// </summary>
 	protected internal virtual Task Startup()
 	{
 		Content = CreateRootPage();
 		Content.Appear();
 		return Task.CompletedTask;
+	}
+
+	/// <summary>
+	/// Shows the page as the application's content; the task ends when the page is closed.
+	/// </summary>
+	protected internal Task ShowUntilClosedAsync(Page page)
+	{
+		var closed = new TaskCompletionSource();
+		page.Closed += (sender, args) => closed.TrySetResult();
+		Content = page;
+		page.Appear();
+		return closed.Task;
 	}
 
 	/// <summary>
