@@ -152,6 +152,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.AvatarComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.BackApplicationBarButtonComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.BadgeComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.BadgeListComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.BadgesCollectionComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.BoxComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ButtonComponentBuilder));
@@ -172,6 +173,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.FlexFilterPanelComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.FormPageComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.HoverButtonComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.HtmlFieldComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.HtmlFormComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.HtmlViewerComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.HyperlinkComponentBuilder));
@@ -206,6 +208,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.SearchTokenComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.SearchTokenSelectorComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.SeparatorComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.SpaceComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.StatusIconComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.SwitcherComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TabComponentBuilder));
