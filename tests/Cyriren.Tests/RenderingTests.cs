@@ -14,12 +14,17 @@ public class RenderingTests(PlatformFixture fixture)
         badges.Add(new Badge("Новый", BadgeColor.Default));
         var space = new Space();
         var html = new HtmlField("Описание") { Html = "<b>жирный</b>" };
-        var states = PlatformFixture.States(await fixture.ShowAsync(new TestPage(badges, space, html)));
+        var combo = new ToolbarComboButton<string> { Items = ["Все", "Мои"], SelectedModel = "Мои" };
+        var states = await ListTests.SettleAsync(fixture, await fixture.ShowAsync(new TestPage(badges, space, html, new Toolbar(combo))));
 
         Assert.Equal("Box", (string)states[PlatformFixture.ViewId(badges)]!["component"]!);
         Assert.Equal("Badge", (string)states[PlatformFixture.ViewId(badges[0])]!["component"]!);
         Assert.Equal("Box", (string)states[PlatformFixture.ViewId(space)]!["component"]!);
         Assert.Equal("Html", (string)states[PlatformFixture.ViewId(html)]!["component"]!);
         Assert.Equal("<b>жирный</b>", (string)states[PlatformFixture.ViewId(html)]!["value"]!);
+        Assert.Equal("TopBarItem", (string)states[PlatformFixture.ViewId(combo)]!["component"]!);
+        Assert.Equal("Мои", (string)states[PlatformFixture.ViewId(combo)]!["text"]!);
+        Assert.Contains(states.Values, x => (string?)x?["component"] == "Popover"
+            && x["content"]!.AsArray().Any(y => (int)y! == (int)((View)combo.ItemsView.BindedView).HierrachyId));
     }
 }

@@ -222,6 +222,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TextFieldComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TokensCollectionViewComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ToolbarButtonComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ToolbarComboButtonComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ToolbarComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TreePageComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TreeViewComponentBuilder));
