@@ -204,6 +204,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.RichTextEditorComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.RichTextFieldComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.RootPageComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.SearchPanelComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.SearchTokenAutocompleteComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.SearchTokenComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.SearchTokenSelectorComponentBuilder));

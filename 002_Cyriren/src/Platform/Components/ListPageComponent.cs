@@ -47,6 +47,8 @@ internal class ListPageComponent : ContentPageComponent<ItemsPage>
 
     private IEnumerable<Element> GetLayoutElements()
     {
+        // The search panel is hidden unless it is enabled and active, and then left out.
+        yield return Page.SearchPanel;
         yield return Page.FlexFilterPanel;
         yield return Page.ItemsContainer;
     }

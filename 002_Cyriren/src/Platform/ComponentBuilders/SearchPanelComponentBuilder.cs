@@ -1,0 +1,23 @@
+using Cyriren.Presentation.Elements;
+using Cyriren.Platform.Components;
+using Cyriren.Platform.ViewStates;
+
+namespace Cyriren.Platform.ComponentBuilders;
+
+/// <summary>
+/// The list page's search panel shows as a box holding its search text box; the text box is an
+/// input with its own component, so a Change event reaches its text.
+/// </summary>
+class SearchPanelComponentBuilder : ComponentBuilder<SearchPanel>
+{
+	protected override BaseComponent BuildComponent() => new SearchPanelComponent(Element);
+
+	class SearchPanelComponent(SearchPanel panel) : BaseElementComponent<SearchPanel>(panel)
+	{
+		protected override IViewState BuildViewState() => new BoxState
+		{
+			Id = Id,
+			Content = [GetHierarchyViewId(Element.PatternInput)]
+		};
+	}
+}
