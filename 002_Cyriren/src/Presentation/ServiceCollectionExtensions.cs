@@ -152,6 +152,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.AvatarComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.BackApplicationBarButtonComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.BadgeComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.BadgeListComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.BadgesCollectionComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.BoxComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ButtonComponentBuilder));
@@ -172,6 +173,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.FlexFilterPanelComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.FormPageComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.HoverButtonComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.HtmlFieldComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.HtmlFormComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.HtmlViewerComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.HyperlinkComponentBuilder));
@@ -202,10 +204,12 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.RichTextEditorComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.RichTextFieldComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.RootPageComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.SearchPanelComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.SearchTokenAutocompleteComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.SearchTokenComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.SearchTokenSelectorComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.SeparatorComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.SpaceComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.StatusIconComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.SwitcherComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TabComponentBuilder));
@@ -219,6 +223,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TextFieldComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TokensCollectionViewComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ToolbarButtonComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ToolbarComboButtonComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ToolbarComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TreePageComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.TreeViewComponentBuilder));
