@@ -178,6 +178,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.HtmlViewerComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.HyperlinkComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ImageComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.IndicatorCounterComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.InputComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ItemComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ItemFiledComponentBuilder));
