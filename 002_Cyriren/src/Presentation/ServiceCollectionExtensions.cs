@@ -146,6 +146,8 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ApplicationBarComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ApplicationBarSeparatorComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ApplicationComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.AttachmentEditorComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.AttachmentViewerComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.AttachmentsEditorComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.AttachmentsViewerComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.AudioPlayerComponentBuilder));

@@ -1,0 +1,30 @@
+using Cyriren.Presentation.Elements;
+using Xunit;
+
+namespace Cyriren.Tests;
+
+/// <summary>
+/// The single-file attachment editor and viewer, as the client sees them.
+/// </summary>
+[Collection("Platform")]
+public class AttachmentRenderingTests(PlatformFixture fixture)
+{
+    [Fact]
+    public async Task SingleAttachmentsAreShownWithTheirFile()
+    {
+        var editor = new AttachmentEditor("Договор") { Attachment = new Attachment(Guid.NewGuid(), "act.pdf") };
+        var viewer = new AttachmentViewer("Скан") { Attachment = new Attachment(Guid.NewGuid(), "scan.pdf") };
+
+        var states = PlatformFixture.States(await fixture.ShowAsync(new TestPage(editor, viewer)));
+
+        var edit = states[PlatformFixture.ViewId(editor)]!;
+        Assert.Equal("AttachmentsEdit", (string)edit["component"]!);
+        Assert.Equal("Договор", (string)edit["label"]!);
+        Assert.Equal(["act"], edit["files"]!.AsArray().Select(x => (string)x!["name"]!));
+        Assert.Equal(1, (int)edit["maxCount"]!);
+        Assert.False((bool)edit["canAdd"]!);
+        var view = states[PlatformFixture.ViewId(viewer)]!;
+        Assert.Equal("AttachmentsView", (string)view["component"]!);
+        Assert.Equal(["scan"], view["files"]!.AsArray().Select(x => (string)x!["name"]!));
+    }
+}
