@@ -1,3 +1,4 @@
+using Cyriren.Presentation;
 using Cyriren.Presentation.Elements;
 using Xunit;
 
@@ -7,11 +8,12 @@ namespace Cyriren.Tests;
 public class CounterAndCalendarTests(PlatformFixture fixture)
 {
     [Fact]
-    public async Task ACounterAndACalendarOfAYearAreShownWithTheirValues()
+    public async Task ACounterAndCalendarsOfAYearAreShownWithTheirValues()
     {
         var counter = new IndicatorCounter { Value = 7, IndicatorLevel = IndicatorLevel.High };
         var navigation = new CalendarNavigationControl(2026) { SelectedDate = new DateTime(2026, 5, 9) };
-        var states = await ListTests.SettleAsync(fixture, await fixture.ShowAsync(new TestPage(counter, navigation)));
+        var viewer = new CalendarPeriodsViewer(2026) { SelectedPeriods = [new Period(new DateTime(2026, 3, 1), new DateTime(2026, 3, 8))] };
+        var states = await ListTests.SettleAsync(fixture, await fixture.ShowAsync(new TestPage(counter, navigation, viewer)));
 
         var counterState = states[PlatformFixture.ViewId(counter)]!;
         Assert.Equal("Badge", (string)counterState["component"]!);
@@ -19,5 +21,9 @@ public class CounterAndCalendarTests(PlatformFixture fixture)
         var navigationState = states[PlatformFixture.ViewId(navigation)]!;
         Assert.Equal("CalendarDateSelect", (string)navigationState["component"]!);
         Assert.Equal(new DateTime(2026, 5, 9), DateTime.Parse((string)navigationState["value"]!));
+        // A read-only viewer is shown, disabled, with its periods.
+        var viewerState = states[PlatformFixture.ViewId(viewer)]!;
+        Assert.Equal("CalendarMultipleRangeSelect", (string)viewerState["component"]!);
+        Assert.Equal(new DateTime(2026, 3, 8), DateTime.Parse((string)viewerState["value"]![0]!["to"]!));
     }
 }

@@ -93,6 +93,18 @@ public class InputTests(PlatformFixture fixture)
     }
 
     [Fact]
+    public async Task APeriodShownAsTextReadsBackAsTheSamePeriod()
+    {
+        var period = new DatePeriodInput("Период");
+        var value = new DatePeriod(new DateOnly(2026, 1, 5), new DateOnly(2026, 1, 7));
+
+        var text = await fixture.RunAsync(() => { period.Value = value; return ((Cyriren.Presentation.Elements.Internal.IInput)period).Text; });
+
+        Assert.Contains("января", text);
+        Assert.Equal(value, await fixture.RunAsync(() => DatePeriod.Parse(text)));
+    }
+
+    [Fact]
     public async Task ClickedOptionsSetTheValues()
     {
         var checkboxes = new CheckboxGroup("Флажки") { Items = ["a", "b"] };

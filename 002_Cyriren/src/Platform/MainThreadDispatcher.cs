@@ -1,4 +1,5 @@
 using System.Collections.Concurrent;
+using System.Globalization;
 using Cyriren.Presentation;
 
 namespace Cyriren.Platform;
@@ -51,6 +52,8 @@ internal sealed class MainThreadDispatcher : SynchronizationContext, IMainThread
 	private void Run()
 	{
 		SetSynchronizationContext(this);
+		// Тексты платформы и разбор дат русские: код приложения работает в русской культуре.
+		CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = CultureInfo.GetCultureInfo("ru-RU");
 
 		foreach (var action in _queue.GetConsumingEnumerable())
 		{

@@ -158,7 +158,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.BadgesCollectionComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.BoxComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ButtonComponentBuilder));
-      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.CalendarNavigationControlComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.CalendarPeriodsControlComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.CalendarNavigatorComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.CalendarPeriodsEditorComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.CheckboxComponentBuilder));

@@ -97,7 +97,7 @@ namespace Cyriren.Presentation.Elements.Controllers
 
         private void UpdateReadonlyState()
         {
-            Element.SetVisibility(Element.Readonly ? Visibility.Hidden : Visibility.Visible, "readonly");
+            Element.SetVisibility(Element.Readonly ? Visibility.VisibleDisabled : Visibility.Visible, "readonly");
         }
     }
 }
