@@ -16,6 +16,20 @@ sealed class FruitsPage : ListPage<string>
     }
 }
 
+sealed class FruitFilterPage : FilterPage<List<string>>
+{
+    public TextInput Text { get; } = new("Фрукт");
+
+    public FruitFilterPage()
+    {
+        Content.Add(Text);
+        SetupDelegate = () => Text.Value = Model[0];
+        UpdateModelDelegate = () => Model[0] = Text.Value;
+    }
+
+    protected override List<string> CreateEmptyFilterModel() => ["груша"];
+}
+
 [Collection("Platform")]
 public class ListTests(PlatformFixture fixture)
 {
@@ -47,23 +61,59 @@ public class ListTests(PlatformFixture fixture)
         fixture.RunAsync(() => page.ItemsView.Items.Select(x => ((Cyriren.Presentation.Elements.CommonItems.TextItem<object>)x).Text.Text).ToArray());
 
     [Fact]
-    public async Task AListPageLoadsPagesOnScrollingToTheBottomAndSearches()
+    public async Task AListPageLoadsPagesOnScrollingToTheBottomSearchesSortsAndGroups()
     {
         var page = new FruitsPage(Load);
-        page.DataSource.SetupPaging(2);
+        page.DataSource.SetupPaging(3);
         await SettleAsync(fixture, await fixture.ShowAsync(page));
         var first = await ShownTextsAsync(fixture, page);
 
         var next = await SettleAsync(fixture, JsonNode.Parse(await fixture.Platform.HandleEventAsync(
             $$"""{"id":{{(int)IdEncoders.Scroll.Encode(page.BindedView.Id)}},"type":"ReachBottom"}"""))!.AsArray());
         var texts = await ShownTextsAsync(fixture, page);
-        await fixture.RunAsync(() => page.SearchPattern = "ш");
+        await fixture.RunAsync(() => page.Filtering.SearchPattern = "ш");
+        await SettleAsync(fixture);
+        var found = await ShownTextsAsync(fixture, page);
+        await fixture.RunAsync(() => page.DataSource.Sorting.AddSortLevel(x => { x.Name = "Название"; x.CompareItemsDelegate = string.CompareOrdinal; }));
+        await SettleAsync(fixture);
+        var sorted = await ShownTextsAsync(fixture, page);
+        await fixture.RunAsync(() => page.DataSource.Grouping.AddTitleOnlyGroupLevel(x => x.GetItemGroupTitleDelegate = y => y[..1]));
         await SettleAsync(fixture);
 
-        Assert.Equal(Fruits[..2], first);
+        Assert.Equal(Fruits[..3], first);
         Assert.Equal(2, next.Values.Count(x => (string?)x?["component"] == "Plate"));
-        Assert.Equal(Fruits[..4], texts);
-        Assert.Equal(new[] { "груша", "вишня" }, await ShownTextsAsync(fixture, page));
+        Assert.Equal(Fruits, texts);
+        Assert.Equal(new[] { "груша", "вишня" }, found);
+        Assert.Equal(new[] { "вишня", "груша" }, sorted);
+        Assert.Equal(["в", "г"], await fixture.RunAsync(() => page.ItemsView.Items.Select(x => x.Model).OfType<Group>().Select(x => x.Title).ToArray()));
+    }
+
+    [Fact]
+    public async Task AFilterPageOpenedFromTheSearchPanelFiltersTheListUntilItIsReset()
+    {
+        var page = new FruitsPage(request =>
+            Task.FromResult(Fruits.Where(x => request.FilterModel is not List<string> filter || x == filter[0]).ToList()));
+        page.Filtering.SetupSearchStringFilter();
+        page.Filtering.CreateFilterPageDelegate = () => new FruitFilterPage();
+        page.Filtering.ShowFilterPanel();
+        await SettleAsync(fixture, await fixture.ShowAsync(page));
+        var button = page.SearchPanel.FilterButton;
+
+        // The form opens from an empty model, which its setup shows.
+        var opened = await SettleAsync(fixture, await fixture.ClickAsync(PlatformFixture.ViewId(button)));
+        var filter = (FruitFilterPage)page.SearchPanel.FilterPanel.Page;
+        var text = PlatformFixture.ViewId(filter.Text);
+        await fixture.Platform.HandleEventAsync($$"""{"id":{{text}},"type":"Change","data":"вишня"}""");
+        var searched = await SettleAsync(fixture, await fixture.ClickAsync(PlatformFixture.ViewId(filter.SearchButton)));
+        var found = await ShownTextsAsync(fixture, page);
+        await fixture.ClickAsync(PlatformFixture.ViewId(button));
+        var reopened = await SettleAsync(fixture, await fixture.ClickAsync(PlatformFixture.ViewId(((FruitFilterPage)page.SearchPanel.FilterPanel.Page).ResetButton)));
+
+        Assert.Equal("груша", (string)opened[text]!["value"]!);
+        Assert.Equal(["вишня"], found);
+        Assert.True((bool)searched[PlatformFixture.ViewId(button)]!["attention"]!);
+        Assert.Equal(Fruits, await ShownTextsAsync(fixture, page));
+        Assert.False((bool)reopened[PlatformFixture.ViewId(button)]!["attention"]!);
     }
 
     [Fact]

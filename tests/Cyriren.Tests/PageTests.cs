@@ -133,33 +133,4 @@ public class PageTests(PlatformFixture fixture)
         Assert.Contains("Пусто", texts);
         Assert.Contains("В РАЗРАБОТКЕ", texts);
     }
-
-    sealed class NoteFilterPage : FilterPage<List<string>>
-    {
-        public TextInput Text { get; } = new("Текст");
-
-        public NoteFilterPage()
-        {
-            Content.Add(Text);
-            SetupDelegate = () => Text.Text = Model.FirstOrDefault();
-        }
-
-        protected override List<string> CreateEmptyFilterModel() => ["хлеб"];
-    }
-
-    [Fact]
-    public async Task AFilterPageShowsSearchAndResetButtonsAndSetsItselfUpFromItsModel()
-    {
-        var page = new NoteFilterPage();
-        var states = PlatformFixture.States(await fixture.ShowAsync(page));
-        var model = await fixture.RunAsync(() => page.Model);
-        var value = PlatformFixture.States(await fixture.TakeUpdatesAsync())[PlatformFixture.ViewId(page.Text)]!["value"];
-
-        var texts = states.Values.Select(x => (string?)x?["text"]).ToList();
-
-        Assert.Equal(["хлеб"], model);
-        Assert.Equal("хлеб", (string)value!);
-        Assert.Contains("Найти", texts);
-        Assert.Contains("Сбросить", texts);
-    }
 }

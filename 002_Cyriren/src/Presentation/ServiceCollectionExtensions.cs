@@ -127,6 +127,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(Elements.Controllers.ListPageSelectionController));
       services.AddController(typeof(Controllers.SearchButtonController));
       services.AddController(typeof(Controllers.SearchPanelController));
+      services.AddController(typeof(Controllers.SearchPanelFilterController));
       services.AddController(typeof(Elements.Controllers.SourceController));
       services.AddController(typeof(Elements.Controllers.ModelElementController));
       services.AddController(typeof(Elements.Controllers.NavigationButtonController));
@@ -209,6 +210,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.RichTextFieldComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.RootPageComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.SearchPanelComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.FilterPanelComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.SearchTokenAutocompleteComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.SearchTokenComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.SearchTokenSelectorComponentBuilder));

@@ -5,8 +5,8 @@ using Cyriren.Platform.ViewStates;
 namespace Cyriren.Platform.ComponentBuilders;
 
 /// <summary>
-/// The list page's search panel shows as a box holding its search text box; the text box is an
-/// input with its own component, so a Change event reaches its text.
+/// The list page's search panel shows as a box holding its search text box, its filter button and
+/// its filter panel; each has its own component, so a Change event reaches the text box's text.
 /// </summary>
 class SearchPanelComponentBuilder : ComponentBuilder<SearchPanel>
 {
@@ -17,7 +17,7 @@ class SearchPanelComponentBuilder : ComponentBuilder<SearchPanel>
 		protected override IViewState BuildViewState() => new BoxState
 		{
 			Id = Id,
-			Content = [GetHierarchyViewId(Element.PatternInput)]
+			Content = [GetHierarchyViewId(Element.PatternInput), GetHierarchyViewId(Element.FilterButton), GetHierarchyViewId(Element.FilterPanel)]
 		};
 	}
 }

@@ -1,7 +1,6 @@
 using System;
 using Cyriren;
 using Cyriren.Presentation.Elements;
-using Cyriren.Presentation.ControllerBinders;
 
 namespace Cyriren.Presentation.Controllers
 {
@@ -19,7 +18,7 @@ namespace Cyriren.Presentation.Controllers
 			Track(() => Element.FilterButton.Pushed, OnFilterButtonStateChanged);
 
 			// The marker shows whether a filter was applied before binding.
-			Element.FilterButton.Marker = Element.Page.ItemsView.DataSource.Filtering.FilterModel != null;
+			Element.FilterButton.Marker = Element.Page.FilterModel != null;
 		}
 
 		protected override void Unbind()
@@ -36,17 +35,17 @@ namespace Cyriren.Presentation.Controllers
 				Element.FilterButton.Marker = false;
 				if (Element.FilterPanel.Page != null)
 					Element.FilterPanel.Page.Model = Element.FilterPanel.Page.CreateModel();
-				Element.Page.Source.Filtering.FilterModel = null;
+				Element.Page.FilterModel = null;
 				_filterModel = null;
 			}
 		}
 
 		private void OnFilterButtonStateChanged()
 		{
-			var filteringSettings = Element.Page.ItemsView.DataSource.Filtering;
+			var filteringSettings = Element.Page;
 			if (Element.FilterButton.Pushed)
 			{
-				Element.Page.ItemsView.Hide("filter panel state");
+				Element.Page.ItemsContainer.Hide("filter panel state");
 				if (Element.FilterPanel.Page == null)
 				{
 					var page = filteringSettings.CreateFilterPageDelegate?.Invoke();
@@ -79,7 +78,7 @@ namespace Cyriren.Presentation.Controllers
 			Element.FilterPanel.Close();
 			Element.FilterPanel.Page.SearchButton.Click -= OnFilterSearchButtonClick;
 			Element.FilterPanel.Page.ResetButton.Click -= OnFilterResetButtonClick;
-			Element.Page.ItemsView.ShowAndEnable("filter panel state");
+			Element.Page.ItemsContainer.ShowAndEnable("filter panel state");
 			// Closing without searching keeps the edited form as a draft; after a search or reset
 			// the marker follows the applied filter instead.
 			if (!_searchStarted)
@@ -90,7 +89,7 @@ namespace Cyriren.Presentation.Controllers
 			else
 			{
 				_searchStarted = false;
-				Element.FilterButton.Marker = Element.Page.ItemsView.DataSource.Filtering.FilterModel != null;
+				Element.FilterButton.Marker = Element.Page.FilterModel != null;
 			}
 			Element.FilterPanel.Page = null;
 		}
@@ -100,7 +99,7 @@ namespace Cyriren.Presentation.Controllers
 			var filterModel = Element.FilterPanel.Page.CreateModel();
 			Element.FilterPanel.Page.SetModel(filterModel, true);
 			Element.FilterPanel.Page.UpdateModel();
-			Element.Page.ItemsView.DataSource.Filtering.FilterModel = filterModel;
+			Element.Page.FilterModel = filterModel;
 			_searchStarted = true;
 			// Unpushing the button closes the panel through the tracked state change.
 			Element.FilterButton.Pushed = false;
@@ -109,7 +108,7 @@ namespace Cyriren.Presentation.Controllers
 		private void OnFilterResetButtonClick(object sender, EventArgs e)
 		{
 			Element.FilterPanel.Page.Model = Element.FilterPanel.Page.CreateModel();
-			Element.Page.ItemsView.DataSource.Filtering.FilterModel = null;
+			Element.Page.FilterModel = null;
 			_searchStarted = true;
 			Element.FilterButton.Pushed = false;
 			_filterModel = null;
@@ -122,7 +121,7 @@ namespace Cyriren.Presentation.Controllers
 			Element.FilterPanel.Page = null;
 			Element.FilterPanel.Close();
 
-			Element.Page.ItemsView.DataSource.Filtering.FilterModel = null;
+			Element.Page.FilterModel = null;
 			_filterModel = null;
 		}
 	}

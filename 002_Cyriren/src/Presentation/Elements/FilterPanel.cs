@@ -29,6 +29,28 @@ internal sealed class FilterPanel : Container
         }
     }
 
+    private FilterPage _page;
+
+    /// <summary>
+    /// The filter page the panel shows, as its child.
+    /// </summary>
+    public FilterPage Page
+    {
+        get => _page;
+        set
+        {
+            if (_page == value)
+                return;
+
+            if (_page?.Parent == this)
+                _page.Parent = null;
+            _page = value;
+            if (_page != null)
+                _page.Parent = this;
+            FirePropertyChanged(nameof(Page));
+        }
+    }
+
     public void Open()
     {
         ShowAndEnable(OpenCloseRule);

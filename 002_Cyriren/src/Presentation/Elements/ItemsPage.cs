@@ -44,5 +44,10 @@ namespace Cyriren.Presentation.Elements
             get => _filterModel;
             set => SetProperty(ref _filterModel, value);
         }
+
+        /// <summary>
+        /// Creates the filter page that the search panel's filter button opens.
+        /// </summary>
+        internal Func<FilterPage> CreateFilterPageDelegate { get; set; }
     }
 }

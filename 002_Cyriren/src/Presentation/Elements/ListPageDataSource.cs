@@ -39,10 +39,21 @@ namespace Cyriren.Presentation.Elements
                 if (_loadAsyncDelegate == value)
                     return;
 
-                _dataSource.SetDataSource(new AsyncDataSource<MODEL>() { LoadModelsDelegate = value });
+                var source = new AsyncDataSource<MODEL>() { LoadModelsDelegate = value };
+                source.Sorting = Sorting = new ListPageSortingSourceSettings<MODEL>(source);
+                source.Grouping = Grouping = new ListPageGroupingSourceSettings<MODEL>(source);
+                _dataSource.SetDataSource(source);
                 _loadAsyncDelegate = value;
             }
         }
+
+        /// <summary>
+        /// Sorting and grouping of the models the delegate loads: set with LoadAsyncDelegate, and
+        /// started anew with each new delegate; null before the first.
+        /// </summary>
+        public ListPageSortingSourceSettings<MODEL> Sorting { get; private set; }
+
+        public ListPageGroupingSourceSettings<MODEL> Grouping { get; private set; }
 
         internal ListPageFilterSettings<MODEL> Filtering => _filtering;
         

@@ -9,18 +9,33 @@ namespace Cyriren.Presentation.Elements
 
         internal ListPageDataSource<MODEL> DataSource { get; }
 
-        private string _searchPattern;
+        /// <summary>
+        /// The page's search pattern and filter model, which its data source requests with.
+        /// </summary>
         public string SearchPattern
         {
-            get => _searchPattern;
-            set => this.SetProperty(ref _searchPattern, value);
+            get => DataSource.Page.SearchPattern;
+            set => DataSource.Page.SearchPattern = value;
         }
 
-        private object _filterModel;
         public object FilterModel
         {
-            get => _filterModel;
-            set => this.SetProperty(ref _filterModel, value);
+            get => DataSource.Page.FilterModel;
+            set => DataSource.Page.FilterModel = value;
+        }
+
+        /// <summary>
+        /// The filter page that the search panel's filter button opens; the button is there only
+        /// while a delegate is set.
+        /// </summary>
+        public Func<FilterPage> CreateFilterPageDelegate
+        {
+            get => DataSource.Page.CreateFilterPageDelegate;
+            set
+            {
+                DataSource.Page.CreateFilterPageDelegate = value;
+                DataSource.Page.SearchPanel.FilterPanel.Enabled = value != null;
+            }
         }
 
         /// <summary>

@@ -5,6 +5,6 @@ namespace Cyriren.Presentation.Elements
   [EditorBrowsable(EditorBrowsableState.Never)]
   public class ListPageGroupingSourceSettings<MODEL> : GroupingSourceSettings<MODEL>
   {
-    internal ListPageGroupingSourceSettings(ListPageDataSource<MODEL> dataSource) : base(dataSource) { }
+    internal ListPageGroupingSourceSettings(DataSource<MODEL> dataSource) : base(dataSource) { }
   }
 }

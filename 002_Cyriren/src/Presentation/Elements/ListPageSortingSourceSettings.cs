@@ -5,6 +5,6 @@ namespace Cyriren.Presentation.Elements
   [EditorBrowsable(EditorBrowsableState.Never)]
   public sealed class ListPageSortingSourceSettings<MODEL> : SortingSourceSettings<MODEL>
   {
-    internal ListPageSortingSourceSettings(ListPageDataSource<MODEL> dataSource) : base(dataSource) { }
+    internal ListPageSortingSourceSettings(DataSource<MODEL> dataSource) : base(dataSource) { }
   }
 }

@@ -22,8 +22,14 @@ namespace Cyriren.Presentation.Elements
         {
             // The placeholder and maximum length match the token autocomplete's defaults.
             PatternInput = new TextInput() { Placeholder = "Введите поисковый запрос", MaxLength = int.MaxValue, Parent = this };
+            FilterButton = new FilterButton() { Parent = this };
+            FilterPanel = new FilterPanel() { Parent = this };
         }
         internal TextInput PatternInput { get; }
+
+        internal FilterButton FilterButton { get; }
+
+        internal FilterPanel FilterPanel { get; }
 
         TimeSpan _searchDelay;
         public TimeSpan SearchDelay
