@@ -27,4 +27,25 @@ public class AttachmentRenderingTests(PlatformFixture fixture)
         Assert.Equal("AttachmentsView", (string)view["component"]!);
         Assert.Equal(["scan"], view["files"]!.AsArray().Select(x => (string)x!["name"]!));
     }
+
+    private Task<string> SendAsync(Element element, string type, string data) =>
+        fixture.Platform.HandleEventAsync($$"""{"id":{{PlatformFixture.ViewId(element)}},"type":"{{type}}","data":{{data}}}""");
+
+    private static string File(Guid id, string name) => $$"""{"id":"{{id}}","name":"{{name}}","extension":".pdf"}""";
+
+    [Fact]
+    public async Task SingleAttachmentsTakeTheClientsUploadAndClick()
+    {
+        var clicks = 0;
+        Guid act = Guid.NewGuid(), scan = Guid.NewGuid();
+        var editor = new AttachmentEditor("Договор");
+        var viewer = new AttachmentViewer("Скан") { Attachment = new Attachment(scan, "scan.pdf"), SelectAttachmentDelegate = _ => clicks++ };
+        await fixture.ShowAsync(new TestPage(editor, viewer));
+
+        await SendAsync(editor, "FileUploaded", $$"""{"uploaded":{{File(act, "act")}},"files":[{{File(act, "act")}}]}""");
+        await SendAsync(viewer, "FileClick", $$"""{"file":{{File(scan, "scan")}}}""");
+
+        Assert.Equal(act, editor.Attachment!.Id);
+        Assert.Equal(1, clicks);
+    }
 }

@@ -137,6 +137,22 @@ public class MediaTests(PlatformFixture fixture)
     }
 
     [Fact]
+    public async Task TheAudioRecorderIsShownWithItsUploadUrlAndRecordsByCommandAndEvent()
+    {
+        var recorder = new AudioRecorder();
+        recorder.UseOnlineStorage("records");
+        var states = PlatformFixture.States(await fixture.ShowAsync(new TestPage(recorder)));
+
+        await fixture.RunAsync(recorder.StartRecord);
+        var commands = (await fixture.TakeUpdatesAsync()).Where(x => (string)x!["type"]! == "command").Select(x => (string)x!["data"]!["type"]!);
+        await SendAsync(recorder, "RecordingStarted", $$"""{"sessionId":"{{Guid.NewGuid()}}","mimeType":"audio/webm"}""");
+
+        Assert.Equal("records/upload", (string)states[PlatformFixture.ViewId(recorder)]!["uploadUrl"]!);
+        Assert.Equal(["StartRecording"], commands);
+        Assert.True(recorder.State.Recording);
+    }
+
+    [Fact]
     public async Task StartingARecordingRecorderSendsNothingAndStartingAPausedOneResumesIt()
     {
         var recorder = new VideoRecorder();

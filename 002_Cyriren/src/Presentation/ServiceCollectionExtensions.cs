@@ -151,6 +151,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.AttachmentsEditorComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.AttachmentsViewerComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.AudioPlayerComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.AudioRecorderComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.AvatarComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.BackApplicationBarButtonComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.BadgeComponentBuilder));

@@ -5,10 +5,11 @@ using Cyriren.Presentation.Elements;
 namespace Cyriren.Platform.Controllers;
 
 /// <summary>
-/// Applies the attachments editor's file events from the view: a click hits the attachment, and
-/// an upload or removal replaces the editor's list with the file list the event carries.
+/// Applies an attachments control's file events from the view: an upload or removal replaces the
+/// control's list with the file list the event carries. Clicks go through
+/// AttachmentViewerFileClickController.
 /// </summary>
-internal class AttachmentEditorEventsController : BindingController<View, AttachmentsEditor>
+internal class AttachmentEditorEventsController : BindingController<View, IAttachmentsControl>
 {
     protected override void Start()
     {
@@ -26,15 +27,6 @@ internal class AttachmentEditorEventsController : BindingController<View, Attach
     {
         switch (@event.Type)
         {
-            case ViewStateEventType.FileClick:
-                // Events with no file or an id that is not a Guid are dropped, as in the viewer.
-                if (@event.Data is FileClickEventData { File: not null } click &&
-                    Guid.TryParse(click.File.Id, out var id))
-                {
-                    Element.HitAttachment(id);
-                }
-                break;
-
             case ViewStateEventType.FileUploaded:
                 if (@event.Data is FileUploadedEventData uploaded)
                     UpdateAttachments(uploaded.Files);

@@ -1,6 +1,6 @@
 namespace Cyriren.Platform.Controllers;
 
-class AttachmentViewerFileClickController : BindingController<View, AttachmentsViewer> {
+class AttachmentViewerFileClickController : BindingController<View, IAttachmentsControl> {
     protected override void Start() {
         View.ViewStateEvent += OnViewStateEvent;
     }

@@ -138,5 +138,7 @@ namespace Cyriren.Presentation.Elements
             get => SelectedAttachment;
             set => SelectedAttachment = value;
         }
+
+        void IAttachmentsControl.HitAttachment(Guid attachmentId) => HitAttachment(attachmentId);
     }
 }

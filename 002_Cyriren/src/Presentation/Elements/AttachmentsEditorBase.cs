@@ -172,4 +172,12 @@ public abstract class AttachmentsEditorBase : Entry, IAttachmentsControl
         get => SelectedAttachment;
         set => SelectedAttachment = value;
     }
+
+    IReadOnlyList<Attachment> IAttachmentsControl.Attachments
+    {
+        get => Attachments;
+        set => Attachments = value;
+    }
+
+    void IAttachmentsControl.HitAttachment(Guid attachmentId) => HitAttachment(attachmentId);
 }

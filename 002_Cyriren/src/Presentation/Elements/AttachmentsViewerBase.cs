@@ -132,4 +132,12 @@ public class AttachmentsViewerBase : Control, ICaption, IAttachmentsControl
         get => SelectedAttachment;
         set => SelectedAttachment = value;
     }
+
+    IReadOnlyList<Attachment> IAttachmentsControl.Attachments
+    {
+        get => Attachments;
+        set => Attachments = value;
+    }
+
+    void IAttachmentsControl.HitAttachment(Guid attachmentId) => HitAttachment(attachmentId);
 }

@@ -1,14 +1,17 @@
+using Cyriren.Presentation.Elements.Internal;
+
 namespace Cyriren.Presentation.Elements;
 
 /// <summary>
 /// Records audio on the client. The record commands go out through the delegates that the
 /// commands controller sets while the recorder is bound to a view; unbound, the calls do nothing.
 /// </summary>
-public class AudioRecorder : Control
+public class AudioRecorder : Control, IMediaUpload
 {
     private VideoRecordFormat _format = VideoRecordFormat.WebM(new Size(1280, 720));
     private AudioRecorderState _state = new();
     private AudioRecord? _currentAudioRecord;
+    private MediaUploadTransferAddress? _uploadAddress;
 
     public AudioRecorder()
     {
@@ -36,6 +39,25 @@ public class AudioRecorder : Control
     {
         get => _currentAudioRecord;
         internal set => SetProperty(ref _currentAudioRecord, value);
+    }
+
+    /// <summary>
+    /// Null until a storage is chosen.
+    /// </summary>
+    internal MediaUploadTransferAddress? UploadAddress
+    {
+        get => _uploadAddress;
+        private set => SetProperty(ref _uploadAddress, value);
+    }
+
+    MediaUploadTransferAddress IMediaUpload.UploadAddress => UploadAddress;
+
+    /// <summary>
+    /// Records go to "{route}/upload", as attachments do with online storage.
+    /// </summary>
+    public void UseOnlineStorage(string route)
+    {
+        UploadAddress = new MediaUploadTransferAddress($"{route}/upload");
     }
 
     internal Action? StartRecordDelegate { get; set; }

@@ -9,4 +9,6 @@ interface IAttachmentsControl : INotifyPropertyChanged
 {
 	AttachmentsStorage Storage { get; }
 	Attachment SelectedAttachment { get; set; }
+	IReadOnlyList<Attachment> Attachments { get; set; }
+	void HitAttachment(Guid attachmentId);
 }
