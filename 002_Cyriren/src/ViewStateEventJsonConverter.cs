@@ -122,6 +122,23 @@ class ViewStateEventJsonConverter : JsonConverter<ViewStateEvent>
                 converter = options.GetConverter(typeof(AudioChunkEventData));
                 result.Data = ((JsonConverter<AudioChunkEventData>)converter).Read(ref reader, typeof(AudioChunkEventData), options);
                 return;
+            case ViewStateEventType.RecordingPaused:
+                converter = options.GetConverter(typeof(RecordingPausedEventData));
+                result.Data = ((JsonConverter<RecordingPausedEventData>)converter).Read(ref reader, typeof(RecordingPausedEventData), options);
+                return;
+            case ViewStateEventType.RecordingResumed:
+                converter = options.GetConverter(typeof(RecordingResumedEventData));
+                result.Data = ((JsonConverter<RecordingResumedEventData>)converter).Read(ref reader, typeof(RecordingResumedEventData), options);
+                return;
+            case ViewStateEventType.VideoChunk:
+                converter = options.GetConverter(typeof(VideoChunkEventData));
+                result.Data = ((JsonConverter<VideoChunkEventData>)converter).Read(ref reader, typeof(VideoChunkEventData), options);
+                return;
+            case ViewStateEventType.LoadedMetadata:
+                // The video's metadata holds the audio's duration, so one payload serves both players.
+                converter = options.GetConverter(typeof(VideoPlayerLoadedMetadataEventData));
+                result.Data = ((JsonConverter<VideoPlayerLoadedMetadataEventData>)converter).Read(ref reader, typeof(VideoPlayerLoadedMetadataEventData), options);
+                return;
             default:
                 break;
         }

@@ -115,6 +115,7 @@ public class MediaTests(PlatformFixture fixture)
         var music = new AudioPlayer();
         var recorder = new VideoRecorder("Запись");
         var microphone = new AudioRecorder();
+        microphone.UseOnlineStorage("records");
         var camera = new PhotoCamera("Фото");
         var states = PlatformFixture.States(await fixture.ShowAsync(new TestPage(player, music, recorder, microphone, camera)));
 
@@ -122,34 +123,24 @@ public class MediaTests(PlatformFixture fixture)
         var commands = (await fixture.TakeUpdatesAsync()).Where(x => (string)x!["type"]! == "command")
             .Select(x => ((string)x!["data"]!["type"]!, (int)x["data"]!["componentId"]!)).ToList();
         await SendAsync(player, "TimeUpdate", """{"currentTime":12.5,"duration":60}""");
+        await SendAsync(player, "LoadedMetadata", """{"duration":60,"videoWidth":640,"videoHeight":360}""");
+        await SendAsync(music, "LoadedMetadata", """{"duration":3.5}""");
         await SendAsync(recorder, "RecordingStarted", """{"sessionId":"s1","mimeType":"video/webm"}""");
+        await SendAsync(recorder, "RecordingPaused", """{"sessionId":"s1"}""");
         var session = Guid.NewGuid();
         await SendAsync(microphone, "RecordingStarted", $$"""{"sessionId":"{{session}}","mimeType":"audio/webm"}""");
 
         int Id(Element element) => PlatformFixture.ViewId(element);
         Assert.Equal("/video.mp4", (string)states[Id(player)]!["src"]!);
         Assert.Equal("AudioPlayer", (string)states[Id(music)]!["component"]!);
+        Assert.Equal("records/upload", (string)states[Id(microphone)]!["uploadUrl"]!);
         Assert.Equal([("Play", Id(player)), ("Play", Id(music)), ("StartRecording", Id(recorder)), ("StartRecording", Id(microphone)),
             ("PausePreview", Id(camera)), ("UploadPhoto", Id(camera))], commands);
         Assert.Equal(TimeSpan.FromSeconds(12.5), player.PlayedDuration);
-        Assert.True(recorder.State.Recording);
+        Assert.Equal((640, TimeSpan.FromSeconds(60)), (player.VideoWidth, player.TotalDuration));
+        Assert.Equal(TimeSpan.FromSeconds(3.5), music.TotalDuration);
+        Assert.True(recorder.State is { Recording: true, Paused: true });
         Assert.Equal(session, microphone.CurrentAudioRecord!.Id);
-    }
-
-    [Fact]
-    public async Task TheAudioRecorderIsShownWithItsUploadUrlAndRecordsByCommandAndEvent()
-    {
-        var recorder = new AudioRecorder();
-        recorder.UseOnlineStorage("records");
-        var states = PlatformFixture.States(await fixture.ShowAsync(new TestPage(recorder)));
-
-        await fixture.RunAsync(recorder.StartRecord);
-        var commands = (await fixture.TakeUpdatesAsync()).Where(x => (string)x!["type"]! == "command").Select(x => (string)x!["data"]!["type"]!);
-        await SendAsync(recorder, "RecordingStarted", $$"""{"sessionId":"{{Guid.NewGuid()}}","mimeType":"audio/webm"}""");
-
-        Assert.Equal("records/upload", (string)states[PlatformFixture.ViewId(recorder)]!["uploadUrl"]!);
-        Assert.Equal(["StartRecording"], commands);
-        Assert.True(recorder.State.Recording);
     }
 
     [Fact]

@@ -3,10 +3,8 @@ namespace Cyriren.Platform.ViewStates;
 /// <summary>
 /// Duration may be null before the media length is known.
 /// </summary>
-internal class VideoPlayerLoadedMetadataEventData
+internal class VideoPlayerLoadedMetadataEventData : AudioPlayerLoadedMetadataEventData
 {
-    public double? Duration { get; set; }
-    
     public int VideoWidth { get; set; }
     
     public int VideoHeight { get; set; }
