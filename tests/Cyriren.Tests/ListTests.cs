@@ -135,6 +135,42 @@ public class ListTests(PlatformFixture fixture)
     }
 
     [Fact]
+    public async Task ADateOrPeriodPickedInATokenSelectorBecomesAFlexFilterTokenAndLeavesThePicker()
+    {
+        var page = new FruitsPage(Load);
+        page.Filtering.SetupRemoteFlexFilter(_ => { });
+        page.Filtering.ShowFilterPanel();
+        await SettleAsync(fixture, await fixture.ShowAsync(page));
+        var type = new TokenType("дата");
+        var date = new DateTokenPicker { BuildTokenDelegate = x => new Token<DateOnly>(x, type) };
+        var period = new DatePeriodTokenPicker { BuildTokenDelegate = x => new Token<DatePeriod>(x, type) };
+        // Nothing public puts a picker in a selector, and a new token rebuilds the selectors, so
+        // the test places each picker in a selector of its own by hand.
+        Task<Dictionary<int, JsonObject?>> PlaceAsync(Element picker) => fixture.RunAsync(() =>
+        {
+            var selector = new SearchTokenSelector(type);
+            picker.Parent = selector;
+            page.FlexFilterPanel.Selectors.Add(selector);
+        }).ContinueWith(_ => SettleAsync(fixture)).Unwrap();
+
+        var dateShown = await PlaceAsync(date);
+        var dateId = PlatformFixture.ViewId(date);
+        await fixture.Platform.HandleEventAsync($$"""{"id":{{dateId}},"type":"Change","data":"2026-01-05"}""");
+        await SettleAsync(fixture);
+        var periodShown = await PlaceAsync(period);
+        var periodId = PlatformFixture.ViewId(period);
+        await fixture.Platform.HandleEventAsync($$$"""{"id":{{{periodId}}},"type":"Change","data":{"from":"2026-01-05T00:00:00","to":"2026-01-09T00:00:00"}}""");
+        await SettleAsync(fixture);
+
+        Assert.Equal("DatePicker", (string?)dateShown[dateId]!["component"]);
+        Assert.Equal("DateRangePicker", (string?)periodShown[periodId]!["component"]);
+        Assert.Equal(new object[] { new DateOnly(2026, 1, 5), new DatePeriod(new DateOnly(2026, 1, 5), new DateOnly(2026, 1, 9)) },
+            await fixture.RunAsync(() => page.FlexFilterPanel.Tokens.Select(x => x.Value).ToArray()));
+        Assert.Null(date.Value);
+        Assert.Null(period.Value);
+    }
+
+    [Fact]
     public async Task AQueryTokenOfTheSearchEngineFilterFindsTheDocumentsItMatches()
     {
         var page = new FruitsPage(null!);

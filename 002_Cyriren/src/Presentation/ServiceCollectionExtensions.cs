@@ -171,6 +171,8 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ComplexInputComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.DateInputComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.DatePeriodInputComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.DatePeriodTokenPickerComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.DateTokenPickerComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.DocumentViewComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.EmptyViewComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ErrorViewComponentBuilder));
@@ -248,6 +250,8 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.Controllers.CalendarPeriodsEditorInteractionController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.CheckboxInteractionController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.ComboButtonPopoverController));
+      services.AddController(typeof(global::Cyriren.Platform.Controllers.DatePeriodTokenPickerInteractionController));
+      services.AddController(typeof(global::Cyriren.Platform.Controllers.DateTokenPickerInteractionController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.ElementChildrenChangeTrackController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.ElementPropertyChangeTrackController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.FormatInputInteractionController));
