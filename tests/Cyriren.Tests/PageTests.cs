@@ -133,4 +133,19 @@ public class PageTests(PlatformFixture fixture)
         Assert.Contains("Пусто", texts);
         Assert.Contains("В РАЗРАБОТКЕ", texts);
     }
+
+    [Fact]
+    public async Task AClosedPageIsFinishedTwoSecondsLaterAndStartsAgainWhenShownAnew()
+    {
+        var page = new TestPage(new Label("Черновик"));
+        await fixture.ShowAsync(page);
+        await fixture.RunAsync(() => page.Close());
+        await Task.Delay(2500);
+        var finished = await fixture.RunAsync(() => !page.Initialized);
+        var shown = PlatformFixture.States(await fixture.ShowAsync(page));
+
+        Assert.True(finished);
+        Assert.True(page.Initialized);
+        Assert.Contains(shown.Values, x => (string?)x?["text"] == "Черновик");
+    }
 }

@@ -5,12 +5,12 @@ namespace Cyriren.Tests;
 
 sealed class ProductsPage : TreePage<string>
 {
-    public ProductsPage(Func<TreeViewRequest, IEnumerable<string>> roots)
+    public ProductsPage(Func<TreeViewRequest, IEnumerable<string>> roots, Task? loaded = null)
     {
         Title = "Продукты";
         DataSource.SetupDefferedLoadingTree(x =>
         {
-            x.LoadRootsDelegate = request => Task.FromResult(roots(request));
+            x.LoadRootsDelegate = async request => { await (loaded ?? Task.CompletedTask); return roots(request); };
             x.LoadChildrenDelegate = (_, _) => Task.FromResult<IEnumerable<string>>([]);
         });
     }
@@ -64,5 +64,21 @@ public class TreeTests(PlatformFixture fixture)
         Assert.Equal(new[] { "Фрукты", "Овощи" }, shown.Values.Where(x => (string?)x?["variant"] == "Body").Select(x => (string)x!["text"]!));
         Assert.Equal(new[] { "Овощи" }, await fixture.RunAsync(() => page.TreeView.ItemsView.Items.Select(x => ((TreeNode)x.Model).Model).ToArray()));
         Assert.Contains(found.Values, x => x == null);
+    }
+
+    [Fact]
+    public async Task ATreePageShowsItsLoadingStateUntilItsRootsAreLoaded()
+    {
+        var loaded = new TaskCompletionSource();
+        var page = new ProductsPage(_ => Children.Keys, loaded.Task);
+        var shown = await ListTests.SettleAsync(fixture, await fixture.ShowAsync(page));
+        var loading = await fixture.RunAsync(() => page.IsLoading);
+        loaded.SetResult();
+        var done = await ListTests.SettleAsync(fixture);
+
+        Assert.True(loading);
+        Assert.Contains(shown.Values, x => (string?)x?["component"] == "DotsProgress");
+        Assert.False(page.IsLoading);
+        Assert.Equal(new[] { "Фрукты", "Овощи" }, done.Values.Where(x => (string?)x?["variant"] == "Body").Select(x => (string)x!["text"]!));
     }
 }

@@ -45,6 +45,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(Elements.Containers.Controllers.ExpanderHostElementController));
       services.AddController(typeof(Elements.Containers.Controllers.NamedBoxController));
       services.AddController(typeof(Controllers.AccessController));
+      services.AddController(typeof(Controllers.AutoFinishElementController));
       services.AddController(typeof(Controllers.ShowActionFormButtonController));
       services.AddController(typeof(Controllers.ActionButtonController));
       services.AddController(typeof(Controllers.ActionsPanelController));
@@ -105,6 +106,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(Controllers.TreeViewController));
       services.AddController(typeof(Controllers.TreeViewItemSelectionController));
       services.AddController(typeof(Controllers.TreeViewPageFilteringController));
+      services.AddController(typeof(Controllers.TreeViewPageBusyController));
       services.AddController(typeof(Controllers.FlexFilterPanelController));
       services.AddController(typeof(Elements.Controllers.EditFormPageController));
       services.AddController(typeof(Controllers.FormPageDefaultLayoutController));

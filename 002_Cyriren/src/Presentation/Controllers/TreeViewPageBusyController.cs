@@ -9,13 +9,13 @@ internal class TreeViewPageBusyController : Controller<TreePage>
         Track(() => Element.TreeView.DataSource.IsLoading, UpdateBusyState);
         UpdateBusyState();
 
-        Track(() => Element.BusyIndicator.InProgress, UpdateItemsViewVisibility);
+        Track(() => Element.IsLoading, UpdateItemsViewVisibility);
         UpdateItemsViewVisibility();
 
         // The items view stays hidden for a 300 ms settle period under its own "Initialize" rule,
         // separate from the "Busy" rule.
         Element.TreeView.ItemsView.Hide("Initialize");
-        Element.TreeView.ItemsView.EmptyCollectionLabel.Hide("Initialize");
+        Element.TreeView.ItemsView.EmptyContent.Hide("Initialize");
 
         await Task.Delay(300);
         // Element becomes null if the controller was finished during the delay, so nothing may be
@@ -24,31 +24,31 @@ internal class TreeViewPageBusyController : Controller<TreePage>
             return;
 
         Element.TreeView.ItemsView.ShowAndEnable("Initialize");
-        Element.TreeView.ItemsView.EmptyCollectionLabel.ShowAndEnable("Initialize");
+        Element.TreeView.ItemsView.EmptyContent.ShowAndEnable("Initialize");
     }
 
     private void UpdateBusyState()
     {
         if (Element.TreeView.DataSource.IsLoading)
-            Element.Busy = true;
+            Element.IsLoading = true;
         else
-            Element.Busy = false;
+            Element.IsLoading = false;
     }
 
     private void UpdateItemsViewVisibility()
     {
         // The "Busy" rule only hides while in progress, and the "Initialize" rule can still keep
         // the view hidden after it clears.
-        if (Element.BusyIndicator.InProgress)
+        if (Element.IsLoading)
         {
             Element.TreeView.ItemsView.Hide("Busy");
-            Element.TreeView.ItemsView.EmptyCollectionLabel.Hide("Busy");
+            Element.TreeView.ItemsView.EmptyContent.Hide("Busy");
         }
 
-        if (Element.BusyIndicator.InProgress == false)
+        if (Element.IsLoading == false)
         {
             Element.TreeView.ItemsView.ShowAndEnable("Busy");
-            Element.TreeView.ItemsView.EmptyCollectionLabel.ShowAndEnable("Busy");
+            Element.TreeView.ItemsView.EmptyContent.ShowAndEnable("Busy");
         }
     }
 }

@@ -201,6 +201,11 @@ public abstract class Element : BaseNotifyPropertyChanged, IElement
 
 	internal bool Initialized { get; private set; }
 
+	/// <summary>
+	/// Не даёт завершить элемент, оставшийся без родителя.
+	/// </summary>
+	internal bool KeepAlive { get; set; }
+
 	protected virtual void Setup()
 	{
 	}
