@@ -39,7 +39,7 @@ public class PageTests(PlatformFixture fixture)
     }
 
     [Fact]
-    public async Task TheApplicationBarShowsItsButtonsAndWarningAndGoesBack()
+    public async Task TheApplicationBarShowsTheLogoItsButtonsAndWarningAndGoesBack()
     {
         var bar = fixture.Application.Bar;
         var clicked = false;
@@ -48,8 +48,10 @@ public class PageTests(PlatformFixture fixture)
         var shown = MainLayout(await fixture.ShowAsync(page));
 
         await fixture.RunAsync(() => { bar.Buttons.Add(button); bar.WarningMessage = "Нет связи"; });
+        await fixture.RunAsync(() => fixture.Application.Logo.ExpandedNavigationBarImageSource = ImageSource.FromFile("/logo.png"));
         var states = PlatformFixture.States(await fixture.TakeUpdatesAsync());
         var topBar = states[(int)shown["topBar"]!]!;
+        await fixture.RunAsync(() => fixture.Application.Logo.ExpandedNavigationBarImageSource = null);
         var buttonId = PlatformFixture.ViewId(button);
         await fixture.ClickAsync(buttonId);
         await fixture.ClickAsync(PlatformFixture.ViewId(bar.BackButton));
@@ -57,6 +59,7 @@ public class PageTests(PlatformFixture fixture)
 
         Assert.Equal("TopBar", (string)topBar["component"]!);
         Assert.Equal(buttonId, (int)topBar["rightContent"]![0]!);
+        Assert.EndsWith("/logo.png", (string)states[(int)topBar["leftContent"]![0]!]!["src"]!);
         Assert.Contains(topBar["leftContent"]!.AsArray(), x => (string?)states.GetValueOrDefault((int)x!)?["text"] == "Нет связи");
         Assert.True(clicked);
         Assert.False(page.Active);

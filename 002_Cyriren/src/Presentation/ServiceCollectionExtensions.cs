@@ -242,6 +242,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ValueAutocompleteComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.VideoPlayerComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.VideoRecorderComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.Controllers.AppBarLogoController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.AttachmentEditorEventsController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.AttachmentViewerFileClickController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.AudioPlayerCommandsController));

@@ -6,22 +6,29 @@ using Cyriren.Presentation.Elements;
 namespace Cyriren.Platform.Components;
 
 /// <summary>
-/// Top bar with the left and right items of the application bar; hidden items and items without
-/// a bound view are left out.
+/// Top bar with the application's logo, when it is shown there, and the left and right items of
+/// the application bar; hidden items and items without a bound view are left out.
 /// </summary>
 class ApplicationBarComponent : BaseElementComponent<ApplicationBar>
 {
-	public ApplicationBarComponent(ApplicationBar bar) : base(bar) { }
+	private readonly ApplicationLogoComponent _logo;
+
+	public ApplicationBarComponent(ApplicationBar bar) : base(bar)
+	{
+		_logo = new ApplicationLogoComponent(Id, false);
+	}
 
 	protected override IViewState BuildViewState()
 	{
 		return new TopBarState
 		{
 			Id = Id,
-			LeftContent = GetContent(Element.LeftItems),
+			LeftContent = [.. _logo.Hidden ? [] : new[] { _logo.Id }, .. GetContent(Element.LeftItems)],
 			RightContent = GetContent(Element.RightItems)
 		};
 	}
+
+	public override IEnumerable<BaseComponent> GetChildren() => [_logo];
 
 	static List<ViewId> GetContent(IEnumerable<Element> items)
 	{

@@ -4,7 +4,8 @@ using Cyriren.Presentation.Elements;
 namespace Cyriren.Platform.Components;
 
 /// <summary>
-/// The navigation panel: its visible buttons, in order.
+/// The navigation panel: the application's logo, when it is shown there, and its visible buttons,
+/// in order.
 /// </summary>
 internal class NavigationComponent : BaseContentComponent, IHidableComponent
 {
@@ -13,6 +14,7 @@ internal class NavigationComponent : BaseContentComponent, IHidableComponent
     public NavigationComponent(NavigationPanel panel) : base(GetViewId(panel))
     {
         _panel = panel;
+        AddContent(new ApplicationLogoComponent(Id, true));
         AddContent(() => _panel.NavigationButtons);
     }
 
