@@ -77,6 +77,27 @@ public class ElementCoreTests(PlatformFixture fixture)
     }
 
     [Fact]
+    public async Task AHotReloadUpdateReachesTheApplicationOnTheMainThread()
+    {
+        var updated = new TaskCompletionSource<(Type[] Types, bool OnMainThread)>();
+        Action<Type[]> handler = types => updated.TrySetResult((types, Thread.CurrentThread.Name == "Cyriren main thread"));
+        HotReloadService.ApplicationUpdated += handler;
+        try
+        {
+            HotReloadService.UpdateApplication([typeof(TestPage)]);
+
+            var (types, onMainThread) = await updated.Task.WaitAsync(TimeSpan.FromSeconds(5));
+
+            Assert.Equal([typeof(TestPage)], types);
+            Assert.True(onMainThread);
+        }
+        finally
+        {
+            HotReloadService.ApplicationUpdated -= handler;
+        }
+    }
+
+    [Fact]
     public void APluginIsAttachedAndStartedWithItsServicesThenDetachedAndUnloaded()
     {
         var manager = (PluginManager)Service<IPluginManager>.GetInstance();
