@@ -25,7 +25,8 @@ public class DisplayTests(PlatformFixture fixture)
         var html = new HtmlViewer { Html = "<b>жирный</b>" };
         var markdown = new MarkdownViewer("Заметка") { Markdown = "# Заголовок" };
         var form = new HtmlForm("Анкета") { Html = "<input id='age'>" };
-        var states = PlatformFixture.States(await fixture.ShowAsync(new TestPage(editor, field, html, markdown, form)));
+        var code = new CodeEditor("var x = 1;");
+        var states = PlatformFixture.States(await fixture.ShowAsync(new TestPage(editor, field, html, markdown, form, code)));
 
         var edited = await SendAsync(editor, "Change", "\"<p>текст</p>\"");
         var filled = await SendAsync(form, "InputValueChanged", """{"id":"age","value":"42"}""");
@@ -33,6 +34,7 @@ public class DisplayTests(PlatformFixture fixture)
         Assert.Equal("<i>старое</i>", (string)states[PlatformFixture.ViewId(field)]!["value"]!);
         Assert.Equal("<b>жирный</b>", (string)states[PlatformFixture.ViewId(html)]!["value"]!);
         Assert.Equal("# Заголовок", (string)states[PlatformFixture.ViewId(markdown)]!["value"]!);
+        Assert.Equal(("MonacoEditor", "var x = 1;"), ((string)states[PlatformFixture.ViewId(code)]!["component"]!, (string)states[PlatformFixture.ViewId(code)]!["value"]!));
         Assert.Equal("<p>текст</p>", (string)edited[PlatformFixture.ViewId(editor)]!["value"]!);
         Assert.Equal("42", form.Value!["age"]);
         Assert.Equal("42", (string)filled[PlatformFixture.ViewId(form)]!["inputValues"]![0]!["value"]!);

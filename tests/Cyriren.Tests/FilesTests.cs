@@ -192,15 +192,25 @@ public class FilesTests(PlatformFixture fixture)
         var viewer = new AttachmentsViewer("Акты") { Attachments = [new Attachment(id, "act.pdf")], SelectAttachmentDelegate = x => x.ShowPreviewPage("Акт") };
         await fixture.ShowAsync(new TestPage(viewer));
 
-        var preview = await PlatformFixture.WithServicesAsync(async () =>
+        var (preview, clicked) = await PlatformFixture.WithServicesAsync(async () =>
         {
-            await SendAsync(viewer, "FileClick", $$"""{"file":{{File(id, "act")}}}""");
+            var clicked = JsonNode.Parse(await SendAsync(viewer, "FileClick", $$"""{"file":{{File(id, "act")}}}"""))!.AsArray();
             await FileSystem.OpenFile("/docs/act.pdf");
-            return await fixture.RunAsync(() => (DocumentViewerPage)fixture.Application.ModalPage);
+            return (await fixture.RunAsync(() => (DocumentViewerPage)fixture.Application.ModalPage), clicked);
         }, new Documents(), store, disk);
+        var tile = (await TilesAsync(preview.Panel1, 3))[0];
+        // Nothing on the client's side says which tiles are on screen, so the first one is shown here.
+        await fixture.RunAsync(() => tile.Displayed = true);
+        var states = await ListTests.SettleAsync(fixture, clicked);
+        // Closing unbinds the page's views, so their ids are read before.
+        var ids = new Element[] { preview, preview.ToolBar, preview.ToolBar.DocumentName, tile.Image }.Select(PlatformFixture.ViewId).ToArray();
         await fixture.RunAsync(preview.Close);
 
         Assert.Equal(("Акт", 3), (preview.ToolBar.DocumentName.Text, preview.Panel1.Document.Pages.Count));
+        Assert.Equal("Box", (string)states[ids[0]]!["component"]!);
+        Assert.Contains(ids[1], states[ids[0]]!["content"]!.AsArray().Select(x => (int)x!));
+        Assert.Equal("Акт", (string)states[ids[2]]!["text"]!);
+        Assert.Equal("data:image/unknown;base64,eA==", (string)states[ids[3]]!["src"]!);
         Assert.Equal(["/docs/act.pdf"], disk.Opened);
     }
 }

@@ -167,6 +167,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.CalendarPeriodsEditorComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.CheckboxComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.CheckboxGroupComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.CodeEditorComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.CollectionEditorComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.CollectionViewerComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ComboButtonComponentBuilder));
@@ -176,6 +177,12 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.DatePeriodTokenPickerComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.DateTokenPickerComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.DocumentViewComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.DocumentProcessorComponentBuilder<global::Cyriren.Presentation.Elements.DocumentProcessorPage>));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.DocumentProcessorComponentBuilder<global::Cyriren.Presentation.Elements.DocumentProcessorToolBar>));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.DocumentProcessorComponentBuilder<global::Cyriren.Presentation.Elements.DocumentProcessorSplitter>));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.DocumentProcessorComponentBuilder<global::Cyriren.Presentation.Elements.DocumentPanel>));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.DocumentProcessorComponentBuilder<global::Cyriren.Presentation.Elements.DocumentPageElement>));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.DocumentProcessorComponentBuilder<global::Cyriren.Presentation.Elements.DocumentMergeButton>));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.EmptyViewComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ErrorViewComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ExpanderComponentBuilder));

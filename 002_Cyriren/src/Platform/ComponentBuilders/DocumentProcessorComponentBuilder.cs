@@ -1,0 +1,30 @@
+using Cyriren.Presentation.Elements;
+using Cyriren.Platform.Components;
+using Cyriren.Platform.ViewStates;
+
+namespace Cyriren.Platform.ComponentBuilders;
+
+/// <summary>
+/// The document processor's containers (page, toolbar, splitter, panel, page tile, merge button)
+/// have no view state of their own, so each shows as a box of its visible children in order.
+/// </summary>
+class DocumentProcessorComponentBuilder<T> : ComponentBuilder<T> where T : Element
+{
+	protected override BaseComponent BuildComponent()
+	{
+		var component = new DocumentProcessorComponent(Element);
+		component.AddContent(() => Element.Children);
+		return component;
+	}
+
+	class DocumentProcessorComponent(Element element) : BaseContentComponent(GetViewId(element)), IHidableComponent
+	{
+		public bool Hidden => IsHiddenElement(element);
+
+		protected override IViewState BuildViewState(List<ViewId> content) => new BoxState
+		{
+			Id = Id,
+			Content = content
+		};
+	}
+}
