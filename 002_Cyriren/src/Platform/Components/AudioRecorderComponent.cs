@@ -16,19 +16,11 @@ internal class AudioRecorderComponent : BaseElementComponent<AudioRecorder>
 
     protected override IViewState BuildViewState()
     {
-        var audio = Element.Format.Audio;
-
         return new AudioRecorderState
         {
             Id = Id,
             UploadUrl = Element.UploadAddress?.UploadUrl ?? string.Empty,
-            AudioConstraints = new AudioConstraints
-            {
-                SampleRate = audio.SampleRate,
-                ChannelCount = audio.Channels,
-                EchoCancellation = audio.EchoCancellation,
-                NoiseSuppression = audio.NoiseSuppression
-            }
+            AudioConstraints = VideoRecorderComponent.BuildAudioConstraints(Element.Format.Audio)
         };
     }
 }

@@ -42,14 +42,19 @@ internal class VideoRecorderComponent : BaseElementComponent<VideoRecorder>
                 Height = format.Video.Height,
                 FrameRate = format.Video.FrameRate
             },
-            AudioConstraints = new AudioConstraints
-            {
-                SampleRate = format.Audio.SampleRate,
-                ChannelCount = format.Audio.Channels,
-                EchoCancellation = format.Audio.EchoCancellation,
-                NoiseSuppression = format.Audio.NoiseSuppression
-            },
+            AudioConstraints = BuildAudioConstraints(format.Audio),
             ExpectedEventTypes = _expectedEventTypes
         };
     }
+
+    /// <summary>
+    /// The microphone constraints of a format's audio part, for the video and the audio recorder.
+    /// </summary>
+    internal static AudioConstraints BuildAudioConstraints(AudioSettings audio) => new()
+    {
+        SampleRate = audio.SampleRate,
+        ChannelCount = audio.Channels,
+        EchoCancellation = audio.EchoCancellation,
+        NoiseSuppression = audio.NoiseSuppression
+    };
 }
