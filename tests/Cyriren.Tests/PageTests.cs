@@ -67,6 +67,19 @@ public class PageTests(PlatformFixture fixture)
     }
 
     [Fact]
+    public async Task AChangedWarningStandsOnceInTheBar()
+    {
+        var bar = fixture.Application.Bar;
+        var shown = MainLayout(await fixture.ShowAsync(new TestPage()));
+
+        await fixture.RunAsync(() => { bar.WarningMessage = "Нет связи"; bar.WarningMessage = "Связь медленная"; });
+        var states = PlatformFixture.States(await fixture.TakeUpdatesAsync());
+        await fixture.RunAsync(() => bar.WarningMessage = null);
+
+        Assert.Single(states[(int)shown["topBar"]!]!["leftContent"]!.AsArray(), x => (string?)states.GetValueOrDefault((int)x!)?["text"] == "Связь медленная");
+    }
+
+    [Fact]
     public async Task TheApplicationLogoIsLoadedFromItsStream()
     {
         var logo = fixture.Application.Logo;

@@ -56,9 +56,9 @@ namespace Cyriren.Presentation.Elements.Controllers
                                     };
 
                 _warningBadge.Text = Element.WarningMessage;
-                // The warning badge is added only while no error badge has ever been created, so
-                // an error keeps hiding later warnings.
-                if(_errorBadge == null)
+                // The warning badge is added once, and only while no error badge has ever been
+                // created, so an error keeps hiding later warnings.
+                if(_errorBadge == null && !Element.LeftItems.Contains(_warningBadge))
                     Element.LeftItems.Add(_warningBadge);
             }
             else
