@@ -67,6 +67,25 @@ public class PageTests(PlatformFixture fixture)
     }
 
     [Fact]
+    public async Task AnApplicationBarComboButtonShowsWithItsItemsInAPopoverAndAPickSelects()
+    {
+        var bar = fixture.Application.Bar;
+        var combo = new BarComboButton<string>("Филиал", PanelIconType.Sheet) { Items = ["Москва", "Тверь"] };
+        await fixture.ShowAsync(new TestPage());
+        await fixture.RunAsync(() => bar.Buttons.Add(combo));
+        var states = await ListTests.SettleAsync(fixture);
+        var (button, list) = (states[PlatformFixture.ViewId(combo)]!, (int)((Cyriren.Platform.View)combo.ItemsView.BindedView).HierrachyId);
+        await fixture.ClickAsync(await fixture.RunAsync(() => PlatformFixture.ViewId(combo.ItemsView.Items.Single(x => (string)x.Model == "Тверь"))));
+        var (picked, text) = await fixture.RunAsync(() => (combo.SelectedModel, combo.Text));
+        await fixture.RunAsync(() => bar.Buttons.Remove(combo));
+
+        Assert.Equal("TopBarItem", (string)button["component"]!);
+        Assert.Equal(("Филиал", "Sheet"), ((string)button["text"]!, (string)button["icon"]!));
+        Assert.Contains(states.Values, x => (string?)x?["component"] == "Popover" && x["content"]!.AsArray().Any(y => (int)y! == list));
+        Assert.Equal(("Тверь", "Тверь"), (picked, text));
+    }
+
+    [Fact]
     public async Task AChangedWarningStandsOnceInTheBar()
     {
         var bar = fixture.Application.Bar;

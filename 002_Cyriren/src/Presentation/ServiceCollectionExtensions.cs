@@ -146,6 +146,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ActionFormPageComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ActionsPanelComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ApplicationBarButtonComponentBuilder));
+      services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ApplicationBarComboButtonComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ApplicationBarComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ApplicationBarSeparatorComponentBuilder));
       services.AddController(typeof(global::Cyriren.Platform.ComponentBuilders.ApplicationComponentBuilder));
