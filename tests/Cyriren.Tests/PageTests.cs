@@ -67,6 +67,21 @@ public class PageTests(PlatformFixture fixture)
     }
 
     [Fact]
+    public async Task ClosingANavigationPageClosesTheStackedPagesTopFirst()
+    {
+        var (order, report) = (new TestPage { Title = "Заказ №1" }, new TestPage { Title = "Отчёт" });
+        var closed = new List<string>();
+        order.Closed += (_, _) => closed.Add(order.Title);
+        report.Closed += (_, _) => closed.Add(report.Title);
+        await fixture.ShowAsync(order);
+        await fixture.RunAsync(() => order.Navigation.ShowPageOver(report));
+
+        await fixture.ClickAsync(PlatformFixture.ViewId(fixture.Application.Bar.BackButton));
+
+        Assert.Equal(["Отчёт", "Заказ №1"], closed);
+    }
+
+    [Fact]
     public async Task AnApplicationBarComboButtonShowsWithItsItemsInAPopoverAndAPickSelects()
     {
         var bar = fixture.Application.Bar;

@@ -45,6 +45,17 @@ public abstract class BaseNavigationPage : Page
 		page.Close();
 	}
 
+	/// <summary>
+	/// The pages of the stack close with this page, the top one first.
+	/// </summary>
+	internal override void Close()
+	{
+		for (var i = NavigationStack.Count - 1; i >= 0; i--)
+			NavigationStack[i].Close();
+
+		base.Close();
+	}
+
 	protected virtual Page Pop()
 	{
 		var page = NavigationStack.LastOrDefault();
