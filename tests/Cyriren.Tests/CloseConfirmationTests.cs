@@ -11,11 +11,11 @@ public class CloseConfirmationTests(PlatformFixture fixture)
         messages.Single(x => (string)x!["type"]! == "module")!["data"]!.AsObject();
 
     /// <summary>
-    /// Clicks the close button of the page and answers the confirmation the client is asked for.
+    /// Clicks the view and answers the confirmation the client is asked for.
     /// </summary>
-    private async Task<JsonObject> CloseAndAnswerAsync(ContentPage page, bool confirmed)
+    private async Task<JsonObject> ClickAndAnswerAsync(int viewId, bool confirmed)
     {
-        var request = Module(await fixture.ClickAsync(PlatformFixture.ViewId(page.PageHeader.CloseButton)));
+        var request = Module(await fixture.ClickAsync(viewId));
         var requestId = (string)request["payload"]!["requestId"]!;
         var answer = new JsonObject { ["requestId"] = requestId, ["requestType"] = "ConfirmPageClose", ["data"] = new JsonObject { ["confirmed"] = confirmed } };
         await fixture.Platform.HandleModuleEventAsync(new JsonObject { ["moduleId"] = "Navigation", ["type"] = "Response", ["payload"] = answer }.ToJsonString());
@@ -32,13 +32,34 @@ public class CloseConfirmationTests(PlatformFixture fixture)
         await fixture.RunAsync(() => list.Navigation.ShowPageOver(form));
         await fixture.TakeUpdatesAsync();
 
-        var request = await CloseAndAnswerAsync(form, false);
+        var request = await ClickAndAnswerAsync(PlatformFixture.ViewId(form.PageHeader.CloseButton), false);
         var keptOpen = form.IsOpened;
-        await CloseAndAnswerAsync(form, true);
+        await ClickAndAnswerAsync(PlatformFixture.ViewId(form.PageHeader.CloseButton), true);
 
         Assert.Equal("Изменения не сохранены", (string)request["payload"]!["message"]!);
         Assert.True(keptOpen);
         Assert.False(form.IsOpened);
+    }
+
+    [Fact]
+    public async Task SwitchingSectionAsksTheClientAndSwitchesOnlyWhenConfirmed()
+    {
+        var (root, bar) = (fixture.Application.RootPage, fixture.Application.Bar);
+        var form = new TestPage { GetCloseConfirmationMessageDelegate = () => PageCloseConfirmation.Required("Изменения не сохранены") };
+        var reports = new ApplicationBarButton("Отчёты") { CreatePageDelegate = () => new TestPage { Title = "Отчёты" } };
+        await fixture.RunAsync(() => bar.Buttons.Add(reports));
+        await fixture.ShowAsync(form);
+        var sections = await fixture.RunAsync(() => root.NavigationButtons.ToDictionary(x => x.Text, x => PlatformFixture.ViewId(x)));
+
+        await ClickAndAnswerAsync(sections["Заметки"], false);
+        var keptOpen = form.IsOpened && !root.NavigationButtons[1].Selected;
+        await ClickAndAnswerAsync(PlatformFixture.ViewId(reports), true);
+        var switched = !form.IsOpened && reports.Selected;
+        await fixture.ClickAsync(sections["Главная"]);
+        await fixture.RunAsync(() => bar.Buttons.Remove(reports));
+
+        Assert.True(keptOpen);
+        Assert.True(switched);
     }
 
     [Fact]

@@ -80,6 +80,14 @@ class BarButtonController : Controller<ApplicationBarButton>
 
         if (element.CreatePageDelegate != null)
         {
+            var root = (RootPage)Application.Current.RootPage!;
+
+            // A switch closes the pages shown, so it runs only once their closing is confirmed.
+            await root.CloseConfirmation.RunAsync(root, () => PageCloseConfirmationCoordinator.ForMainNavigation(root), ShowPage);
+        }
+
+        void ShowPage()
+        {
             var newContentPage = Element.CreatePageDelegate();
 
             // A null page is replaced by an empty placeholder titled with the button text.

@@ -68,6 +68,13 @@ namespace Cyriren.Presentation.Elements.Controllers
 
 		private void OnInteraction(object a, EventArgs e)
 		{
+			// A switch closes the pages shown, so it runs only once their closing is confirmed.
+			RootPage rootPage = Application.Current.RootPage;
+			_ = rootPage.CloseConfirmation.RunAsync(rootPage, () => PageCloseConfirmationCoordinator.ForMainNavigation(rootPage), Switch);
+		}
+
+		private void Switch()
+		{
 			if (!Element.Selected)
 			{
 				Element.Selected = true;
