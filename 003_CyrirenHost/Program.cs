@@ -27,6 +27,7 @@ app.MapPost("/event", async (HttpRequest request) =>
 app.MapPost("/module", async (HttpRequest request) =>
     Results.Content(await platform.HandleModuleEventAsync(await new StreamReader(request.Body).ReadToEndAsync()), "application/json"));
 app.MapGet("/updates", async () => Results.Content(await platform.TakeUpdatesAsync(), "application/json"));
+app.MapGet("/link/{**path}", async (string path) => Results.Content(await platform.HandleDeepLinkAsync(path), "application/json"));
 
 if (app.Urls.Count == 0 && builder.Configuration["urls"] == null)
     app.Urls.Add("http://127.0.0.1:5080");

@@ -88,14 +88,14 @@ public class ApplicationTests(PlatformFixture fixture)
     }
 
     [Fact]
-    public async Task ADeepLinkReachesTheRootPage()
+    public async Task ADeepLinkTakenByThePlatformReachesTheRootPageWithItsPathsSegments()
     {
         var received = new TaskCompletionSource<string[]>();
         await fixture.RunAsync(() => fixture.Application.RootPage.DeepLinkHandlingDelegate = received.SetResult);
 
-        MessageBus.Publish(new DeepLinkReceivedMessage { Arguments = ["notes", "1"] });
+        await fixture.Platform.HandleDeepLinkAsync("orders/3");
 
-        Assert.Equal(new[] { "notes", "1" }, await received.Task.WaitAsync(TimeSpan.FromSeconds(5)));
+        Assert.Equal(new[] { "orders", "3" }, await received.Task.WaitAsync(TimeSpan.FromSeconds(5)));
     }
 
     [Fact]

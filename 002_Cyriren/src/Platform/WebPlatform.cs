@@ -92,6 +92,17 @@ public sealed class WebPlatform : PresentationPlatform
 	}
 
 	/// <summary>
+	/// Publishes a link received from outside, as the segments of its path, on the main thread and
+	/// answers with what the application sent back.
+	/// </summary>
+	public async Task<string> HandleDeepLinkAsync(string path)
+	{
+		var arguments = path.Split('/', StringSplitOptions.RemoveEmptyEntries);
+		await _dispatcher.Invoke(() => MessageBus.Publish(new DeepLinkReceivedMessage { Arguments = arguments }));
+		return await TakeUpdatesAsync();
+	}
+
+	/// <summary>
 	/// What was sent since the last request, as a JSON array; work already queued on the main
 	/// thread runs first.
 	/// </summary>
