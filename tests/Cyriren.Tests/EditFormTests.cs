@@ -46,6 +46,24 @@ public class EditFormTests(PlatformFixture fixture)
     }
 
     [Fact]
+    public async Task AFailedSaveShowsItsErrorInTheActionsPanelUntilTheNextAction()
+    {
+        var form = new NoteForm(EditMode.Create) { SaveDelegate = () => throw new CyrirenException("Нет связи") };
+        var check = new Button("Проверить") { ActionDelegate = () => { } };
+        form.FooterActionPanel.Buttons.Add(check);
+        await fixture.ShowAsync(form);
+        await TypeAsync(form.Name, "Купить хлеб");
+        var panel = PlatformFixture.ViewId(form.FooterActionPanel);
+
+        var failed = PlatformFixture.States(await fixture.ClickAsync(PlatformFixture.ViewId(form.SaveButton)));
+        var cleared = PlatformFixture.States(await fixture.ClickAsync(PlatformFixture.ViewId(check)));
+
+        Assert.True(form.IsOpened);
+        Assert.Contains(failed[panel]!["content"]!.AsArray(), x => (string?)failed.GetValueOrDefault((int)x!)?["text"] == "Нет связи");
+        Assert.Equal(failed[panel]!["content"]!.AsArray().Count - 1, cleared[panel]!["content"]!.AsArray().Count);
+    }
+
+    [Fact]
     public async Task AnExistingModelIsDeletedAndACancelledFormClosesAsCancelled()
     {
         var deleted = new List<object>();

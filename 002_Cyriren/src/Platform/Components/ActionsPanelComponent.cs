@@ -5,12 +5,17 @@ using Cyriren.Platform.ViewStates;
 namespace Cyriren.Platform.Components;
 
 /// <summary>
-/// Lays out the visible buttons, then the overflow button when it is visible, in a wrapping row
-/// with a gap of 10.
+/// Lays out the visible buttons, then the overflow button when it is visible, then the error
+/// message of a failed action while it is set, in a wrapping row with a gap of 10.
 /// </summary>
 class ActionsPanelComponent : BaseElementComponent<ActionsPanel>
 {
-	public ActionsPanelComponent(ActionsPanel panel) : base(panel) { }
+	readonly ErrorMessageComponent _error;
+
+	public ActionsPanelComponent(ActionsPanel panel) : base(panel)
+	{
+		_error = new ErrorMessageComponent(panel);
+	}
 
 	protected override IViewState BuildViewState()
 	{
@@ -19,6 +24,8 @@ class ActionsPanelComponent : BaseElementComponent<ActionsPanel>
 			content.Add(GetHierarchyViewId(Element.VisibleButtons[i]));
 		if (Element.OtherButton.IsVisible())
 			content.Add(GetHierarchyViewId(Element.OtherButton));
+		if (!_error.Hidden)
+			content.Add(_error.Id);
 		var box = new BoxState
 		{
 			Id = Id,
@@ -35,4 +42,19 @@ class ActionsPanelComponent : BaseElementComponent<ActionsPanel>
 	}
 
 	public override bool Hidden => base.Hidden;
+
+	public override IEnumerable<BaseComponent> GetChildren() => [_error];
+
+	class ErrorMessageComponent(ActionsPanel panel) : BaseComponent(IdEncoders.ValidationMessage.Encode(GetViewId(panel))), IHidableComponent
+	{
+		public bool Hidden => string.IsNullOrEmpty(panel.ErrorMessage);
+
+		protected override IViewState BuildViewState() => new TypographyState
+		{
+			Id = Id,
+			Variant = TypographyVariant.Caption,
+			ColorVariant = TypographyColorVariant.Danger,
+			Text = panel.ErrorMessage
+		};
+	}
 }
