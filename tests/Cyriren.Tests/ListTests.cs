@@ -89,6 +89,17 @@ public class ListTests(PlatformFixture fixture)
     }
 
     [Fact]
+    public async Task ASortedPagedListIsSortedAsAWhole()
+    {
+        var page = new FruitsPage(Load);
+        page.DataSource.SetupPaging(3);
+        page.DataSource.Sorting.AddSortLevel(x => { x.Name = "Название"; x.CompareItemsDelegate = string.CompareOrdinal; });
+        await SettleAsync(fixture, await fixture.ShowAsync(page));
+
+        Assert.Equal(Fruits.Order(StringComparer.Ordinal), await ShownTextsAsync(fixture, page));
+    }
+
+    [Fact]
     public async Task AFilterPageOpenedFromTheSearchPanelFiltersTheListUntilItIsReset()
     {
         var page = new FruitsPage(request =>

@@ -47,11 +47,11 @@ namespace Cyriren.Presentation.Elements
 		/// </summary>
 		internal sealed override bool RemotePagingDisabled {
 			get {
-				var disabled = false;
+				var disabled = LevelsSource.Count > 0;
 
 				foreach (var level in LevelsSource) {
 					if (level.CompareItemsDelegate == null) {
-						disabled = true;
+						disabled = false;
 						break;
 					}
 				}
