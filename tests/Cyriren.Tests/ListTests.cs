@@ -227,9 +227,54 @@ sealed class FruitBasketPage : ListPage<Fruit>
     }
 }
 
+/// <summary>
+/// A model that stays the same model (equal) when its name changes.
+/// </summary>
+sealed record Tea(int Id, string Name)
+{
+    public bool Equals(Tea? other) => other?.Id == Id;
+
+    public override int GetHashCode() => Id;
+}
+
+sealed class TeaForm : EditFormPage
+{
+    public TeaForm(Tea tea)
+    {
+        Title = "Чай";
+        (Model, EditMode, SaveDelegate) = (tea, EditMode.Update, () => Task.CompletedTask);
+    }
+
+    public TextInput Name { get; } = new("Название");
+
+    public override void UpdateModel() => Model = (Tea)Model with { Name = Name.Text };
+}
+
 [Collection("Platform")]
 public class ModelManagerTests(PlatformFixture fixture)
 {
+    [Fact]
+    public async Task ItemsFollowTheirModelsSavedByAFormOrDeletedAndAnItemFieldShowsItsEmptyText()
+    {
+        Tea black = new(1, "чай"), coffee = new(2, "кофе");
+        var viewer = new CollectionViewer<Tea>();
+        viewer.RegisterItemBuilder(x => new Cyriren.Presentation.Elements.CommonItems.TextItem<Tea>(x, y => y.Name));
+        viewer.Data.Fill(black, coffee);
+        var shown = await ListTests.SettleAsync(fixture, await fixture.ShowAsync(new TestPage(viewer, new ItemField<Tea>("Напиток") { EmptyText = "Не выбран" })));
+        var coffeeId = await fixture.RunAsync(() => PlatformFixture.ViewId(viewer.ItemsView.Items.Single(x => x.Model == coffee)));
+        var form = new TeaForm(black);
+        await fixture.ShowAsync(form);
+
+        await fixture.Platform.HandleEventAsync($$"""{"id":{{PlatformFixture.ViewId(form.Name)}},"type":"Change","data":"чай зелёный"}""");
+        var saved = await fixture.ClickAsync(PlatformFixture.ViewId(form.SaveButton));
+        await fixture.RunAsync(() => ModelManager.PublishModelDeleted(coffee));
+        var states = await ListTests.SettleAsync(fixture, saved);
+
+        Assert.Contains(shown.Values, x => (string?)x?["text"] == "Не выбран");
+        Assert.Contains(states.Values, x => (string?)x?["text"] == "чай зелёный");
+        Assert.Null(states[coffeeId]);
+    }
+
     [Fact]
     public async Task AListFollowsModelsPublishedAsCreatedUpdatedAndDeleted()
     {
@@ -244,9 +289,12 @@ public class ModelManagerTests(PlatformFixture fixture)
             MessageBus.SubscribeOn<Cyriren.Presentation.Messages.ModelDeletedMessage<Fruit>>(x => page.DataSource.Remove(x.Model), true, SubscribtionCallingThread.MainThread),
         };
 
-        ModelManager.PublishModelUpdated(null, plum);
-        ModelManager.PublishModelUpdated(pear, ripePear);
-        ModelManager.PublishModelDeleted(pear);
+        await fixture.RunAsync(() =>
+        {
+            ModelManager.PublishModelUpdated(null, plum);
+            ModelManager.PublishModelUpdated(pear, ripePear);
+            ModelManager.PublishModelDeleted(pear);
+        });
         var states = await ListTests.SettleAsync(fixture);
         foreach (var token in tokens)
             MessageBus.Unsubscribe(token);

@@ -46,7 +46,15 @@ public abstract class EditFormPage : FormPage, Internal.IValidatableForm
     public object Model
     {
         get => _model;
-        set => SetProperty(ref _model, value);
+        set
+        {
+            // An equal but distinct instance (the saved values) still replaces the model.
+            if (ReferenceEquals(value, _model))
+                return;
+
+            _model = value;
+            FirePropertyChanged();
+        }
     }
 
     public EditMode EditMode

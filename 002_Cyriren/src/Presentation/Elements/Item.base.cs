@@ -7,9 +7,9 @@ namespace Cyriren.Presentation.Elements;
 /// Элемент списка - представление одной модели. Содержимое задаётся компоновкой, кнопки при
 /// наведении собираются в ActionButtons из HoverButtons и SystemButtons.
 /// </summary>
-public class Item : ContainerWithLayout, Internal.IInteractive
+public class Item : ContainerWithLayout, Internal.IInteractive, Internal.IModelBasedElement
 {
-	private object _model;
+	private readonly Internal.ModelBasedElement _instance;
 	private bool _selected;
 	private bool _displayed;
 	private bool _highlighted;
@@ -18,7 +18,7 @@ public class Item : ContainerWithLayout, Internal.IInteractive
 
 	public Item(object model)
 	{
-		_model = model;
+		_instance = new Internal.ModelBasedElement(this, model, true);
 		AttachChildrenCollection(ActionButtons);
 	}
 
@@ -27,9 +27,22 @@ public class Item : ContainerWithLayout, Internal.IInteractive
 	/// </summary>
 	public object Model
 	{
-		get => _model;
-		set => SetProperty(ref _model, value);
+		get => _instance.Model;
+		set => _instance.Model = value;
 	}
+
+	Internal.ModelBasedElement Internal.IModelBasedElement.Instance => _instance;
+
+	void Internal.IModelBasedElement.Initialize()
+	{
+	}
+
+	void Internal.IModelBasedElement.Setup() => Setup();
+
+	/// <summary>
+	/// Модель удалена: элемент уходит из списка вместе с ней.
+	/// </summary>
+	void Internal.IModelBasedElement.FireDeleted() => (Parent as ItemsView)?.DataSource.RemoveModel(Model);
 
 	/// <summary>
 	/// Вызывается при начальной настройке элемента.
