@@ -70,4 +70,20 @@ public class CollectionTests(PlatformFixture fixture)
         Assert.Contains(opened.Values, x => (string?)x?["text"] == "Фрукт" && (string?)x["variant"] == "Heading");
         Assert.Equal(new[] { pear, apple, added }, editor.Items);
     }
+
+    [Fact]
+    public async Task AnEditedRowOfACollectionEditorTakesTheValuesOfItsEditPage()
+    {
+        TeaForm? form = null;
+        var editor = new CollectionEditor<Tea>("Напитки") { Items = { new(1, "чай"), new(2, "кофе") }, CreateItemEditPageDelegate = x => form = new TeaForm(x) };
+        editor.RegisterItemBuilder(x => new Cyriren.Presentation.Elements.CommonItems.TextItem<Tea>(x, y => y.Name));
+        await ListTests.SettleAsync(fixture, await fixture.ShowAsync(new TestPage(editor)));
+
+        await fixture.ClickAsync(await fixture.RunAsync(() => PlatformFixture.ViewId(editor.ItemsView.Items[0])));
+        await fixture.Platform.HandleEventAsync($$"""{"id":{{PlatformFixture.ViewId(form!.Name)}},"type":"Change","data":"чай зелёный"}""");
+        var states = await ListTests.SettleAsync(fixture, await fixture.ClickAsync(PlatformFixture.ViewId(form.SaveButton)));
+
+        Assert.Equal(new[] { "чай зелёный", "кофе" }, editor.Items.Select(x => x.Name));
+        Assert.Contains(states.Values, x => (string?)x?["text"] == "чай зелёный");
+    }
 }

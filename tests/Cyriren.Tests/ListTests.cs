@@ -242,7 +242,7 @@ sealed class TeaForm : EditFormPage
     public TeaForm(Tea tea)
     {
         Title = "Чай";
-        (Model, EditMode, SaveDelegate) = (tea, EditMode.Update, () => Task.CompletedTask);
+        (Model, EditMode) = (tea, EditMode.Update);
     }
 
     public TextInput Name { get; } = new("Название");
@@ -262,7 +262,7 @@ public class ModelManagerTests(PlatformFixture fixture)
         viewer.Data.Fill(black, coffee);
         var shown = await ListTests.SettleAsync(fixture, await fixture.ShowAsync(new TestPage(viewer, new ItemField<Tea>("Напиток") { EmptyText = "Не выбран" })));
         var coffeeId = await fixture.RunAsync(() => PlatformFixture.ViewId(viewer.ItemsView.Items.Single(x => x.Model == coffee)));
-        var form = new TeaForm(black);
+        var form = new TeaForm(black) { SaveDelegate = () => Task.CompletedTask };
         await fixture.ShowAsync(form);
 
         await fixture.Platform.HandleEventAsync($$"""{"id":{{PlatformFixture.ViewId(form.Name)}},"type":"Change","data":"чай зелёный"}""");

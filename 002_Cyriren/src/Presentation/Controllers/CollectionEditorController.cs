@@ -158,6 +158,8 @@ class CollectionEditorController : Controller<CollectionEditor>
         {
             // A null model means creating a new item, otherwise editing the given one.
             page.EditMode = model == null ? EditMode.Create : EditMode.Update;
+            // Saving writes the form's values into its model and publishes it, so the row follows.
+            page.SaveDelegate ??= () => Task.CompletedTask;
             page.Closed += OnChildPageDisappeared;
         }
 
