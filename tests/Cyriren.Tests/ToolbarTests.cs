@@ -25,4 +25,18 @@ public class ToolbarTests(PlatformFixture fixture)
         Assert.Equal(1, saved);
         Assert.Contains(opened.Values, x => (string?)x?["text"] == "Открытая" && (string?)x["variant"] == "Heading");
     }
+
+    [Fact]
+    public async Task AValueTypeComboButtonShowsItsItemsAndAPickRunsItsAction()
+    {
+        var picked = new List<int>();
+        var zoom = new ToolbarComboButton<int> { Items = [100, 150, 200] };
+        zoom.PropertyChanged += (_, e) => { if (e.PropertyName == nameof(zoom.SelectedModel)) picked.Add(zoom.SelectedModel); };
+        await ListTests.SettleAsync(fixture, await fixture.ShowAsync(new TestPage(new Toolbar(zoom))));
+
+        var states = await ListTests.SettleAsync(fixture, await fixture.ClickAsync(await fixture.RunAsync(() => PlatformFixture.ViewId(zoom.ItemsView.Items.Single(x => Equals(x.Model, 200))))));
+
+        Assert.Equal([200], picked);
+        Assert.Equal("200", (string)states[PlatformFixture.ViewId(zoom)]!["text"]!);
+    }
 }

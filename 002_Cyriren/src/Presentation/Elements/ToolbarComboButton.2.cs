@@ -34,7 +34,7 @@ public sealed class ToolbarComboButton<MODEL> : ToolbarComboButton
             // The selection is cleared before the new list is installed, because the setter's
             // IsContainsItem check still reads the old list.
             if (!value.Contains(SelectedModel))
-                SelectedModel = default;
+                base.SelectedModel = null;
 
             if (_items != null)
                 _items.CollectionChanged -= OnItemsChanged;
@@ -129,8 +129,8 @@ public sealed class ToolbarComboButton<MODEL> : ToolbarComboButton
 
     public new MODEL SelectedModel
     {
-        // For a value-type MODEL this cast throws when the base selection is null.
-        get => (MODEL) base.SelectedModel;
+        // No selection reads as the default, also for a value-type MODEL.
+        get => base.SelectedModel is MODEL model ? model : default;
         set => base.SelectedModel = value;
     }
 
