@@ -54,6 +54,21 @@ public class TreeTests(PlatformFixture fixture)
     }
 
     [Fact]
+    public async Task AClickOnTheModelItemOfATreeRowSelectsAndOpensTheRow()
+    {
+        var tree = new TreeViewer<string>("Продукты") { CreateItemPageDelegate = x => new TestPage { Title = x } };
+        tree.DataSource.SetupDefferedLoadingTree(x => x.LoadRootsDelegate = _ => Task.FromResult<IEnumerable<string>>(Children.Keys));
+        await ListTests.SettleAsync(fixture, await fixture.ShowAsync(new TestPage(tree)));
+        var row = await fixture.RunAsync(() => (TreeNodeItem)tree.TreeView.ItemsView.Items[1]);
+
+        var clicked = await ListTests.SettleAsync(fixture, await fixture.ClickAsync(PlatformFixture.ViewId(row.ModelItem)));
+
+        Assert.Equal("Овощи", tree.TreeView.SelectedItem);
+        Assert.True(row.Selected);
+        Assert.Contains(clicked.Values, x => (string?)x?["text"] == "Овощи" && (string?)x["variant"] == "Heading");
+    }
+
+    [Fact]
     public async Task ATreePageShowsTheRootsThatMatchItsSearchPattern()
     {
         var page = new ProductsPage(request => Children.Keys.Where(x => request.SearchPattern == null || x.Contains(request.SearchPattern)));

@@ -16,6 +16,13 @@ namespace Cyriren.Presentation.Elements.Controllers
 
         private void OnInteraction(object sender, EventArgs e)
         {
+            // An item inside a wrapper transparent for it (a tree row) is hit as that wrapper.
+            if (Element.FindParent<Item>() is { TransparentForChildItem: true } wrapper)
+            {
+                wrapper.EmulateHit();
+                return;
+            }
+
             // Hitting an item already selected or not selectable leaves the selection unchanged.
             if (Element.Selectable && !Element.Selected)
             {
