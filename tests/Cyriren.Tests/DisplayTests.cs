@@ -66,6 +66,17 @@ public class DisplayTests(PlatformFixture fixture)
     }
 
     [Fact]
+    public async Task AnImageShowsThePictureItsDelegateLoads()
+    {
+        byte[] png = [0x89, 0x50, 0x4E, 0x47];
+        var image = new Image { LoadImageDelegate = () => Task.FromResult(new ImageData(new MemoryStream(png), ImageType.Png)) };
+
+        var states = await ListTests.SettleAsync(fixture, await fixture.ShowAsync(new TestPage(image)));
+
+        Assert.Equal("data:image/png;base64," + Convert.ToBase64String(png), (string?)states[PlatformFixture.ViewId(image)]!["src"]);
+    }
+
+    [Fact]
     public async Task ContainersLayOutTheirContentAndAnExpanderFolds()
     {
         var named = new NamedBox("Детали").UseExpander();

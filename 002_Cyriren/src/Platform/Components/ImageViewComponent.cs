@@ -1,5 +1,6 @@
 using Cyriren.Platform.ViewStates;
 using Cyriren.Presentation.Elements;
+using Cyriren.Presentation.Elements.Internal;
 
 namespace Cyriren.Platform.Components;
 
@@ -15,7 +16,10 @@ internal class ImageViewComponent : BaseElementComponent<Image>
         return new ImageViewState
         {
             Id = Id,
-            Src = Element.ImageSource?.ToHtmlImageSource(),
+            // Without an image source, the data LoadImageDelegate loaded; ContentType has Unknown first,
+            // so it is one past ImageType.
+            Src = Element.ImageSource?.ToHtmlImageSource()
+                ?? (Element.Base64 == null ? null : new ContentSource(new ContentData((ContentType)(Element.ImageType + 1), Element.Base64)).ToHtmlImageSource()),
             Width = "100%"
         };
     }
