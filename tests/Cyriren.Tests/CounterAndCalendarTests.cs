@@ -26,4 +26,17 @@ public class CounterAndCalendarTests(PlatformFixture fixture)
         Assert.Equal("CalendarMultipleRangeSelect", (string)viewerState["component"]!);
         Assert.Equal(new DateTime(2026, 3, 8), DateTime.Parse((string)viewerState["value"]![0]!["to"]!));
     }
+
+    [Fact]
+    public async Task ADayClickedOnAYearCalendarIsItsSelectedDate()
+    {
+        var navigation = new CalendarNavigationControl(2026);
+        await fixture.ShowAsync(new TestPage(navigation));
+
+        var states = await ListTests.SettleAsync(fixture, System.Text.Json.Nodes.JsonNode.Parse(await fixture.Platform.HandleEventAsync(
+            $$"""{"id":{{PlatformFixture.ViewId(navigation)}},"type":"Change","data":"2026-05-12"}"""))!.AsArray());
+
+        Assert.Equal(new DateTime(2026, 5, 12), navigation.SelectedDate);
+        Assert.Equal(new DateTime(2026, 5, 12), DateTime.Parse((string)states[PlatformFixture.ViewId(navigation)]!["value"]!));
+    }
 }

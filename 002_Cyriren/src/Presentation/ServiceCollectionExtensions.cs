@@ -257,6 +257,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.Controllers.AudioRecorderCommandsController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.AudioRecorderEventsHandlerController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.CalendarNavigatorInteractionController));
+      services.AddController(typeof(global::Cyriren.Platform.Controllers.CalendarNavigationControlInteractionController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.CalendarPeriodsEditorInteractionController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.CheckboxInteractionController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.ComboButtonPopoverController));
