@@ -27,6 +27,15 @@ app.MapPost("/event", async (HttpRequest request) =>
 app.MapPost("/module", async (HttpRequest request) =>
     Results.Content(await platform.HandleModuleEventAsync(await new StreamReader(request.Body).ReadToEndAsync()), "application/json"));
 app.MapGet("/updates", async () => Results.Content(await platform.TakeUpdatesAsync(), "application/json"));
+// The online storage routes the states hand out, served through the application's file store.
+app.MapPost("/{route}/upload", async (HttpRequest request) =>
+{
+    var file = (await request.ReadFormAsync()).Files[0];
+    var id = await platform.UploadFileAsync(file.FileName, file.OpenReadStream());
+    return id == null ? Results.StatusCode(StatusCodes.Status413PayloadTooLarge) : Results.Json(new { id });
+});
+app.MapGet("/{route}/download", async (Guid id) => Results.Bytes(await platform.DownloadFileAsync(id)));
+app.MapPost("/{route}/delete", async (Guid id) => { await platform.DeleteFileAsync(id); return Results.Ok(); });
 
 if (app.Urls.Count == 0 && builder.Configuration["urls"] == null)
     app.Urls.Add("http://127.0.0.1:5080");

@@ -49,6 +49,32 @@ public class FilesTests(PlatformFixture fixture)
         Assert.Equal([act], ((IReadOnlyList<Attachment>)single.Value).Select(x => x.Id));
     }
 
+    [Fact]
+    public async Task AFileIsUploadedDownloadedAndDeletedThroughTheApplicationsStore()
+    {
+        var store = new Store();
+        SelectedAttachment? selected = null;
+        var editor = new AttachmentsEditor("Документы") { SelectAttachmentDelegate = x => selected = x };
+        editor.UseOnlineStorage("docs");
+        await fixture.ShowAsync(new TestPage(editor));
+        var bytes = "акт №1"u8.ToArray();
+
+        var (refused, downloaded) = await PlatformFixture.WithServicesAsync(async () =>
+        {
+            var refused = await fixture.Platform.UploadFileAsync("скан.pdf", new MemoryStream(new byte[store.FileSizeLimit + 1]));
+            var id = (await fixture.Platform.UploadFileAsync("акт.pdf", new MemoryStream(bytes)))!.Value;
+            await SendAsync(editor, "FileUploaded", $$"""{"uploaded":{{File(id, "акт")}},"files":[{{File(id, "акт")}}]}""");
+            await SendAsync(editor, "FileClick", $$"""{"file":{{File(id, "акт")}}}""");
+            var downloaded = await fixture.Platform.DownloadFileAsync(selected!.Attachment.Id);
+            await fixture.Platform.DeleteFileAsync(id);
+            return (refused, downloaded);
+        }, store);
+
+        Assert.Null(refused);
+        Assert.Equal(bytes, downloaded);
+        Assert.Empty(store.Files);
+    }
+
     /// <summary>
     /// Documents whose pages are their names' letters; a saved document is the letters of its
     /// pages, a rotated page's letter in upper case.

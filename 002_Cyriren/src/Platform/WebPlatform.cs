@@ -92,6 +92,28 @@ public sealed class WebPlatform : PresentationPlatform
 	}
 
 	/// <summary>
+	/// A file sent to an online storage's upload route ({route}/upload), put in the application's
+	/// file store; answers its id, or null for a file past the store's limit.
+	/// </summary>
+	public async Task<Guid?> UploadFileAsync(string fileName, Stream content)
+	{
+		var storage = Service<IFileStorageService>.GetInstance();
+		using var bytes = new MemoryStream();
+		await content.CopyToAsync(bytes);
+		return bytes.Length > storage.FileSizeLimit ? null : await storage.Upload(fileName, bytes.ToArray());
+	}
+
+	/// <summary>
+	/// The stored file's bytes ({route}/download?id=…).
+	/// </summary>
+	public Task<byte[]> DownloadFileAsync(Guid id) => Service<IFileStorageService>.GetInstance().Download(id);
+
+	/// <summary>
+	/// Removes the stored file ({route}/delete?id=…).
+	/// </summary>
+	public Task DeleteFileAsync(Guid id) => Service<IFileStorageService>.GetInstance().Delete(id);
+
+	/// <summary>
 	/// What was sent since the last request, as a JSON array; work already queued on the main
 	/// thread runs first.
 	/// </summary>
