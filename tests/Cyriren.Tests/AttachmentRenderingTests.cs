@@ -48,4 +48,19 @@ public class AttachmentRenderingTests(PlatformFixture fixture)
         Assert.Equal(act, editor.Attachment!.Id);
         Assert.Equal(1, clicks);
     }
+
+    [Fact]
+    public async Task AFailedUploadIsToldUnderTheEditor()
+    {
+        var editor = new AttachmentEditor("Договор") { GetUploadErrorMessageDelegate = x => $"{x.FileName}: {(int)x.Response!.StatusCode!}" };
+        var plain = new AttachmentEditor("Скан");
+        await fixture.ShowAsync(new TestPage(editor, plain));
+        var failed = $$$"""{"file":{{{File(Guid.NewGuid(), "act")}}},"response":{"content":"","statusCode":413}}""";
+
+        var texts = new[] { await SendAsync(editor, "FileUploadFailed", failed), await SendAsync(plain, "FileUploadFailed", failed) }
+            .SelectMany(x => PlatformFixture.States(System.Text.Json.Nodes.JsonNode.Parse(x)!.AsArray()).Values)
+            .Select(x => (string?)x?["text"]).OfType<string>();
+
+        Assert.Equal(["act.pdf: 413", "Не удалось загрузить файл act.pdf"], texts);
+    }
 }

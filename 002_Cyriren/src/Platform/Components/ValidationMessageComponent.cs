@@ -25,6 +25,10 @@ internal class ValidationMessageComponent : BaseComponent, IHidableComponent
 
     private MessageVariant? GetMessage()
     {
+        // An attachments editor's failed upload is told in place of its validation message.
+        if (_element is AttachmentsEditorBase { ActionErrorMessage: { } error })
+            return new MessageVariant { Text = error, Color = ColorVariant.Danger };
+
         return (_element as IValidatable)?.GetMessageVariant();
     }
 

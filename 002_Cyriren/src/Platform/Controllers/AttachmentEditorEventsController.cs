@@ -1,3 +1,4 @@
+using System.Net;
 using Cyriren.Platform.ViewStates;
 using Cyriren.Presentation.Bindings;
 using Cyriren.Presentation.Elements;
@@ -6,8 +7,8 @@ namespace Cyriren.Platform.Controllers;
 
 /// <summary>
 /// Applies an attachments control's file events from the view: an upload or removal replaces the
-/// control's list with the file list the event carries. Clicks go through
-/// AttachmentViewerFileClickController.
+/// control's list with the file list the event carries; a failed upload gives an editor its error
+/// message. Clicks go through AttachmentViewerFileClickController.
 /// </summary>
 internal class AttachmentEditorEventsController : BindingController<View, IAttachmentsControl>
 {
@@ -30,6 +31,13 @@ internal class AttachmentEditorEventsController : BindingController<View, IAttac
             case ViewStateEventType.FileUploaded:
                 if (@event.Data is FileUploadedEventData uploaded)
                     UpdateAttachments(uploaded.Files);
+                if (Element is AttachmentsEditorBase editor)
+                    editor.ActionErrorMessage = null;
+                break;
+
+            case ViewStateEventType.FileUploadFailed:
+                if (@event.Data is FileUploadFailedEventData failed && Element is AttachmentsEditorBase failedEditor)
+                    failedEditor.ActionErrorMessage = GetUploadErrorMessage(failedEditor, failed);
                 break;
 
             case ViewStateEventType.FileRemoved:
@@ -42,6 +50,18 @@ internal class AttachmentEditorEventsController : BindingController<View, IAttac
                     UpdateAttachments(allUploaded.Files);
                 break;
         }
+    }
+
+    /// <summary>
+    /// The editor's message for the failed upload, or a plain one when it gives none.
+    /// </summary>
+    private static string GetUploadErrorMessage(AttachmentsEditorBase editor, FileUploadFailedEventData failed)
+    {
+        var response = failed.Response == null
+            ? null
+            : new AttachmentUploadResponse(failed.Response.Content?.ToString(), (HttpStatusCode?)failed.Response.StatusCode);
+        return editor.GetUploadErrorMessageDelegate?.Invoke(new AttachmentActionErrorArgs(failed.File.ToString(), response))
+               ?? $"Не удалось загрузить файл {failed.File}";
     }
 
     /// <summary>
