@@ -139,6 +139,34 @@ class ViewStateEventJsonConverter : JsonConverter<ViewStateEvent>
                 converter = options.GetConverter(typeof(VideoPlayerLoadedMetadataEventData));
                 result.Data = ((JsonConverter<VideoPlayerLoadedMetadataEventData>)converter).Read(ref reader, typeof(VideoPlayerLoadedMetadataEventData), options);
                 return;
+            case ViewStateEventType.StreamReady:
+                converter = options.GetConverter(typeof(StreamReadyEventData));
+                result.Data = ((JsonConverter<StreamReadyEventData>)converter).Read(ref reader, typeof(StreamReadyEventData), options);
+                return;
+            case ViewStateEventType.StreamError:
+                converter = options.GetConverter(typeof(StreamErrorEventData));
+                result.Data = ((JsonConverter<StreamErrorEventData>)converter).Read(ref reader, typeof(StreamErrorEventData), options);
+                return;
+            case ViewStateEventType.PhotoPreviewStarted:
+                converter = options.GetConverter(typeof(PhotoCameraPreviewStartedEventData));
+                result.Data = ((JsonConverter<PhotoCameraPreviewStartedEventData>)converter).Read(ref reader, typeof(PhotoCameraPreviewStartedEventData), options);
+                return;
+            case ViewStateEventType.PhotoPreviewPaused:
+                converter = options.GetConverter(typeof(PhotoCameraPreviewPausedEventData));
+                result.Data = ((JsonConverter<PhotoCameraPreviewPausedEventData>)converter).Read(ref reader, typeof(PhotoCameraPreviewPausedEventData), options);
+                return;
+            case ViewStateEventType.PhotoPreviewResumed:
+                converter = options.GetConverter(typeof(PhotoCameraPreviewResumedEventData));
+                result.Data = ((JsonConverter<PhotoCameraPreviewResumedEventData>)converter).Read(ref reader, typeof(PhotoCameraPreviewResumedEventData), options);
+                return;
+            case ViewStateEventType.PhotoPreviewStopped:
+                converter = options.GetConverter(typeof(PhotoCameraPreviewStoppedEventData));
+                result.Data = ((JsonConverter<PhotoCameraPreviewStoppedEventData>)converter).Read(ref reader, typeof(PhotoCameraPreviewStoppedEventData), options);
+                return;
+            case ViewStateEventType.PhotoUploaded:
+                converter = options.GetConverter(typeof(PhotoCameraPhotoUploadedEventData));
+                result.Data = ((JsonConverter<PhotoCameraPhotoUploadedEventData>)converter).Read(ref reader, typeof(PhotoCameraPhotoUploadedEventData), options);
+                return;
             default:
                 break;
         }

@@ -144,6 +144,26 @@ public class MediaTests(PlatformFixture fixture)
     }
 
     [Fact]
+    public async Task ATakenPhotoReachesTheApplicationWithItsFileIdAndTheCamerasStreamIsRead()
+    {
+        Guid? photo = null;
+        var camera = new PhotoCamera("Фото");
+        camera.UseOnlineStorage("photos");
+        camera.PhotoUploaded += (_, id) => photo = id;
+        var recorder = new VideoRecorder("Запись");
+        await fixture.ShowAsync(new TestPage(camera, recorder));
+        var file = Guid.NewGuid();
+
+        await SendAsync(camera, "PhotoPreviewStarted", """{"sessionId":"p1"}""");
+        await SendAsync(camera, "PhotoPreviewPaused", """{"sessionId":"p1"}""");
+        await SendAsync(camera, "PhotoUploaded", $$"""{"sessionId":"p1","width":640,"height":480,"size":3,"mimeType":"image/jpeg","fileId":"{{file}}"}""");
+        await SendAsync(recorder, "StreamReady", """{"sessionId":"s1","tracks":[{"kind":"video","label":"Камера"}],"chunkIntervalMs":1000,"maxChunkSizeBytes":1024}""");
+        await SendAsync(recorder, "StreamError", """{"sessionId":"s1","message":"Нет камеры"}""");
+
+        Assert.Equal(file, photo);
+    }
+
+    [Fact]
     public async Task StartingARecordingRecorderSendsNothingAndStartingAPausedOneResumesIt()
     {
         var recorder = new VideoRecorder();

@@ -1,4 +1,5 @@
 using System.Linq.Expressions;
+using Cyriren.Platform.ViewStates;
 using Cyriren.Platform.ViewStates.Commands;
 using Cyriren.Presentation.Bindings;
 using Cyriren.Presentation.Elements;
@@ -6,7 +7,8 @@ using Cyriren.Presentation.Elements;
 namespace Cyriren.Platform.Controllers;
 
 /// <summary>
-/// Binds photo capture to commands for this view.
+/// Binds photo capture to commands for this view, and hands an uploaded photo's file id to the
+/// camera.
 /// </summary>
 internal class PhotoCameraCommandsController : BindingController<View, PhotoCamera>
 {
@@ -19,6 +21,7 @@ internal class PhotoCameraCommandsController : BindingController<View, PhotoCame
 
     protected override void Start()
     {
+        View.ViewStateEvent += OnViewStateEvent;
         Element.CapturePhotoDelegate = () =>
         {
             // The preview is paused before the upload is requested, so the upload is queued after
@@ -30,8 +33,18 @@ internal class PhotoCameraCommandsController : BindingController<View, PhotoCame
 
     protected override void Finish()
     {
+        View.ViewStateEvent -= OnViewStateEvent;
         Element.CapturePhotoDelegate = null;
         base.Finish();
+    }
+
+    /// <summary>
+    /// The file id is the one the storage's upload route answered, a Guid.
+    /// </summary>
+    private void OnViewStateEvent(ViewStateEvent @event)
+    {
+        if (@event.Data is PhotoCameraPhotoUploadedEventData uploaded)
+            Element.FirePhotoUploaded(Guid.Parse(uploaded.FileId));
     }
 
     private void SendCommand<T>(T command) where T : BaseViewStateCommand

@@ -49,4 +49,11 @@ public class PhotoCamera : Control, ICaption, IMediaUpload
     internal Action? CapturePhotoDelegate { get; set; }
 
     public void CapturePhoto() => CapturePhotoDelegate?.Invoke();
+
+    /// <summary>
+    /// Raised when the client has uploaded a taken photo; the argument is its file id in the storage.
+    /// </summary>
+    public event EventHandler<Guid>? PhotoUploaded;
+
+    internal void FirePhotoUploaded(Guid fileId) => PhotoUploaded?.Invoke(this, fileId);
 }
