@@ -1,4 +1,6 @@
+using Cyriren.Documents;
 using Cyriren.Presentation.Elements;
+using Cyriren.Presentation.Services;
 
 namespace Cyriren.Host;
 
@@ -14,6 +16,16 @@ sealed class ExampleApplication : Application
     }
 
     protected override RootPage CreateRootPage() => new ExampleRootPage();
+
+    protected override void CollectModules(List<Module> modules) => modules.Add(new DocumentsModule());
+}
+
+/// <summary>
+/// The application's document services: plain text documents (the stand-in in stubs/).
+/// </summary>
+sealed class DocumentsModule : Module
+{
+    public override void ConfigureServices(IServiceCollection services) => services.AddSingleton<IDocumentsService, TextDocumentsService>();
 }
 
 sealed class ExampleRootPage : RootPage

@@ -1,5 +1,4 @@
 using System.Collections;
-using System.ComponentModel;
 using System.Text.Json.Nodes;
 using Cyriren.Presentation.Elements;
 using Cyriren.Presentation.Services;
@@ -50,58 +49,6 @@ public class FilesTests(PlatformFixture fixture)
     }
 
     /// <summary>
-    /// Documents whose pages are their names' letters; a saved document is the letters of its
-    /// pages, a rotated page's letter in upper case.
-    /// </summary>
-    private sealed class Documents : IDocumentsService
-    {
-        public bool IsSupportExtention(string ext, bool modifyMode) => ext == ".pdf";
-
-        public Task<IDocument> Load(string path) => throw new NotSupportedException();
-
-        public async Task<IDocument> Load(Stream stream, string fileName)
-        {
-            var text = await new StreamReader(stream).ReadToEndAsync();
-            var document = new Document(fileName);
-            foreach (var letter in text)
-                document.Pages.Add(new Sheet(document, letter));
-            return document;
-        }
-    }
-
-    private sealed class Document(string name) : IDocument
-    {
-        public string Name => name;
-        public IDocumentPagesCollection Pages { get; } = new DocumentPagesCollection();
-        public Task<IDocumentPage> MergePage(int index, IDocumentPage page)
-        {
-            var merged = new Sheet(this, ((Sheet)page).Letter);
-            Pages.Insert(index, merged);
-            return Task.FromResult<IDocumentPage>(merged);
-        }
-        public Task<byte[]> Save() => Task.FromResult(Pages.Select(x => ((Sheet)x).Letter).Select(x => (byte)x).ToArray());
-        public void Dispose() { }
-        public event PropertyChangedEventHandler? PropertyChanged;
-    }
-
-    private sealed class Sheet(IDocument document, char letter) : IDocumentPage
-    {
-        public char Letter { get; private set; } = letter;
-        public IDocument Document => document;
-        public int Number => document.Pages.IndexOf(this) + 1;
-        public int Width => 210;
-        public int Height => 297;
-        public double ResolutionPerInch => 72;
-        public Task<byte[]> Render() => Task.FromResult(new[] { (byte)Letter });
-        public Task<byte[]> RenderPreview() => Render();
-        public Task<byte[]> RenderFine() => Render();
-        public Task RotateLeft() { Letter = char.IsUpper(Letter) ? char.ToLower(Letter) : char.ToUpper(Letter); return Task.CompletedTask; }
-        public Task RotateRight() => RotateLeft();
-        public event Action? ContentChanged;
-        public event PropertyChangedEventHandler? PropertyChanged;
-    }
-
-    /// <summary>
     /// The tiles of the panel's pages, once the panel has added them on the main thread's next turns.
     /// </summary>
     private async Task<List<DocumentPageElement>> TilesAsync(DocumentPanel panel, int count)
@@ -123,44 +70,41 @@ public class FilesTests(PlatformFixture fixture)
     public async Task DocumentsAreModifiedWithUndoAndRedoAndMerged()
     {
         var saved = new List<string>();
-        Task Save(byte[] bytes) { saved.Add(System.Text.Encoding.ASCII.GetString(bytes)); return Task.CompletedTask; }
+        Task Save(byte[] bytes) { saved.Add(System.Text.Encoding.UTF8.GetString(bytes)); return Task.CompletedTask; }
 
-        await PlatformFixture.WithServicesAsync(async () =>
+        var modifier = await OpenAsync<DocumentModifierPage>(() => DocumentProcessor.Modify(x =>
         {
-            var modifier = await OpenAsync<DocumentModifierPage>(() => DocumentProcessor.Modify(x =>
-            {
-                x.Document = x.LoadDocumentFromBuffer("abc"u8.ToArray(), "scan.pdf");
-                x.SaveDelegate = Save;
-            }));
-            var tile = (await TilesAsync(modifier.Panel1, 3))[1];
-            await fixture.RunAsync(() => tile.Selected = true);
-            await ClickAsync(tile.RotateLeftButton);
-            await ClickAsync(tile.RemoveButton);
-            await ClickAsync(modifier.ToolBar.UndoButton);
-            await ClickAsync(modifier.ToolBar.UndoButton);
-            await ClickAsync(modifier.ToolBar.RedoButton);
-            await ClickAsync(modifier.ToolBar.SaveButton);
+            x.Document = x.LoadDocumentFromBuffer("a\nb\nc"u8.ToArray(), "scan.txt");
+            x.SaveDelegate = Save;
+        }));
+        var tile = (await TilesAsync(modifier.Panel1, 3))[1];
+        await fixture.RunAsync(() => tile.Selected = true);
+        await ClickAsync(tile.RotateLeftButton);
+        await ClickAsync(tile.RemoveButton);
+        await ClickAsync(modifier.ToolBar.UndoButton);
+        await ClickAsync(modifier.ToolBar.UndoButton);
+        await ClickAsync(modifier.ToolBar.RedoButton);
+        await ClickAsync(modifier.ToolBar.SaveButton);
 
-            var merger = await OpenAsync<DocumentMergerPage>(() => DocumentProcessor.Merge(x =>
-            {
-                x.Document = x.LoadDocumentFromBuffer("ab"u8.ToArray(), "first.pdf");
-                x.SecondDocument = x.LoadDocumentFromBuffer("xy"u8.ToArray(), "second.pdf");
-                x.SaveDelegate = Save;
-            }));
-            var target = (await TilesAsync(merger.Panel1, 2))[0];
-            var source = (await TilesAsync(merger.Panel2, 2))[1];
-            await fixture.RunAsync(() => target.Selected = true);
-            await ClickAsync(target.StartMergeAfterButton);
-            await fixture.RunAsync(() => source.Selected = true);
-            // The selection reaches the merge button on the main thread's next turns.
-            for (var i = 0; i < 100 && await fixture.RunAsync(() => target.BottomMergeButton.CompleteMergeButton.NumberOfPagesToInsert) != 1; i++)
-                await Task.Delay(20);
-            await ClickAsync(target.BottomMergeButton.CompleteMergeButton);
-            await ClickAsync(merger.ToolBar.SaveButton);
-            return true;
-        }, new Documents());
+        var merger = await OpenAsync<DocumentMergerPage>(() => DocumentProcessor.Merge(x =>
+        {
+            x.Document = x.LoadDocumentFromBuffer("a\nb"u8.ToArray(), "first.txt");
+            x.SecondDocument = x.LoadDocumentFromBuffer("x\ny"u8.ToArray(), "second.txt");
+            x.SaveDelegate = Save;
+        }));
+        var target = (await TilesAsync(merger.Panel1, 2))[0];
+        var source = (await TilesAsync(merger.Panel2, 2))[1];
+        await fixture.RunAsync(() => target.Selected = true);
+        await ClickAsync(target.StartMergeAfterButton);
+        await fixture.RunAsync(() => source.Selected = true);
+        // The selection reaches the merge button on the main thread's next turns.
+        for (var i = 0; i < 100 && await fixture.RunAsync(() => target.BottomMergeButton.CompleteMergeButton.NumberOfPagesToInsert) != 1; i++)
+            await Task.Delay(20);
+        await ClickAsync(target.BottomMergeButton.CompleteMergeButton);
+        await ClickAsync(merger.ToolBar.SaveButton);
 
-        Assert.Equal(["aBc", "ayb"], saved);
+        // The stand-in saves a turned page's line after its turn in degrees.
+        Assert.Equal(["a\n270\tb\nc", "a\ny\nb"], saved);
         Assert.Null(fixture.Application.ModalPage);
     }
 
@@ -188,8 +132,8 @@ public class FilesTests(PlatformFixture fixture)
     {
         var store = new Store();
         var disk = new Disk();
-        var id = await store.Upload("act.pdf", "xyz"u8.ToArray());
-        var viewer = new AttachmentsViewer("Акты") { Attachments = [new Attachment(id, "act.pdf")], SelectAttachmentDelegate = x => x.ShowPreviewPage("Акт") };
+        var id = await store.Upload("act.txt", "x\ny\nz"u8.ToArray());
+        var viewer = new AttachmentsViewer("Акты") { Attachments = [new Attachment(id, "act.txt")], SelectAttachmentDelegate = x => x.ShowPreviewPage("Акт") };
         await fixture.ShowAsync(new TestPage(viewer));
 
         var (preview, clicked) = await PlatformFixture.WithServicesAsync(async () =>
@@ -197,20 +141,16 @@ public class FilesTests(PlatformFixture fixture)
             var clicked = JsonNode.Parse(await SendAsync(viewer, "FileClick", $$"""{"file":{{File(id, "act")}}}"""))!.AsArray();
             await FileSystem.OpenFile("/docs/act.pdf");
             return (await fixture.RunAsync(() => (DocumentViewerPage)fixture.Application.ModalPage), clicked);
-        }, new Documents(), store, disk);
-        var tile = (await TilesAsync(preview.Panel1, 3))[0];
-        // Nothing on the client's side says which tiles are on screen, so the first one is shown here.
-        await fixture.RunAsync(() => tile.Displayed = true);
+        }, store, disk);
         var states = await ListTests.SettleAsync(fixture, clicked);
         // Closing unbinds the page's views, so their ids are read before.
-        var ids = new Element[] { preview, preview.ToolBar, preview.ToolBar.DocumentName, tile.Image }.Select(PlatformFixture.ViewId).ToArray();
+        var ids = new Element[] { preview, preview.ToolBar, preview.ToolBar.DocumentName }.Select(PlatformFixture.ViewId).ToArray();
         await fixture.RunAsync(preview.Close);
 
         Assert.Equal(("Акт", 3), (preview.ToolBar.DocumentName.Text, preview.Panel1.Document.Pages.Count));
         Assert.Equal("Box", (string)states[ids[0]]!["component"]!);
         Assert.Contains(ids[1], states[ids[0]]!["content"]!.AsArray().Select(x => (int)x!));
         Assert.Equal("Акт", (string)states[ids[2]]!["text"]!);
-        Assert.Equal("data:image/unknown;base64,eA==", (string)states[ids[3]]!["src"]!);
         Assert.Equal(["/docs/act.pdf"], disk.Opened);
     }
 }

@@ -10,7 +10,7 @@ namespace Cyriren.Presentation.Services
     /// A page list over an ObservableCollection. Changes are raised again with this collection as
     /// the sender.
     /// </summary>
-    class DocumentPagesCollection : IDocumentPagesCollection
+    public class DocumentPagesCollection : IDocumentPagesCollection
     {
 		public DocumentPagesCollection()
 		{

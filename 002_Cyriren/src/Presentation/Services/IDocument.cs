@@ -7,7 +7,7 @@ namespace Cyriren.Presentation.Services;
 /// <summary>
 /// Disposing releases the document; pages belong to it.
 /// </summary>
-internal interface IDocument : INotifyPropertyChanged, IDisposable
+public interface IDocument : INotifyPropertyChanged, IDisposable
 {
     string Name { get; }
     IDocumentPagesCollection Pages { get; }

@@ -7,7 +7,7 @@ namespace Cyriren.Presentation.Services;
 /// <summary>
 /// A single page; ContentChanged is raised when its rendered content changes.
 /// </summary>
-internal interface IDocumentPage : INotifyPropertyChanged
+public interface IDocumentPage : INotifyPropertyChanged
 {
     IDocument Document { get; }
 

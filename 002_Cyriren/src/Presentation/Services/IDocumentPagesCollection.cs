@@ -6,7 +6,7 @@ namespace Cyriren.Presentation.Services;
 /// <summary>
 /// Page list that raises CollectionChanged on edits.
 /// </summary>
-internal interface IDocumentPagesCollection: IEnumerable<IDocumentPage>, INotifyCollectionChanged
+public interface IDocumentPagesCollection: IEnumerable<IDocumentPage>, INotifyCollectionChanged
 {
     /// <summary>
     /// When true, the Add, Insert and Remove members are not meant to be called.

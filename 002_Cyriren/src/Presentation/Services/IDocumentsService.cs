@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 
 namespace Cyriren.Presentation.Services;
 
-internal interface IDocumentsService
+public interface IDocumentsService
 {
     /// <summary>
     /// Support can depend on whether the file is opened for modification.
