@@ -78,7 +78,7 @@ public class FilesTests(PlatformFixture fixture)
             x.SaveDelegate = Save;
         }));
         var tile = (await TilesAsync(modifier.Panel1, 3))[1];
-        await fixture.RunAsync(() => tile.Selected = true);
+        await ClickAsync(tile.Image);
         await ClickAsync(tile.RotateLeftButton);
         await ClickAsync(tile.RemoveButton);
         await ClickAsync(modifier.ToolBar.UndoButton);
@@ -94,9 +94,9 @@ public class FilesTests(PlatformFixture fixture)
         }));
         var target = (await TilesAsync(merger.Panel1, 2))[0];
         var source = (await TilesAsync(merger.Panel2, 2))[1];
-        await fixture.RunAsync(() => target.Selected = true);
+        await ClickAsync(target.Image);
         await ClickAsync(target.StartMergeAfterButton);
-        await fixture.RunAsync(() => source.Selected = true);
+        await ClickAsync(source.Image);
         // The selection reaches the merge button on the main thread's next turns.
         for (var i = 0; i < 100 && await fixture.RunAsync(() => target.BottomMergeButton.CompleteMergeButton.NumberOfPagesToInsert) != 1; i++)
             await Task.Delay(20);
@@ -152,5 +152,42 @@ public class FilesTests(PlatformFixture fixture)
         Assert.Contains(ids[1], states[ids[0]]!["content"]!.AsArray().Select(x => (int)x!));
         Assert.Equal("Акт", (string)states[ids[2]]!["text"]!);
         Assert.Equal(["/docs/act.pdf"], disk.Opened);
+    }
+
+    /// <summary>
+    /// What a tile's image shows of a page: the page's render.
+    /// </summary>
+    private static async Task<string> SrcAsync(IDocumentPage page) => "data:image/unknown;base64," + Convert.ToBase64String(await page.Render());
+
+    [Fact]
+    public async Task APreviewedDocumentsTilesGetTheirImagesAndAClickedTileIsSelectedAndTurned()
+    {
+        var preview = await OpenAsync<DocumentViewerPage>(() => DocumentProcessor.Preview(x =>
+        {
+            x.Document = x.LoadDocumentFromBuffer("Акт\nСчёт\nНакладная"u8.ToArray(), "акты.txt");
+            x.AllowRotatePages = true;
+        }));
+        var tiles = await TilesAsync(preview.Panel1, 3);
+        var tile = tiles[1];
+        int Id(Element element) => PlatformFixture.ViewId(element);
+        var buttons = new[] { Id(tile.RotateLeftButton), Id(tile.RotateRightButton), Id(tile.RemoveButton) };
+        var imageIds = tiles.Select(x => Id(x.Image)).ToArray();
+        await ListTests.SettleAsync(fixture);
+
+        // The client tells that it has scrolled to the bottom of the panel's pages.
+        var shown = await ListTests.SettleAsync(fixture, JsonNode.Parse(await fixture.Platform.HandleEventAsync(
+            $$"""{"id":{{(int)Cyriren.Platform.IdEncoders.Scroll.Encode(preview.Panel1.BindedView.Id)}},"type":"ReachBottom"}"""))!.AsArray());
+        var images = await Task.WhenAll(tiles.Select(x => SrcAsync(x.Page)));
+        var selected = await ListTests.SettleAsync(fixture, await fixture.ClickAsync(Id(tile.Image)));
+        var turned = await ListTests.SettleAsync(fixture, await fixture.ClickAsync(Id(tile.RotateRightButton)));
+        var image = (string?)turned.GetValueOrDefault(imageIds[1])?["src"];
+        var content = selected.GetValueOrDefault(Id(tile))?["content"]?.AsArray().Select(x => (int)x!).Intersect(buttons);
+        await fixture.RunAsync(preview.Close);
+
+        Assert.Equal(images, imageIds.Select(x => (string?)shown.GetValueOrDefault(x)?["src"]));
+        Assert.True(tile.Selected);
+        Assert.Equal(buttons[..2], content);
+        Assert.NotEqual(images[1], image);
+        Assert.Equal(await SrcAsync(tile.Page), image);
     }
 }

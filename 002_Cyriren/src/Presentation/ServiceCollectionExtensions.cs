@@ -262,6 +262,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(global::Cyriren.Platform.Controllers.ComboButtonPopoverController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.DatePeriodTokenPickerInteractionController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.DateTokenPickerInteractionController));
+      services.AddController(typeof(global::Cyriren.Platform.Controllers.DocumentPanelScrollViewInteractionController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.ElementChildrenChangeTrackController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.ElementPropertyChangeTrackController));
       services.AddController(typeof(global::Cyriren.Platform.Controllers.FormatInputInteractionController));

@@ -13,7 +13,16 @@ class DocumentProcessorComponentBuilder<T> : ComponentBuilder<T> where T : Eleme
 	protected override BaseComponent BuildComponent()
 	{
 		var component = new DocumentProcessorComponent(Element);
-		component.AddContent(() => Element.Children);
+		if (Element is DocumentPanel panel)
+		{
+			// A panel's pages scroll; the client reports reaching their bottom with the scroll's id.
+			var pages = new ScrollDecorator(component.Id);
+			pages.AddContent(panel.PagesCollectionView);
+			component.AddContent(pages);
+			component.AddContent(() => Element.Children.Where(x => x != panel.PagesCollectionView));
+		}
+		else
+			component.AddContent(() => Element.Children);
 		return component;
 	}
 

@@ -162,6 +162,7 @@ namespace Cyriren.Presentation.Controllers
             // Clearing the cache forces a fresh preview of the changed content before the full
             // render.
             _preview = null;
+            _fine = false;
             ShowImage();
         }
     }

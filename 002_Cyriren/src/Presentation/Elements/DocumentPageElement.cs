@@ -30,6 +30,8 @@ internal class DocumentPageElement : Container
 
         PageNumber.Parent = this;
         Image.Parent = this;
+        // A click on the page selects it, or clears its selection.
+        Image.ActionDelegate = () => Selected = !Selected;
 
         PageNumber.Value = page.Number;
 
