@@ -10,11 +10,11 @@ namespace Cyriren.Platform.Components;
 /// </summary>
 class ActionsPanelComponent : BaseElementComponent<ActionsPanel>
 {
-	readonly ErrorMessageComponent _error;
+	readonly ValidationMessageComponent _error;
 
 	public ActionsPanelComponent(ActionsPanel panel) : base(panel)
 	{
-		_error = new ErrorMessageComponent(panel);
+		_error = new ValidationMessageComponent(panel);
 	}
 
 	protected override IViewState BuildViewState()
@@ -44,17 +44,4 @@ class ActionsPanelComponent : BaseElementComponent<ActionsPanel>
 	public override bool Hidden => base.Hidden;
 
 	public override IEnumerable<BaseComponent> GetChildren() => [_error];
-
-	class ErrorMessageComponent(ActionsPanel panel) : BaseComponent(IdEncoders.ValidationMessage.Encode(GetViewId(panel))), IHidableComponent
-	{
-		public bool Hidden => string.IsNullOrEmpty(panel.ErrorMessage);
-
-		protected override IViewState BuildViewState() => new TypographyState
-		{
-			Id = Id,
-			Variant = TypographyVariant.Caption,
-			ColorVariant = TypographyColorVariant.Danger,
-			Text = panel.ErrorMessage
-		};
-	}
 }

@@ -25,9 +25,12 @@ internal class ValidationMessageComponent : BaseComponent, IHidableComponent
 
     private MessageVariant? GetMessage()
     {
-        // An attachments editor's failed upload is told in place of its validation message.
+        // A failed action, an attachments editor's upload or an actions panel's button, is told in
+        // place of the validation message.
         if (_element is AttachmentsEditorBase { ActionErrorMessage: { } error })
             return new MessageVariant { Text = error, Color = ColorVariant.Danger };
+        if (_element is ActionsPanel panel && !string.IsNullOrEmpty(panel.ErrorMessage))
+            return new MessageVariant { Text = panel.ErrorMessage, Color = ColorVariant.Danger };
 
         return (_element as IValidatable)?.GetMessageVariant();
     }
