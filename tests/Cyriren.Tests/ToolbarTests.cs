@@ -39,4 +39,18 @@ public class ToolbarTests(PlatformFixture fixture)
         Assert.Equal([200], picked);
         Assert.Equal("200", (string)states[PlatformFixture.ViewId(zoom)]!["text"]!);
     }
+
+    [Fact]
+    public async Task AComboButtonsItemsSetAgainAreTheOnesItsPopoverLists()
+    {
+        var zoom = new ToolbarComboButton<int> { Items = [50, 100, 200] };
+        await ListTests.SettleAsync(fixture, await fixture.ShowAsync(new TestPage(new Toolbar(zoom))));
+
+        await fixture.RunAsync(() => zoom.Items = [25, 50]);
+        var states = await ListTests.SettleAsync(fixture);
+
+        Assert.Equal(new object[] { 25, 50 }, await fixture.RunAsync(() => zoom.ItemsView.Items.Select(x => x.Model).ToArray()));
+        Assert.Contains(states.Values, x => (string?)x?["text"] == "25");
+    }
+
 }

@@ -88,9 +88,9 @@ internal class ModernDataSource : BaseNotifyPropertyChanged, IDataSource, IDataS
     public IGroupingSourceSettings Grouping => _dataSource.Grouping;
 
     /// <summary>
-    /// This returns the inner list directly, not the stable wrapper held in _objects.
+    /// The stable wrapper held in _objects, so listeners of the list hear a replaced source.
     /// </summary>
-    public IReadOnlyList<object> Objects => _dataSource.Objects;
+    public IReadOnlyList<object> Objects => _objects;
 
     public bool IsStarted => _dataSource.IsStarted;
 
