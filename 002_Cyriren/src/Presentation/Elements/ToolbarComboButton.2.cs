@@ -74,7 +74,7 @@ public sealed class ToolbarComboButton<MODEL> : ToolbarComboButton
             FirePropertyChanged(nameof(ValueFormatter));
 
             // Reformats the current selection, so a new formatter takes effect immediately.
-            Text = FormatValue(SelectedModel);
+            Text = FormatValue(base.SelectedModel);
         }
     }
 
