@@ -96,4 +96,19 @@ public class TreeTests(PlatformFixture fixture)
         Assert.False(page.IsLoading);
         Assert.Equal(new[] { "Фрукты", "Овощи" }, done.Values.Where(x => (string?)x?["variant"] == "Body").Select(x => (string)x!["text"]!));
     }
+
+    [Fact]
+    public async Task ATreeRowLeavesTheTreeWhenItsModelIsDeleted()
+    {
+        var tree = new TreeViewer<string>("Города");
+        tree.DataSource.SetupDefferedLoadingTree(x => x.LoadRootsDelegate = _ => Task.FromResult<IEnumerable<string>>(["Казань", "Пермь"]));
+        await ListTests.SettleAsync(fixture, await fixture.ShowAsync(new TestPage(tree)));
+        var rowId = await fixture.RunAsync(() => PlatformFixture.ViewId(tree.TreeView.ItemsView.Items[1]));
+
+        await fixture.RunAsync(() => Cyriren.Presentation.ModelManager.PublishModelDeleted("Пермь"));
+        var states = await ListTests.SettleAsync(fixture);
+
+        Assert.Null(states[rowId]);
+        Assert.Equal(new[] { "Казань" }, await fixture.RunAsync(() => tree.TreeView.ItemsView.Items.Select(x => ((TreeNode)x.Model).Model).ToArray()));
+    }
 }

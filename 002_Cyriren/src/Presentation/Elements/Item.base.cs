@@ -40,9 +40,14 @@ public class Item : ContainerWithLayout, Internal.IInteractive, Internal.IModelB
 	void Internal.IModelBasedElement.Setup() => Setup();
 
 	/// <summary>
-	/// Модель удалена: элемент уходит из списка вместе с ней.
+	/// Модель удалена: элемент уходит из списка вместе с ней; элемент внутри прозрачной для него
+	/// обёртки (строки дерева) уходит вместе с обёрткой.
 	/// </summary>
-	void Internal.IModelBasedElement.FireDeleted() => (Parent as ItemsView)?.DataSource.RemoveModel(Model);
+	void Internal.IModelBasedElement.FireDeleted()
+	{
+		var item = this.FindParent<Item>() is { TransparentForChildItem: true } wrapper ? wrapper : this;
+		(item.Parent as ItemsView)?.DataSource.RemoveModel(item.Model);
+	}
 
 	/// <summary>
 	/// Вызывается при начальной настройке элемента.
