@@ -39,4 +39,16 @@ public class CounterAndCalendarTests(PlatformFixture fixture)
         Assert.Equal(new DateTime(2026, 5, 12), navigation.SelectedDate);
         Assert.Equal(new DateTime(2026, 5, 12), DateTime.Parse((string)states[PlatformFixture.ViewId(navigation)]!["value"]!));
     }
+
+    [Fact]
+    public async Task AYearCalendarsDisabledDayIsSentAsDisabled()
+    {
+        var navigation = new CalendarNavigationControl(2026);
+        navigation.Dates[new DateTime(2026, 6, 15)].Disabled = true;
+        var states = await ListTests.SettleAsync(fixture, await fixture.ShowAsync(new TestPage(navigation)));
+
+        var range = states[PlatformFixture.ViewId(navigation)]!["disabledDates"]!["ranges"]!.AsArray().Single()!;
+        Assert.Equal(new DateTime(2026, 6, 15), DateTime.Parse((string)range["from"]!));
+        Assert.Equal(new DateTime(2026, 6, 15), DateTime.Parse((string)range["to"]!));
+    }
 }

@@ -13,8 +13,8 @@ class CalendarPeriodsControlComponentBuilder : ComponentBuilder<CalendarPeriodsC
 
 	/// <summary>
 	/// The control's year as a calendar, as CalendarNavigator and CalendarPeriodsEditor are shown:
-	/// one selected date for the navigation control, the selected periods for the viewer; its
-	/// holidays and weekends one set of holidays.
+	/// one selected date and its disabled days for the navigation control, the selected periods for
+	/// the viewer; its holidays and weekends one set of holidays.
 	/// </summary>
 	internal class CalendarPeriodsControlComponent : BaseElementComponent<CalendarPeriodsControl>
 	{
@@ -26,6 +26,8 @@ class CalendarPeriodsControlComponentBuilder : ComponentBuilder<CalendarPeriodsC
 		{
 			var holidays = Element.Dates.Where(x => x.Value.Holiday || x.Value.Weekend)
 				.Select(x => DateTime.SpecifyKind(x.Key, DateTimeKind.Local)).OrderBy(x => x).ToArray();
+			var disabled = Element.Dates.Where(x => x.Value.Disabled)
+				.Select(x => DateTime.SpecifyKind(x.Key, DateTimeKind.Local)).OrderBy(x => x).ToArray();
 			var from = new DateTime(Element.Year, 1, 1, 0, 0, 0, DateTimeKind.Local);
 			var to = new DateTime(Element.Year, 12, 31, 0, 0, 0, DateTimeKind.Local);
 			if (Element is CalendarNavigationControl navigation)
@@ -35,6 +37,7 @@ class CalendarPeriodsControlComponentBuilder : ComponentBuilder<CalendarPeriodsC
 					From = from,
 					To = to,
 					Holidays = holidays.Length == 0 ? null : holidays,
+					DisabledDates = disabled.Length == 0 ? null : new DisabledDates { Ranges = disabled.Select(x => new DateRange { From = x, To = x }).ToList() },
 					MaxColumns = 3,
 					Value = navigation.SelectedDate.HasValue ? DateTime.SpecifyKind(navigation.SelectedDate.Value, DateTimeKind.Local) : null
 				};
