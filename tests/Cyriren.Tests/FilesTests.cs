@@ -216,4 +216,28 @@ public class FilesTests(PlatformFixture fixture)
         Assert.NotEqual(images[1], image);
         Assert.Equal(await SrcAsync(tile.Page), image);
     }
+
+    [Fact]
+    public async Task TheTilesRebuiltAfterAPageIsRemovedFromAShownPanelAreRenumberedAndGetTheirImages()
+    {
+        var modifier = await OpenAsync<DocumentModifierPage>(() => DocumentProcessor.Modify(x =>
+        {
+            x.Document = x.LoadDocumentFromBuffer("Акт\nСчёт\nНакладная"u8.ToArray(), "акты.txt");
+            x.SaveDelegate = _ => Task.CompletedTask;
+        }));
+        var removed = (await TilesAsync(modifier.Panel1, 3))[0];
+        await ListTests.SettleAsync(fixture, JsonNode.Parse(await fixture.Platform.HandleEventAsync(
+            $$"""{"id":{{(int)Cyriren.Platform.IdEncoders.Scroll.Encode(modifier.Panel1.BindedView.Id)}},"type":"ReachBottom"}"""))!.AsArray());
+        await ClickAsync(removed.Image);
+
+        // The client stays at the bottom of the panel's pages, so it tells nothing more.
+        var states = await ListTests.SettleAsync(fixture, await fixture.ClickAsync(PlatformFixture.ViewId(removed.RemoveButton)));
+        var tiles = await TilesAsync(modifier.Panel1, 2);
+        var imageIds = tiles.Select(x => PlatformFixture.ViewId(x.Image)).ToArray();
+        var images = await Task.WhenAll(tiles.Select(x => SrcAsync(x.Page)));
+        await fixture.RunAsync(modifier.Close);
+
+        Assert.Equal([1, 2], tiles.Select(x => x.PageNumber.Value));
+        Assert.Equal(images, imageIds.Select(x => (string?)states.GetValueOrDefault(x)?["src"]));
+    }
 }

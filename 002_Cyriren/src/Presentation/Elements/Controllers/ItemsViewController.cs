@@ -135,6 +135,10 @@ namespace Cyriren.Presentation.Elements.Controllers
                 }
 
                 Element.SelectedItemIndex = selectedIndex;
+
+                // An item put at a visible index is shown, as the one it replaced was.
+                foreach (int index in Element.VisibleItemIndexes.Where(x => x < Element.Items.Count))
+                    Element.Items[index].Displayed = true;
             }
             finally
             {

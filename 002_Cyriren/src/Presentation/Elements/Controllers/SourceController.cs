@@ -46,11 +46,11 @@ namespace Cyriren.Presentation.Elements.Controllers
 				var data = await loadDelegate(cancellation);
 
 				// The result is applied on the main thread, and dropped if the controller has
-				// finished by then.
+				// finished by then or a newer source has cancelled the load.
 				Dispatcher.RunOnMainThread(() =>
 				{
 					// some views doesn't support loading yet
-					if (!IsStarted)
+					if (!IsStarted || cancellation.IsCancellationRequested)
 						return;
 
 					Element.Source = new ContentSource(data);
