@@ -88,14 +88,16 @@ public class ApplicationTests(PlatformFixture fixture)
     }
 
     [Fact]
-    public async Task ADeepLinkTakenByThePlatformReachesTheRootPageWithItsPathsSegments()
+    public async Task ADeepLinkTakenByThePlatformReachesTheRootPageWithItsPathsSegmentsAndAnswersWithThePageItOpened()
     {
-        var received = new TaskCompletionSource<string[]>();
-        await fixture.RunAsync(() => fixture.Application.RootPage.DeepLinkHandlingDelegate = received.SetResult);
+        var root = fixture.Application.RootPage;
+        // The handler looks the order up (here: waits) before it opens the order's page.
+        await fixture.RunAsync(() => root.DeepLinkHandlingDelegate = x => { Thread.Sleep(20); root.Navigation.ShowPageOverRoot(new TestPage { Title = string.Join(" ", x) }); });
+        await fixture.TakeUpdatesAsync();
 
-        await fixture.Platform.HandleDeepLinkAsync("orders/3");
+        var states = PlatformFixture.States(JsonNode.Parse(await fixture.Platform.HandleDeepLinkAsync("orders/3"))!.AsArray());
 
-        Assert.Equal(new[] { "orders", "3" }, await received.Task.WaitAsync(TimeSpan.FromSeconds(5)));
+        Assert.Contains(states.Values, x => (string?)x?["text"] == "orders 3");
     }
 
     [Fact]

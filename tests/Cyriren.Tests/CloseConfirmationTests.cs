@@ -11,16 +11,18 @@ public class CloseConfirmationTests(PlatformFixture fixture)
         messages.Single(x => (string)x!["type"]! == "module")!["data"]!.AsObject();
 
     /// <summary>
-    /// Clicks the view and answers the confirmation the client is asked for.
+    /// Clicks the view, answers the confirmation the client is asked for and gives the request and
+    /// the states the answer got back.
     /// </summary>
-    private async Task<JsonObject> ClickAndAnswerAsync(int viewId, bool confirmed)
+    private async Task<(JsonObject, Dictionary<int, JsonObject?>)> ClickAndAnswerAsync(int viewId, bool confirmed)
     {
         var request = Module(await fixture.ClickAsync(viewId));
         var requestId = (string)request["payload"]!["requestId"]!;
         var answer = new JsonObject { ["requestId"] = requestId, ["requestType"] = "ConfirmPageClose", ["data"] = new JsonObject { ["confirmed"] = confirmed } };
-        await fixture.Platform.HandleModuleEventAsync(new JsonObject { ["moduleId"] = "Navigation", ["type"] = "Response", ["payload"] = answer }.ToJsonString());
+        var states = PlatformFixture.States(JsonNode.Parse(await fixture.Platform.HandleModuleEventAsync(
+            new JsonObject { ["moduleId"] = "Navigation", ["type"] = "Response", ["payload"] = answer }.ToJsonString()))!.AsArray());
         await fixture.TakeUpdatesAsync();
-        return request;
+        return (request, states);
     }
 
     [Fact]
@@ -32,7 +34,7 @@ public class CloseConfirmationTests(PlatformFixture fixture)
         await fixture.RunAsync(() => list.Navigation.ShowPageOver(form));
         await fixture.TakeUpdatesAsync();
 
-        var request = await ClickAndAnswerAsync(PlatformFixture.ViewId(form.PageHeader.CloseButton), false);
+        var (request, _) = await ClickAndAnswerAsync(PlatformFixture.ViewId(form.PageHeader.CloseButton), false);
         var keptOpen = form.IsOpened;
         await ClickAndAnswerAsync(PlatformFixture.ViewId(form.PageHeader.CloseButton), true);
 
@@ -53,13 +55,16 @@ public class CloseConfirmationTests(PlatformFixture fixture)
 
         await ClickAndAnswerAsync(sections["Заметки"], false);
         var keptOpen = form.IsOpened && !root.NavigationButtons[1].Selected;
-        await ClickAndAnswerAsync(PlatformFixture.ViewId(reports), true);
+        var (_, answered) = await ClickAndAnswerAsync(PlatformFixture.ViewId(reports), true);
         var switched = !form.IsOpened && reports.Selected;
+        var shown = (bool?)answered.GetValueOrDefault(PlatformFixture.ViewId(reports))?["selected"] == true
+            && answered.Values.Any(x => (string?)x?["component"] == "Typography" && (string?)x["text"] == "Отчёты");
         await fixture.ClickAsync(sections["Главная"]);
         await fixture.RunAsync(() => bar.Buttons.Remove(reports));
 
         Assert.True(keptOpen);
         Assert.True(switched);
+        Assert.True(shown);
     }
 
     [Fact]

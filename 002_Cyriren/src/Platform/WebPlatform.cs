@@ -88,6 +88,8 @@ public sealed class WebPlatform : PresentationPlatform
 	{
 		var @event = JsonSerializer.Deserialize<ModuleEvent>(json, JsonOptions);
 		await _dispatcher.Invoke(() => Service<IModuleManager>.GetInstance().HandleModuleEvent(@event));
+		// The awaiting code goes on in queued work: a turn runs it, the take then waits for its changes.
+		await _dispatcher.Invoke(() => { });
 		return await TakeUpdatesAsync();
 	}
 
@@ -99,6 +101,8 @@ public sealed class WebPlatform : PresentationPlatform
 	{
 		var arguments = path.Split('/', StringSplitOptions.RemoveEmptyEntries);
 		await _dispatcher.Invoke(() => MessageBus.Publish(new DeepLinkReceivedMessage { Arguments = arguments }));
+		// The handler runs queued: a turn runs it, the take then waits for the changes it sends.
+		await _dispatcher.Invoke(() => { });
 		return await TakeUpdatesAsync();
 	}
 
