@@ -133,10 +133,15 @@ namespace Cyriren.Workers
 
                     // The batch can be empty when another loop drained the queue between the
                     // IsEmpty check and the claim.
-                    if (batch.Count > 0)
-                        await _processBatch(batch).ConfigureAwait(false);
-
-                    Interlocked.Exchange(ref _processing, 0);
+                    try
+                    {
+                        if (batch.Count > 0)
+                            await _processBatch(batch).ConfigureAwait(false);
+                    }
+                    finally
+                    {
+                        Interlocked.Exchange(ref _processing, 0);
+                    }
                 }
             }, TaskCreationOptions.RunContinuationsAsynchronously);
         }
@@ -277,10 +282,15 @@ namespace Cyriren.Workers
                 if (Interlocked.CompareExchange(ref _processing, 1, 0) == 1)
                     break;
 
-                while (_queue.TryDequeue(out var action))
-                    action();
-
-                Interlocked.Exchange(ref _processing, 0);
+                try
+                {
+                    while (_queue.TryDequeue(out var action))
+                        action();
+                }
+                finally
+                {
+                    Interlocked.Exchange(ref _processing, 0);
+                }
             }
         }
     }
@@ -326,10 +336,15 @@ namespace Cyriren.Workers
                     if (Interlocked.CompareExchange(ref _processing, 1, 0) == 1)
                         return;
 
-                    while (_queue.TryDequeue(out var taskFactory))
-                        await taskFactory().ConfigureAwait(false);
-
-                    Interlocked.Exchange(ref _processing, 0);
+                    try
+                    {
+                        while (_queue.TryDequeue(out var taskFactory))
+                            await taskFactory().ConfigureAwait(false);
+                    }
+                    finally
+                    {
+                        Interlocked.Exchange(ref _processing, 0);
+                    }
                 }
             }, TaskCreationOptions.RunContinuationsAsynchronously);
         }
@@ -502,10 +517,15 @@ namespace Cyriren.Workers
                         if (Interlocked.CompareExchange(ref _processing, 1, 0) == 1)
                             return;
 
-                        while (_queue.TryDequeue(out var action))
-                            action();
-
-                        Interlocked.Exchange(ref _processing, 0);
+                        try
+                        {
+                            while (_queue.TryDequeue(out var action))
+                                action();
+                        }
+                        finally
+                        {
+                            Interlocked.Exchange(ref _processing, 0);
+                        }
                     }
                 }, TaskCreationOptions.RunContinuationsAsynchronously);
             }
@@ -573,10 +593,15 @@ namespace Cyriren.Workers
                         if (Interlocked.CompareExchange(ref _processing, 1, 0) == 1)
                             return;
 
-                        while (_queue.TryDequeue(out var getTask))
-                            await getTask().ConfigureAwait(false);
-
-                        Interlocked.Exchange(ref _processing, 0);
+                        try
+                        {
+                            while (_queue.TryDequeue(out var getTask))
+                                await getTask().ConfigureAwait(false);
+                        }
+                        finally
+                        {
+                            Interlocked.Exchange(ref _processing, 0);
+                        }
                     }
                 }, TaskCreationOptions.RunContinuationsAsynchronously);
             }
@@ -642,10 +667,15 @@ namespace Cyriren.Workers
                         if (Interlocked.CompareExchange(ref _processing, 1, 0) == 1)
                             return;
 
-                        while (_queue.TryDequeue(out var item))
-                            await _process(item).ConfigureAwait(false);
-
-                        Interlocked.Exchange(ref _processing, 0);
+                        try
+                        {
+                            while (_queue.TryDequeue(out var item))
+                                await _process(item).ConfigureAwait(false);
+                        }
+                        finally
+                        {
+                            Interlocked.Exchange(ref _processing, 0);
+                        }
                     }
                 }, TaskCreationOptions.RunContinuationsAsynchronously);
             }
