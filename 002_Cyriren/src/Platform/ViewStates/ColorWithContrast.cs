@@ -40,12 +40,14 @@ namespace Cyriren.Platform.ViewStates
         }
 
         /// <summary>
-        /// Hashes the raw strings, so colors differing only in case compare equal but may hash
-        /// differently.
+        /// Hashes the strings case-insensitively, so colors differing only in case hash alike.
         /// </summary>
         public override int GetHashCode()
         {
-            return HashCode.Combine(Main, Contrast);
+            var hash = new HashCode();
+            hash.Add(Main, StringComparer.OrdinalIgnoreCase);
+            hash.Add(Contrast, StringComparer.OrdinalIgnoreCase);
+            return hash.ToHashCode();
         }
 
         public static implicit operator ColorWithContrast(string value) => new(value);
