@@ -42,7 +42,10 @@ namespace Cyriren.Platform.ViewStates
 
         public override int GetHashCode()
         {
-            return HashCode.Combine(Line, Content);
+            var hash = new HashCode();
+            hash.Add(Line, StringComparer.OrdinalIgnoreCase);
+            hash.Add(Content, StringComparer.OrdinalIgnoreCase);
+            return hash.ToHashCode();
         }
 
         public static implicit operator OutlinedColor(string value) => new(value);
