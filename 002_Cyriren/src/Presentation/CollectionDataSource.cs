@@ -209,7 +209,7 @@ internal class CollectionDataSource<MODEL> : BaseNotifyPropertyChanged, IDataSou
         // Without paging the whole collection is shown.
         if (_pageSize == 0)
         {
-            _items.AddRange(_collection.Cast<object>());
+            _items.AddRange(_collection.Skip(_items.Count).Cast<object>());
 
             return;
         }
