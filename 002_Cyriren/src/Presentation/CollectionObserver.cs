@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.ComponentModel;
 
@@ -20,13 +21,19 @@ class CollectionObserver
 	private void SubscribeOnPropertyChanged(object item)
 	{
 		if (item is INotifyPropertyChanged nitifyItem)
+		{
 			nitifyItem.PropertyChanged += _eventHandler;
+			_subscribedItems.Add(item);
+		}
 	}
 
 	private void UnsubscribePropertyChanged(object item)
 	{
 		if (item is INotifyPropertyChanged nitifyItem)
+		{
 			nitifyItem.PropertyChanged -= _eventHandler;
+			_subscribedItems.Remove(item);
+		}
 	}
 
 	private void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
@@ -46,9 +53,11 @@ class CollectionObserver
 					foreach (object newItem in e.NewItems)
 						SubscribeOnPropertyChanged(newItem);
 				break;
-			// After a reset the old items are unknown, so this unsubscribes from the current items
-			// and resubscribes to them.
+			// After a reset the old items are not in the event, so the tracked items are unsubscribed
+			// and the current items are subscribed again.
 			case NotifyCollectionChangedAction.Reset:
+				foreach (object trackedItem in _subscribedItems.ToArray())
+					UnsubscribePropertyChanged(trackedItem);
 				Unbind();
 				Bind();
 				break;
@@ -89,4 +98,5 @@ class CollectionObserver
 
 	private INotifyCollectionChanged _collection;
 	private PropertyChangedEventHandler _eventHandler;
+	private readonly List<object> _subscribedItems = new List<object>();
 }
