@@ -200,6 +200,11 @@ namespace Cyriren.Presentation.Controllers
 					item.Invalid = !Element.ValidationState.IsValid;
 					item.Warned = Element.ValidationState.IsWarning;
 				}
+				else
+				{
+					item.Invalid = false;
+					item.Warned = false;
+				}
 			}
 		}
 	}
