@@ -30,11 +30,13 @@ namespace Cyriren.Presentation.Controllers
 				return;
 			}
 
-			// The flag is never reset, so an element is scheduled at most once for the
-			// controller's lifetime.
+			// The flag is reset once the wait ends, so an element is scheduled at most once
+			// at a time.
 			_scheduled = true;
 
 			await Task.Delay(2000);
+
+			_scheduled = false;
 
 			var element = Element as Element;
 
