@@ -131,6 +131,7 @@ class CalendarSelectionController : Controller<CalendarPeriodsControl>
 	{
 		Element.FinishPeriodSelection();
 		_periodStartDateIndex = null;
+		UpdateSelection();
 		// Preselected days become selected; RecalculateValue then merges them with neighbouring
 		// selections into periods.
 		foreach (CalendarDayButton dateItem in _dates)
