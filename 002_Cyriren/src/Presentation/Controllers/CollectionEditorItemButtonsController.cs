@@ -112,8 +112,8 @@ namespace Cyriren.Presentation.Controllers{
 			// in-place edit.
 			var list = new List<object>((Control.Value as IEnumerable).Cast<object>());
 			var index = GetIndex();
-			// Index -1 is not caught by this check.
-			if(list.Count <= index){
+			// Index -1 means the model is no longer in the value.
+			if(index < 0 || list.Count <= index){
 				return;
 			}
 			list.RemoveAt(index);
@@ -141,7 +141,7 @@ namespace Cyriren.Presentation.Controllers{
 			}
 			var list = new List<object>((Control.Value as IEnumerable).Cast<object>());
 			var index = GetIndex();
-			if(index >= list.Count - 1){
+			if(index < 0 || index >= list.Count - 1){
 				return;
 			}
 			list.RemoveAt(index);
