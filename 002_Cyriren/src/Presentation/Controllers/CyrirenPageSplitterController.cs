@@ -21,13 +21,18 @@ namespace Cyriren.Presentation.Controllers
 		
 		void UpdatePosition()
 		{
-			// Tiny screens always hide the splitter; coming back from hidden turns it off, which
-			// runs this update again with a non-hidden check. An on splitter is wide; an off one
+			// Tiny screens always hide the splitter; coming back from hidden turns it off and
+			// places it as an off splitter. An on splitter is wide; an off one
 			// is narrow on narrow screens.
 			if (Application.Current.RootPage.Width == ScreenWidth.Tiny)
 				Element.Position = CyrirenPageSplitterPosition.Hidden;
 			else if (Element.Position == CyrirenPageSplitterPosition.Hidden)
+			{
+				Element.Position = Application.Current.RootPage.Width == ScreenWidth.Narrow
+					? CyrirenPageSplitterPosition.NarrowRight
+					: CyrirenPageSplitterPosition.WideRight;
 				Element.On = false;
+			}
 			else if (Element.On)
 				Element.Position = CyrirenPageSplitterPosition.WideRight;
 			else
