@@ -87,7 +87,7 @@ internal class DocumentPanelSelectionController : Controller<DocumentPanel>
                 else
                 if (Element.SelectionMode == DocumetPageSelectionMode.OneItem)
                 {
-                    item.Selected = false;
+                    item.Content.Selected = false;
                 }
                 else
                 {
