@@ -200,6 +200,21 @@ public class ListTests(PlatformFixture fixture)
     }
 
     [Fact]
+    public async Task ExpandingAGroupOfALevelWithOneGroupExpandedCollapsesTheOtherOne()
+    {
+        var page = new FruitsPage(Load);
+        page.DataSource.Grouping.AddTitleOnlyGroupLevel(x => { x.ExpandingBehaviour = GroupLevelExpandingBehaviour.AllGroupsExpandedInitially; x.GetItemGroupTitleDelegate = y => y.Length > 5 ? "длинные" : "короткие"; });
+        page.DataSource.Grouping.AddTitleOnlyGroupLevel(x => { x.ExpandingBehaviour = GroupLevelExpandingBehaviour.OnlyOneGroupExpanded; x.GetItemGroupTitleDelegate = y => y[..1]; });
+        await SettleAsync(fixture, await fixture.ShowAsync(page));
+        var items = await fixture.RunAsync(() => page.ItemsView.Items.ToArray());
+        var (expanded, other) = (items.Single(x => x.Model is Group { Title: "в" }), items.Single(x => x.Model is Group { Title: "с" }));
+
+        await SettleAsync(fixture, await fixture.ClickAsync(PlatformFixture.ViewId(other)));
+
+        Assert.Equal([false, true], new[] { expanded, other }.Select(x => ((Group)x.Model).Expanded));
+    }
+
+    [Fact]
     public async Task AnEmptyResultShowsTheEmptyViewAndAFailingLoadTheErrorView()
     {
         var empty = new FruitsPage(_ => Task.FromResult(new List<string>()));

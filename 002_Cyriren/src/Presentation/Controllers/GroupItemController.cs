@@ -65,9 +65,9 @@ namespace Cyriren.Presentation.Controllers
 				{
 					if (otherItem == Element) continue;
 
-					// The loop stops at the first group item of another level, so only same-level
-					// groups listed before it are collapsed.
-					if (otherItem.Model.Level != Element.Model.Level) break;
+					// Group items of another level are skipped, so every same-level group is
+					// collapsed.
+					if (otherItem.Model.Level != Element.Model.Level) continue;
 
 					otherItem.Model.Expanded = false;
 				}
