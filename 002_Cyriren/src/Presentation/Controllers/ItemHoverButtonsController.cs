@@ -29,8 +29,9 @@ class ItemHoverButtonsController : Controller<Item>
 		if (args.Action == NotifyCollectionChangedAction.Reset)
 		{
 			// On reset, removes leading non-internal buttons and stops at the first internal one.
-			foreach (HoverButton button in Element.ActionButtons)
+			while (Element.ActionButtons.Count > 0)
 			{
+				HoverButton button = (HoverButton)Element.ActionButtons[0];
 				if (button.Internal == true)
 				{
 					break;
