@@ -41,15 +41,16 @@ namespace Cyriren.Presentation.Controllers{
 					item.PropertyChanged += OnItemModelChanged;
 				}
 			}else{
-				// Only the event's items are handled here, and _items is not updated.
 				if(e.OldItems != null){
 					foreach(Item item in e.OldItems){
 						item.PropertyChanged -= OnItemModelChanged;
+						_items.Remove(item);
 					}
 				}
 				if(e.NewItems != null){
 					foreach(Item item in e.NewItems){
 						item.PropertyChanged += OnItemModelChanged;
+						_items.Add(item);
 					}
 				}
 			}

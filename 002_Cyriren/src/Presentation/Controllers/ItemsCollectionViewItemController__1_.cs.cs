@@ -42,11 +42,17 @@ namespace Cyriren.Presentation.Controllers
 			{
 				if (e.OldItems != null)
 					foreach (Item item in e.OldItems)
+					{
 						item.PropertyChanged -= OnItemModelChanged;
+						_items.Remove (item);
+					}
 
 				if (e.NewItems != null)
 					foreach (Item item in e.NewItems)
+					{
 						item.PropertyChanged += OnItemModelChanged;
+						_items.Add (item);
+					}
 			}
 
 		}
