@@ -46,8 +46,8 @@ namespace Cyriren.Presentation.Controllers
                 return;
             }
 
-            // Added cells are parented before removed ones are detached, so a Replace that moves
-            // the same element ends with Parent null.
+            // Added cells are parented before removed ones are detached; an element that is still
+            // remembered keeps this layout as parent.
             if(args.NewItems != null)
             {
                 foreach (GridCell gridCell in args.NewItems)
@@ -62,7 +62,8 @@ namespace Cyriren.Presentation.Controllers
                 foreach (GridCell gridCell in args.OldItems)
                 {
                     _items.Remove(gridCell.Element);
-                    gridCell.Element.Parent = null;
+                    if (!_items.Contains(gridCell.Element))
+                        gridCell.Element.Parent = null;
                 }
             }
         }
