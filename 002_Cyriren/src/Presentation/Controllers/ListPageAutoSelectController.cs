@@ -75,12 +75,12 @@ namespace Cyriren.Presentation.Controllers
 
             var stackRootPage = cyriren.NavigationStack[0];
 
-            parent = Element.Parent;
+            parent = Element;
             while (parent != null && parent != stackRootPage)
                 parent = parent.Parent;
 
 
-            // Auto-select only when the list sits under the stack's root page and the screen is
+            // Auto-select only when the list is, or sits under, the stack's root page and the screen is
             // wide.
             _autoSelect = parent == stackRootPage && Application.Current.RootPage?.Width == ScreenWidth.Wide;
 
