@@ -26,4 +26,22 @@ public class MapTests(PlatformFixture fixture)
         Assert.Equal("Склад 1", (string)title["text"]!);
         Assert.Equal(15, page.ZoomLevel);
     }
+
+    [Fact]
+    public async Task AMapPageOpenedAgainZoomsOneLevelPerClick()
+    {
+        var page = new MapPage { Title = "Склады" };
+        await fixture.TakeUpdatesAsync();
+        await fixture.RunAsync(page.Open);
+        await fixture.RunAsync(page.Close);
+        // A closed page is finished two seconds after it loses its parent.
+        await Task.Delay(2500);
+        await fixture.RunAsync(page.Open);
+        await fixture.TakeUpdatesAsync();
+
+        await fixture.ClickAsync(PlatformFixture.ViewId(page.Map.ZoomInButton));
+        await fixture.RunAsync(page.Close);
+
+        Assert.Equal(15, page.ZoomLevel);
+    }
 }

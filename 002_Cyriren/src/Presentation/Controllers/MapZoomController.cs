@@ -14,6 +14,13 @@ namespace Cyriren.Presentation.Controllers
             Element.ZoomOutButton.Click += OnZoomOutClick;
         }
 
+        protected override void Unbind()
+        {
+            Element.ZoomInButton.Click -= OnZoomInClick;
+            Element.ZoomOutButton.Click -= OnZoomOutClick;
+            base.Unbind();
+        }
+
         void OnZoomInClick(object sender, EventArgs e)
         {
             // No bounds are enforced here; the map is given any resulting level.
