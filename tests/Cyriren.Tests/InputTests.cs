@@ -182,6 +182,17 @@ public class InputTests(PlatformFixture fixture)
     }
 
     [Fact]
+    public async Task AnEmptySpareRowLeavesAFilledMultiValueFieldValid()
+    {
+        var phones = new MultiValueInput<string>("Телефоны") { BuildInputDelegate = () => new TextInput { ValidationRules = { x => x.Value == null ? ValidationResult.Error("Пусто") : ValidationResult.Valid } } };
+        await fixture.ShowAsync(new TestPage(phones));
+
+        await TypeAsync(phones.Inputs.Single(), "\"111\"");
+
+        Assert.True(await fixture.RunAsync(() => { phones.Validate(); return phones.ValidationState.IsValid; }));
+    }
+
+    [Fact]
     public async Task TypedRowsAndPartsBuildTheValues()
     {
         var phones = new MultiValueInput<string>("Телефоны") { BuildInputDelegate = () => new TextInput() };

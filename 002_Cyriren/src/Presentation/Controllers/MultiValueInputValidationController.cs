@@ -15,13 +15,13 @@ internal class MultiValueInputValidationController : Controller<MultiValueInput>
             var mutable = !Element.Readonly;
             // Once the count limit is reached there is no trailing spare entry to leave unchecked,
             // so all entries are validated.
-            if (Element.ValuesCountLimit > 0 && Element.Inputs.Count >= Element.ValuesCountLimit)
+            if (Element.ValuesCountLimit > 0 && ((Element.GetValue() as Array)?.Length ?? 0) >= Element.ValuesCountLimit)
                 mutable = false;
             List<int> invalidIndexes = new();
             string? invalidMessage = null;
             // When mutable, the last entry is left out of the loop and reset to valid below, so an
             // empty trailing entry never shows an error.
-            for (int i = 0; i < Element.Inputs.Count - (mutable ? 0 : 1); i++)
+            for (int i = 0; i < Element.Inputs.Count - (mutable ? 1 : 0); i++)
             {
                 var input = Element.Inputs[i];
                 input.Validate(InvalidVisualState.Instruction);
