@@ -67,7 +67,7 @@ namespace Cyriren.Presentation.Controllers
 			_scheduled = true;
 			await Task.Delay(100);
 			_scheduled = false;
-			if (!IsBinded)
+			if (!IsBinded || _cyriren == null)
 				return;
 			// One page left means only the wrapped add page remains, so the overlay is popped and
 			// the button deselected, which lets the panel restore the previous selection.
