@@ -114,8 +114,9 @@ internal sealed class TokenAutocompleteController : Controller<SearchTokenAutoco
         {
             string type = types[i];
 
-            // Groups are matched by caption text and reused, keeping their item builder and views.
-            TokensCollectionView? tokensCollection = Element.SearchPanel.TokensSearchResult.FirstOrDefault(x => x.Caption.Text == type);
+            // Groups are matched by the type name of their tokens and reused, keeping their item
+            // builder and views.
+            TokensCollectionView? tokensCollection = Element.SearchPanel.TokensSearchResult.FirstOrDefault(x => x.Tokens.FirstOrDefault()?.Type.Name == type);
 
             if (tokensCollection == null)
             {
