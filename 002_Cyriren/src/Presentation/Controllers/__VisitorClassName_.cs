@@ -512,7 +512,7 @@ namespace Cyriren.Presentation.Controllers
 			if (Element.Input!.Value == null) return;
 			var inputValue = Element.Input.Value;
 			Element.Input.Value = null;
-			var list = new List<object>(Element.Value as IEnumerable<object> ?? Array.Empty<object>());
+			var list = new List<object>((Element.Value as IEnumerable)?.Cast<object>() ?? Array.Empty<object>());
 			list.Add(inputValue);
 			Element.Value = list;
 		}
