@@ -101,6 +101,16 @@ public class PageTests(PlatformFixture fixture)
     }
 
     [Fact]
+    public async Task ANumberBarComboButtonTakesNewItemsWithNothingPicked()
+    {
+        var combo = new BarComboButton<int>("Масштаб") { Items = [0, 100] };
+        var (items, text) = await fixture.RunAsync(() => { combo.Items = [100, 200]; return (combo.Items, combo.Text); });
+
+        Assert.Equal([100, 200], items);
+        Assert.Equal("Масштаб", text);
+    }
+
+    [Fact]
     public async Task AChangedWarningStandsOnceInTheBar()
     {
         var bar = fixture.Application.Bar;

@@ -27,13 +27,13 @@ public sealed class BarComboButton<MODEL> : ApplicationBarComboButton
 
     public MODEL[] Items
     {
-        get => _items.ToArray();
+        get => _items?.ToArray() ?? Array.Empty<MODEL>();
         set
         {
             // The selection is cleared first when the new array lacks it, and the old collection
             // is unhooked so its later edits no longer affect this button.
             if (!value.Contains(SelectedModel))
-                SelectedModel = default;
+                base.SelectedModel = null;
             
             if (_items is not null)
                 _items.CollectionChanged -= OnItemsChanged;
@@ -124,7 +124,7 @@ public sealed class BarComboButton<MODEL> : ApplicationBarComboButton
     [AllowNull]
     public new MODEL SelectedModel
     {
-        get => (MODEL)base.SelectedModel;
+        get => base.SelectedModel is MODEL model ? model : default;
         set => base.SelectedModel = value;
     }
 

@@ -27,8 +27,7 @@ public sealed class ToolbarComboButton<MODEL> : ToolbarComboButton
 
     public MODEL[] Items
     {
-        // Throws if read before Items has ever been assigned, because _items is still null.
-        get => _items.ToArray();
+        get => _items?.ToArray() ?? Array.Empty<MODEL>();
         set
         {
             // The selection is cleared before the new list is installed, because the setter's
