@@ -148,9 +148,8 @@ class CalendarDayButton : Interactive, IHint, ICalendarDateSettings
 			}
 
 			_readonly = value;
-			// Raises a change for Disabled rather than Readonly, so listeners of Disabled react to
-			// it.
-			FirePropertyChanged(nameof(Disabled));
+			// Raises a change for Readonly, so listeners of Readonly react to it.
+			FirePropertyChanged();
 		}
 	}
 
