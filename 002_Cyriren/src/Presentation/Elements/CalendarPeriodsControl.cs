@@ -75,6 +75,7 @@ public abstract class CalendarPeriodsControl : Entry
 		Dates[new DateTime(Year, 1, 3)].Holiday = true;
 		Dates[new DateTime(Year, 1, 4)].Holiday = true;
 		Dates[new DateTime(Year, 1, 5)].Holiday = true;
+		Dates[new DateTime(Year, 1, 6)].Holiday = true;
 		Dates[new DateTime(Year, 1, 7)].Holiday = true;
 		Dates[new DateTime(Year, 2, 23)].Holiday = true;
 		Dates[new DateTime(Year, 3, 8)].Holiday = true;
