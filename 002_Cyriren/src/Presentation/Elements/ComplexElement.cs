@@ -81,6 +81,9 @@ namespace Cyriren.Presentation.Elements
                 return;
             }
 
+            if (e.Action == NotifyCollectionChangedAction.Move)
+                return;
+
             // A Replace carries both lists, so new items are adopted and then the old ones
             // detached.
             if (e.NewItems != null)
