@@ -138,11 +138,11 @@ internal class ItemsViewController_old : Controller<ItemsView>
     var group = obj as Group;
     var hasHeaderOrFooter = group == null || group.Title != null || !group.AlwaysExpanded;
 
-    if(levelIndex == 0)
+    if(hasHeaderOrFooter)
     {
-      if(hasHeaderOrFooter)
+      if(levelIndex == 0)
         objects.Add(obj);
-      else if(hasHeaderOrFooter)
+      else
         objects.Add(Tuple.Create(obj, levelIndex));
     }
 
