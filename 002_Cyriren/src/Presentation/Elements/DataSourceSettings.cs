@@ -176,7 +176,8 @@ public abstract class DataSourceSettings : SourceSettings, IDataSourceSettings
             var objects = (IEnumerable<object>)initialObjects;
             if (DataSource.Filtering != null)
                 objects = await DataSource.Filtering.Filter(objects) ?? objects;
-            objects = DataSource.Sorting!.Sort(objects);
+            if (DataSource.Sorting != null)
+                objects = DataSource.Sorting.Sort(objects);
             initialObjects = objects.ToList();
         }
         if (!reset && _allObjectsLoaded)
@@ -220,7 +221,8 @@ public abstract class DataSourceSettings : SourceSettings, IDataSourceSettings
                 IEnumerable<object>? objects = result as IEnumerable<object>;
                 if (DataSource.Filtering != null)
                     objects = await DataSource.Filtering.Filter(objects);
-                objects = DataSource.Sorting!.Sort(objects);
+                if (DataSource.Sorting != null)
+                    objects = DataSource.Sorting.Sort(objects);
 
                 result = objects!.ToList();
             }
