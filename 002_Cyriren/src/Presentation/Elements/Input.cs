@@ -193,10 +193,12 @@ namespace Cyriren.Presentation.Elements
 			if (this.ParseDelegate == null) return;
 			if (e.PropertyName == "Active" && !this.Active) {
 				var oldValue = this._value;
+				var prevDisplayText = this.DisplayText;
 				// Parse and reformat happen only after editing ends, so partial text is not parsed
 				// mid-typing.
 				this._value = this.ParseDelegate(base.Text);
 				if (!ValueEquator<T>.IsEquals(oldValue, this._value)) this.FirePropertyChanged(nameof(Value));
+				if (prevDisplayText != this.DisplayText) this.FirePropertyChanged(nameof(DisplayText));
 				// The text is normalised to the formatted value even when the value is unchanged.
 				base.Text = this.ValueFormatter(this._value);
 			}
@@ -206,8 +208,10 @@ namespace Cyriren.Presentation.Elements
 			get => this._value;
 			set  {
 				if (ValueEquator<T>.IsEquals(this.Value, value)) return;
+				var prevDisplayText = this.DisplayText;
 				this._value = value;
 				this.FirePropertyChanged(nameof(Value));
+				if (prevDisplayText != this.DisplayText) this.FirePropertyChanged(nameof(DisplayText));
 				// Keeps the text in step with a programmatically set value.
 				base.Text = this.ValueFormatter(this._value);
 			}
@@ -248,7 +252,9 @@ namespace Cyriren.Presentation.Elements
 				if (this.Active) {
 					return;
 				}
+				var prevDisplayText = this.DisplayText;
 				this._value = this.ParseDelegate(base.Text);
+				if (prevDisplayText != this.DisplayText) this.FirePropertyChanged(nameof(DisplayText));
 				if (!ValueEquator<T>.IsEquals(oldValue, this._value)) {
 					this.FirePropertyChanged(nameof(Value));
 					// Reformatting runs only when the parsed value differs, so equal values keep

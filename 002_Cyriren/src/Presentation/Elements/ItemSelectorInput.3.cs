@@ -73,6 +73,7 @@ public abstract class ItemSelectorInput : Input
 			return;
 		}
 
+		var displayTextBefore = this.DisplayText;
 		_value = value;
 
 		var isNewValue = _isNewValue;
@@ -83,6 +84,8 @@ public abstract class ItemSelectorInput : Input
 		if (!isNewValue)
 			this.FirePropertyChanged(nameof(this.IsNewValue));
 		this.Text = this.FormatValue(_value);
+		if (displayTextBefore != this.DisplayText)
+			this.FirePropertyChanged(nameof(this.DisplayText));
 	}
 
 	private void ResetValue(object value)
