@@ -200,6 +200,27 @@ public class ListTests(PlatformFixture fixture)
     }
 
     [Fact]
+    public async Task AnInvertedQueryTokenIsAndedWithAPlainTokenOfItsTypeThatFollowsIt()
+    {
+        var page = new FruitsPage(null!);
+        var colour = new QueryTokenType("colour");
+        page.Filtering.SetupSearchEngineFlexFilter(x =>
+        {
+            x.SearchContext = new FruitIndex();
+            x.TokenNamesToLoad.Add("colour");
+            x.ConvertDocumentToModelDelegate = FruitIndex.FruitOf;
+            var green = colour.GetToken(new Cyriren.Search.Queries.HasTokenQuery("colour", 3), "Зелёный");
+            green.Inverse = true;
+            x.InitialTokens.Add(green);
+            x.InitialTokens.Add(colour.GetToken(new Cyriren.Search.Queries.HasTokenQuery("colour", FruitIndex.Red.Id), "Красный"));
+        });
+        page.Filtering.ShowFilterPanel();
+        await SettleAsync(fixture, await fixture.ShowAsync(page));
+
+        Assert.Equal(new[] { "яблоко", "вишня" }, await ShownTextsAsync(fixture, page));
+    }
+
+    [Fact]
     public async Task ExpandingAGroupOfALevelWithOneGroupExpandedCollapsesTheOtherOne()
     {
         var page = new FruitsPage(Load);

@@ -301,7 +301,7 @@ public class SearchEngineListPageFilterOptions<MODEL> : ListPageFilterOptions<MO
 			var item = usedTokens[i];
 			// An inverted or custom token never joins the OR group of its neighbours; it opens a
 			// group of its own, so a negation is ANDed rather than ORed with the same type.
-			if (tp != item.Type.Name || item.IsCustom || item.Inverse)
+			if (tp != item.Type.Name || item.IsCustom || item.Inverse || usedTokens[i - 1].IsCustom || usedTokens[i - 1].Inverse)
 			{
 				tp = item.Type.Name;
 				resultQuery = resultQuery & currQuery;
