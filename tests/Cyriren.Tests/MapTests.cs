@@ -44,4 +44,18 @@ public class MapTests(PlatformFixture fixture)
 
         Assert.Equal(15, page.ZoomLevel);
     }
+
+    [Fact]
+    public async Task AMapPageShownAgainAfterAPageOverItClosesByItsButton()
+    {
+        var (page, over) = (new MapPage { Title = "Склады" }, new TestPage());
+        await fixture.ShowAsync(page);
+        await fixture.RunAsync(() => page.Navigation.ShowPageOver(over));
+        await fixture.RunAsync(() => over.Close());
+        await fixture.TakeUpdatesAsync();
+
+        await fixture.ClickAsync(PlatformFixture.ViewId(page.CloseButton));
+
+        Assert.False(page.IsOpened);
+    }
 }

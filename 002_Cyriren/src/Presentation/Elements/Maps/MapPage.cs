@@ -24,19 +24,6 @@ namespace Cyriren.Presentation.Elements.Maps
       CloseButton.Click += OnCloseButtonClick;
     }
 
-    /// <summary>
-    /// Handlers are detached on disappearing so the page's own elements hold no subscriptions to it
-    /// afterwards.
-    /// </summary>
-    internal override void Disappear()
-    {
-      PropertyChanged -= OnPropertyChanged;
-      Map.PropertyChanged -= OnMapPropertyChanged;
-      CloseButton.Click -= OnCloseButtonClick;
-
-      base.Disappear();
-    }
-
     private void OnPropertyChanged(object sender, PropertyChangedEventArgs e)
     {
       if (e.PropertyName == "Title")
