@@ -54,6 +54,20 @@ public class TreeTests(PlatformFixture fixture)
     }
 
     [Fact]
+    public async Task AParentChildTreeShowsTheModelsWithoutAParentAsItsRoots()
+    {
+        var tree = new TreeViewer<string>("Продукты");
+        tree.DataSource.SetupParentChildTree(x =>
+        {
+            x.GetModelsDelegate = _ => ["Фрукты", "яблоко", "Овощи"];
+            x.GetModelParentDelegate = model => model == "яблоко" ? "Фрукты" : null!;
+        });
+        await ListTests.SettleAsync(fixture, await fixture.ShowAsync(new TestPage(tree)));
+
+        Assert.Equal(new[] { "Фрукты", "Овощи" }, await fixture.RunAsync(() => tree.TreeView.ItemsView.Items.Select(x => ((TreeNode)x.Model).Model).ToArray()));
+    }
+
+    [Fact]
     public async Task AClickOnTheModelItemOfATreeRowSelectsAndOpensTheRow()
     {
         var tree = new TreeViewer<string>("Продукты") { CreateItemPageDelegate = x => new TestPage { Title = x } };

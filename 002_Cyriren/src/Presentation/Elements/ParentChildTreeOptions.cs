@@ -21,6 +21,7 @@ namespace Cyriren.Presentation.Elements
 		public Func<MODEL, IconType> GetIconDelegate { get; set; }
 
 		Dictionary<MODEL, List<MODEL>> Map { get; set; }
+		List<MODEL> Roots { get; set; }
 		Dictionary<string, MODEL> IdMap { get; set; }
 
 		internal Func<TreeViewNodesDataRequest<MODEL>, Task<IEnumerable<Node<MODEL>>>> BuildLoadDelegate()
@@ -87,12 +88,18 @@ namespace Cyriren.Presentation.Elements
 					}
 
 					Map = new Dictionary<MODEL, List<MODEL>>();
+					Roots = new List<MODEL>();
 
 					foreach (var model in models) {
 						var parent = getModelParent(model);
-						// Roots are stored under the default key, so the root request's default
-						// model finds them.
-						Map.GetOrAdd(parent, x => new List<MODEL>()).Add(model);
+						// Roots are stored under the default key, or in Roots when that key is null,
+						// so the root request's default model finds them.
+						if (parent == null) {
+							Roots.Add(model);
+						}
+						else {
+							Map.GetOrAdd(parent, x => new List<MODEL>()).Add(model);
+						}
 					}
 
 					return await loadChildren(r);
@@ -111,7 +118,7 @@ namespace Cyriren.Presentation.Elements
 
 			load = request => {
 				var list = new List<Node<MODEL>>();
-				var children = Map.GetOrDefault(request.Model);
+				var children = request.Model == null ? Roots : Map.GetOrDefault(request.Model);
 				foreach (var model in children ?? Enumerable.Empty<MODEL>()) {
 					// Each node reuses this same delegate, so every level reads from the one Map
 					// built at the root load.
