@@ -376,9 +376,10 @@ public class SetupSearchEngineListPageFlexFilterArgs<MODEL>: ListPageFilteringSo
         {
             var token = queryTokens[i];
             // Consecutive plain tokens of one type are OR-ed into a group; a new type, a custom
-            // token or an inverted token closes the group, which is AND-ed into the root. For
-            // example, A1, A2, B1 gives ExtraFilter & (A1 | A2) & B1.
-            if (tokenName != token.Type.Name || token.IsCustom || token.Inverse)
+            // token or an inverted token (current or previous) closes the group, which is AND-ed
+            // into the root. For example, A1, A2, B1 gives ExtraFilter & (A1 | A2) & B1.
+            if (tokenName != token.Type.Name || token.IsCustom || token.Inverse
+                || queryTokens[i - 1].IsCustom || queryTokens[i - 1].Inverse)
             {
                 tokenName = token.Type.Name;
                 rootQuery &= subQuery;
