@@ -119,7 +119,7 @@ public class InputTests(PlatformFixture fixture)
 
         await SendAsync(PlatformFixture.ViewId(checkboxes.Checkboxes[1]), "Change", "true");
         await SendAsync(PlatformFixture.ViewId(radio), "Change", $"\"{pear["value"]}\"");
-        await SendAsync(PlatformFixture.ViewId(fruits.Checkboxes[0]), "Change", "true");
+        await fixture.ClickAsync(PlatformFixture.ViewId(fruits.Tags[0]));
         await fixture.ClickAsync(PlatformFixture.ViewId(tags.Tags[0]));
         await fixture.ClickAsync(PlatformFixture.ViewId(switcherTags.Tags[1]));
         await fixture.ClickAsync(PlatformFixture.ViewId(switcher));

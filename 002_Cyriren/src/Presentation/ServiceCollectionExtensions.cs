@@ -35,7 +35,7 @@ namespace Cyriren.Presentation
       services.AddController(typeof(Controllers.CalendarNavigationControlController));
       services.AddController(typeof(Controllers.CalendarSelectionController));
       services.AddController(typeof(Elements.Controllers.CheckboxGroupController));
-      services.AddController(typeof(Elements.Controllers.CheckboxGroupEnumController));
+      services.AddController(typeof(Elements.Controllers.TagsSelectorEnumController));
       services.AddController(typeof(Controllers.CollectionEditorController));
       services.AddController(typeof(Controllers.CollectionEditorItemButtonsController));
       services.AddController(typeof(Controllers.CollectionEditorItemsController));

@@ -7,7 +7,7 @@ namespace Cyriren.Presentation.Elements;
 /// Набор тэгов для выбора одного или нескольких элментов, без использования чек-боксов
 /// </summary>
 /// <typeparam name="MODEL">Тип объектов</typeparam>
-public class TagsSelector<MODEL> : CheckboxGroup
+public class TagsSelector<MODEL> : TagsSelector
 {
     /// <inheritdoc cref="TagsSelector(string)"/>
     public TagsSelector(string caption = null)

@@ -3,11 +3,10 @@ using Cyriren.Presentation.Controllers;
 namespace Cyriren.Presentation.Elements.Controllers
 {
     /// <summary>
-    /// Fills a checkbox group typed by an enum (a tags selector of enum values) with all enum
-    /// values, shown by their description names. Items or a text delegate set by the user are
-    /// kept.
+    /// Fills a tags selector typed by an enum with all enum values, shown by their description
+    /// names. Items or a text delegate set by the user are kept.
     /// </summary>
-    internal class CheckboxGroupEnumController : Controller<CheckboxGroup>
+    internal class TagsSelectorEnumController : Controller<TagsSelector>
     {
         private System.Type _modelType;
 
