@@ -27,7 +27,7 @@ namespace Cyriren.Presentation.Parsers.PeriodParser
 
             // The class [с\s*c] matches one character: the Cyrillic с, the Latin c, a space or a
             // literal '*'. This lets "с 5 по 10" and " 5 по 10" both match.
-            var regexWithDayNumberPeriod = new Regex(@"\s*[с\s*c]\s*(?<DateFrom>\d{1,2})\s*по\s*(?<DateTo>\d{1,2})\s*");
+            var regexWithDayNumberPeriod = new Regex(@"\s*[с\s*c]\s*(?<!\d[\.\s\-/]*)(?<DateFrom>\d{1,2})\s*по\s*(?<DateTo>\d{1,2})\s*");
             var matchWithDayNumberPeriod = regexWithDayNumberPeriod.Match(inputString);
 
             // Once this pattern matches, the method returns, so later patterns never see the
@@ -73,7 +73,7 @@ namespace Cyriren.Presentation.Parsers.PeriodParser
                         else if (firstDate > secondDate)
                         {
                             DateOnly.TryParse($"{firstDate}.{curDate.Month}.{curDate.Year}", out periodDateBegin);
-                            DateOnly.TryParse($"{secondDate}.{curDate.Month + 1}.{curDate.Year}", out periodDateEnd);
+                            DateOnly.TryParse($"{secondDate}.{curDate.AddMonths(1).Month}.{curDate.AddMonths(1).Year}", out periodDateEnd);
                         }
 
                         if (periodDateBegin != default && periodDateEnd != default)
@@ -175,9 +175,7 @@ namespace Cyriren.Presentation.Parsers.PeriodParser
                 {
                     if (int.TryParse(matchWithMonthWordOnlyPeriod.Groups["Year"].Value, out int year))
                     {
-                        // The length is checked after int.Parse, so "05" becomes 5, has length 1,
-                        // and is not expanded to 2005.
-                        if (year.ToString().Length == 2)
+                        if (matchWithMonthWordOnlyPeriod.Groups["Year"].Value.Length == 2)
                         {
                             // Two-digit years below 70 map to the 2000s and the rest to the 1900s.
                             // For example, 24 becomes 2024 and 85 becomes 1985.
@@ -261,7 +259,7 @@ namespace Cyriren.Presentation.Parsers.PeriodParser
                             // Elsewhere, two-digit years go straight to DateOnly.TryParse.
                             if (int.TryParse(matchWithMonthWordPeriod.Groups["YearTo"].Value, out int year))
                             {
-                                if (year.ToString().Length == 2)
+                                if (matchWithMonthWordPeriod.Groups["YearTo"].Value.Length == 2)
                                 {
                                     year = year < 70 ? year + 2000 : year + 1900;
                                 }
@@ -369,7 +367,7 @@ namespace Cyriren.Presentation.Parsers.PeriodParser
                 {
                     if (int.TryParse(matchWithQPeriod.Groups["QuarterYear"].Value, out int year))
                     {
-                        if (year.ToString().Length == 2)
+                        if (matchWithQPeriod.Groups["QuarterYear"].Value.Length == 2)
                         {
                             year = year < 70 ? year + 2000 : year + 1900;
                         }
