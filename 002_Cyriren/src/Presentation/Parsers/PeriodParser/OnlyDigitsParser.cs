@@ -35,6 +35,18 @@ namespace Cyriren.Presentation.Parsers.PeriodParser
             {
                 inputString = inputString.Replace(" ", "");
                 dates = inputString.Split(NonSpaceDelimiters).ToList();
+
+                // Dates written with inner delimiters are rejoined into two halves when both halves parse.
+                if (dates.Count > 2 && dates.Count % 2 == 0)
+                {
+                    var splitAt = dates.Take(dates.Count / 2).Sum(d => d.Length + 1) - 1;
+                    var firstDate = inputString.Substring(0, splitAt);
+                    var secondDate = inputString.Substring(splitAt + 1);
+                    if (DateOnly.TryParse(firstDate, out _) && DateOnly.TryParse(secondDate, out _))
+                    {
+                        dates = new List<string> { firstDate, secondDate };
+                    }
+                }
             }
             else
             {

@@ -30,6 +30,18 @@ internal static class OnlyDigitsParser
 		{
 			inputString = inputString.Replace(" ", string.Empty);
 			dateLexems = inputString.Split(NonSpaceDelimeters).ToList();
+
+			// Dates written with inner delimiters are rejoined into two halves when both halves parse.
+			if (dateLexems.Count > 2 && dateLexems.Count % 2 == 0)
+			{
+				var splitAt = dateLexems.Take(dateLexems.Count / 2).Sum(l => l.Length + 1) - 1;
+				var firstDate = inputString.Substring(0, splitAt);
+				var secondDate = inputString.Substring(splitAt + 1);
+				if (DateTime.TryParse(firstDate, out _) && DateTime.TryParse(secondDate, out _))
+				{
+					dateLexems = new List<string> { firstDate, secondDate };
+				}
+			}
 		}
 		else
 		{
