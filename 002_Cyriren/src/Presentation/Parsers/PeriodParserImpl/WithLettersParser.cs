@@ -25,7 +25,7 @@ internal static class WithLettersParser
         #region Анализ строки на предложения вида 'с(c) dd по dd'
 
         // c 01 по 01, с(c) 01 по 01 (год не указан)
-        Regex rxFromFormat15 = new(@"\s*[с\s*c]\s*(?<DateFrom>\d{1,2})\s*по\s*(?<DateTo>\d{1,2})\s*");
+        Regex rxFromFormat15 = new(@"\s*[с\s*c]\s*(?<!\d[\.\s\-/]*)(?<DateFrom>\d{1,2})\s*по\s*(?<DateTo>\d{1,2})\s*");
         // The class [с\s*c] is a single character: Cyrillic "с", whitespace, '*' or Latin "c".
         // Since it also accepts a space, an input like " 1 по 10" matches without any "с".
         Match regexFormatOk15 = rxFromFormat15.Match(inputString);
@@ -85,7 +85,7 @@ internal static class WithLettersParser
                         // this month to the 5th of the next.
                         DateTime.TryParse($"{dateFrom}.{DateTime.Now.Month}.{DateTime.Now.Year}", out firstResult);
 
-                        DateTime.TryParse($"{dateTo}.{DateTime.Now.Month + 1}.{DateTime.Now.Year}", out lastResult);
+                        DateTime.TryParse($"{dateTo}.{DateTime.Now.AddMonths(1).Month}.{DateTime.Now.AddMonths(1).Year}", out lastResult);
                     }
 
                     // An equal pair such as "с 7 по 7" fits neither branch, leaves both dates
@@ -199,7 +199,7 @@ internal static class WithLettersParser
                 if (Int32.TryParse(regexFormatOk12.Groups["Year"].Value, out int year))
                 {
                     //Если формат год 2 цифры - преобразуем дату в 4 цифры
-                    if (year.ToString().Length == 2)
+                    if (regexFormatOk12.Groups["Year"].Value.Length == 2)
                     {
 
                         // Two-digit years below 70 map to 20xx, the rest to 19xx: "18" gives 2018
@@ -292,7 +292,7 @@ internal static class WithLettersParser
                     {
                         if (Int32.TryParse(regexFormatOk11.Groups["YearTo"].Value, out int year))
                         {
-                            if (year.ToString().Length == 2)
+                            if (regexFormatOk11.Groups["YearTo"].Value.Length == 2)
                             {
                                 year = year < 70 ? year + 2000 : year + 1900;
                             }
@@ -410,7 +410,7 @@ internal static class WithLettersParser
             {
                 // If the year digits fail to parse, year stays 0 and "0" is passed on to the
                 // converter.
-                if (Int32.TryParse(regexFormat10.Groups["QuraterYear"].Value, out int year) && year.ToString().Length == 2)
+                if (Int32.TryParse(regexFormat10.Groups["QuraterYear"].Value, out int year) && regexFormat10.Groups["QuraterYear"].Value.Length == 2)
                 {
                     year = year < 70 ? year + 2000 : year + 1900;
                 }
