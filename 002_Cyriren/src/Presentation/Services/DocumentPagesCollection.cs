@@ -24,6 +24,7 @@ namespace Cyriren.Presentation.Services
 		/// </summary>
 		public DocumentPagesCollection(IEnumerable<IDocumentPage> items, bool read_only = false) : this()
 		{
+			Readonly = read_only;
 			if (items == null)
 			{
 				return;
