@@ -155,7 +155,7 @@ public abstract class ClientSecurityService : ISecurityService
             return;
         }
         var stack = new Stack<Internal.Role>();
-        var visited = new List<Internal.Role>(role.ParentRoles);
+        var visited = new List<Internal.Role>();
         stack.Push(role);
         while (stack.Count > 0)
         {
@@ -182,7 +182,7 @@ public abstract class ClientSecurityService : ISecurityService
             return;
         }
         var stack = new Stack<Internal.Group>();
-        var visited = new List<Internal.Group>(group.ParentGroups);
+        var visited = new List<Internal.Group>();
         stack.Push(group);
         while (stack.Count > 0)
         {
