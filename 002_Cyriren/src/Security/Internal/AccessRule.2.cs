@@ -46,7 +46,7 @@ namespace Cyriren.Security.Internal
 		{
 			// A subject of another type yields false; null passes through to the checker.
 			if (!(args is T) && args != null) return false;
-			return _evaluate((T) args);
+			return _evaluate(args == null ? default(T) : (T) args);
 		}
 		
 		public override string ToString()

@@ -51,7 +51,7 @@ namespace Cyriren.Security.Internal
 		{
 			// A subject of another type yields false; null passes through to the checker.
 			if (!(args is T) && args != null) return false;
-			return _evaluate((T) args, _param1, _param2);
+			return _evaluate(args == null ? default(T) : (T) args, _param1, _param2);
 		}
 		
 		public override string ToString()
