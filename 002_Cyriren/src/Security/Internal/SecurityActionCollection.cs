@@ -27,7 +27,7 @@ namespace Cyriren.Security.Internal
 
 		/// <summary>
 		/// Returns false for a null action, an action with no name, or a name that is already
-		/// known. Otherwise it stores the action in the lookup map.
+		/// known. Otherwise it stores the action in the lookup map and in Items.
 		/// </summary>
 		public bool Add(SecurityAction action)
 		{
@@ -36,6 +36,7 @@ namespace Cyriren.Security.Internal
 				return false;
 			}
 			_map[action.Key] = action;
+			Items.Add(action);
 			return true;
 		}
 
