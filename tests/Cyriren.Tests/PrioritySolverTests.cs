@@ -10,6 +10,7 @@ public class PrioritySolverTests
     [RunsAfterAll] class Last { }
     [RunsBeforeTypes(typeof(Middle))] class BeforeMiddle { }
     [RunsAfterTypes(typeof(Middle))] class AfterMiddle { }
+    [RunsAfterTypes(typeof(First))] class AfterFirst { }
     class AfterLast : IPrioritizedObject
     {
         public IPriority Priority => new Priority(typeof(AfterLast)).After<Last>();
@@ -32,6 +33,12 @@ public class PrioritySolverTests
         Assert.Equal(
             [typeof(First), typeof(BeforeMiddle), typeof(Middle), typeof(AfterMiddle), typeof(Last), typeof(AfterLast)],
             Sort(typeof(AfterLast), typeof(Last), typeof(AfterMiddle), typeof(Middle), typeof(First), typeof(BeforeMiddle)));
+    }
+
+    [Fact]
+    public void ATypeRunningAfterABeforeAllTypeIsKept()
+    {
+        Assert.Equal([typeof(First), typeof(AfterFirst), typeof(Middle)], Sort(typeof(Middle), typeof(AfterFirst), typeof(First)));
     }
 
     [Fact]

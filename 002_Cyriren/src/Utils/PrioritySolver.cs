@@ -233,7 +233,7 @@ namespace Cyriren.Utils
 
             // Roots are ordered by "Name_Namespace", so unrelated types always come out in the
             // same order.
-            IOrderedEnumerable<Node> rootNodes = nodes.Where(x => x.HigherPriorityTypes.Count == 0)
+            IOrderedEnumerable<Node> rootNodes = nodes.Where(x => !x.HigherPriorityTypes.Any(nodesMap.ContainsKey))
                                                       .OrderBy(x => "{0}_{1}".FormatWith(x.Type.Name, x.Type.Namespace));
             List<Node> resultNodes = new List<Node>();
             
