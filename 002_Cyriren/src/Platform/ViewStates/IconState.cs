@@ -1,22 +1,27 @@
-using System;
 using Cyriren.Presentation.Elements;
 
-namespace Cyriren.Platform.ViewStates;
+namespace Cyriren.Platform.ViewStates
+{
+    /// <summary>
+    /// View state for an icon; equality covers type, palette variant and explicit color, plus base
+    /// fields.
+    /// </summary>
+    internal class IconState : BaseViewState<IconState>
+    {
+        public override ViewStateComponent Component => ViewStateComponent.Icon;
 
-/// <summary>
-/// Base for sized icons. Every subclass reports the Icon component and tells sizes apart by Type.
-/// </summary>
-internal abstract class IconState<T> : BaseViewState<T> where T : IconState<T> {
-  public abstract string Type { get; }
-  public override ViewStateComponent Component => ViewStateComponent.Icon;
-  public Color Color { get; set; }
+        public PaletteColorVariant? ColorVariant { get; set; }
 
-  /// <summary>
-  /// Type compares first, so icons of different sizes never compare equal.
-  /// </summary>
-  protected override bool Equals(T other) {
-    return string.Equals(Type, other.Type, StringComparison.Ordinal) &&
-           Equals(Color, other.Color) &&
-           base.Equals(other);
-  }
+        public IconType Type { get; set; }
+
+        public string Color { get; set; }
+
+        protected override bool Equals(IconState other)
+        {
+            return Type.Equals(other.Type) &&
+                   ColorVariant.Equals(other.ColorVariant) &&
+                   string.Equals(Color, other.Color) &&
+                   base.Equals(other);
+        }
+    }
 }

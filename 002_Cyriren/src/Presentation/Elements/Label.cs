@@ -1,62 +1,112 @@
-using System;
-using System.Runtime.CompilerServices;
-using Cyriren;
+using Cyriren.Presentation.Elements.Internal;
 
-namespace Cyriren.Presentation.Elements;
+using Cyriren.Search;
 
-public class Label<T> : Label
+
+namespace Cyriren.Presentation.Elements
 {
-	public Label()
-	{
-		// Dates are shown on a single line.
-		if (typeof(T) == typeof(DateTime) || typeof(T) == typeof(DateTime?))
-			this.Lines = 1;
-	}
+    /// <summary>
+    /// Text label whose property setters go through SetProperty. Length, when non-zero, also drives
+    /// grid column sizing in GridDefinition.
+    /// </summary>
+    public class Label : Control, ITextWithStyle
+    {
+        /// <summary>
+        /// The chained constructor already assigns Body, so the second assignment below changes
+        /// nothing.
+        /// </summary>
+        public Label() : this(TextStyle.Body)
+        {
+            _style = TextStyle.Body;
+        }
+        public Label(TextStyle style)
+        {
+            _style = style;
+        }
+        public Label(string text) : this()
+        {
+            Text = text;
+        }
+        public Label(string text, TextStyle style) : this(style)
+        {
+            Text = text;
+        }
 
-	private T _value;
-	public T Value
-	{
-		get => _value;
-		set
-		{
-			if (ValueEquator<T>.IsEquals(this.Value, value))
-				return;
-			_value = value;
-			this.FirePropertyChanged(nameof(this.Value));
-			// Text is refreshed only when the value changes, according to ValueEquator.
-			this.Text = Formatter.Invoke(_value);
-		}
-	}
+        private string _text;
 
-	public new string Text
-	{
-		get => base.Text;
-		internal set => base.Text = value;
-	}
+        public string Text
+        {
+            get { return this._text; }
+            set { this.SetProperty(ref this._text, value); }
+        }
 
-	private Func<T, string> _formatValue = DefaultValueFormatter;
-	public Func<T, string> Formatter
-	{
-		get => _formatValue;
-		set
-		{
-			if (value == _formatValue)
-				return;
+        private TextStyle _style;
 
-			// Null brings back the default formatter, so Formatter is never null.
-			_formatValue = value ?? DefaultValueFormatter;
-			this.Text = _formatValue(_value);
-		}
-	}
+        public virtual TextStyle Style
+        {
+            get { return this._style; }
+            set { this.SetProperty(ref this._style, value); }
+        }
 
-	private static string DefaultValueFormatter(T value)
-	{
-		if (value == null)
-			return null;
+        private TextDecoration _textDecoration;
 
-		if (value is DateTime x)
-			return x.ToString("dd MMMM yyyy");
+        public TextDecoration TextDecoration
+        {
+            get { return this._textDecoration; }
+            set { this.SetProperty(ref this._textDecoration, value); }
+        }
 
-		return value.ToString();
-	}
+        private string _hint;
+
+        public string Hint
+        {
+            get { return this._hint; }
+            set { this.SetProperty(ref this._hint, value); }
+        }
+
+        private TextAlignment _alignment;
+
+        public virtual TextAlignment TextAlignment
+        {
+            get { return this._alignment; }
+            set { this.SetProperty(ref this._alignment, value); }
+        }
+
+        private int _lines;
+
+        public virtual int Lines
+        {
+            get { return this._lines; }
+            set { this.SetProperty(ref this._lines, value); }
+        }
+
+        /// <summary>
+        /// A non-zero Length makes a single-column grid cell wrap its content, and sets the
+        /// column's MaxCharacters to the largest Length found there.
+        /// </summary>
+        private int _length;
+        public virtual int Length
+        {
+            get { return this._length; }
+            set { this.SetProperty(ref this._length, value); }
+        }
+
+        private bool _hideIfEmpty;
+
+        public bool HiddenIfEmpty
+        {
+            get { return this._hideIfEmpty; }
+            set { this.SetProperty(ref this._hideIfEmpty, value); }
+        }
+
+        /// <summary>
+        /// Text is concatenated as is, so a null Text shows as an empty value.
+        /// </summary>
+        public override string ToString()
+        {
+            return "[Label: Text=" + Text + "]";
+        }
+    }
+
+
 }

@@ -1,21 +1,14 @@
-using Cyriren.Presentation.Elements;
-namespace Cyriren.Presentation.Elements;
-
-/// <summary>
-/// A tree node whose children are fetched through LoadChildrenDelegate when the user expands it.
-/// </summary>
-public sealed class Node<MODEL>
+namespace Cyriren.Presentation.Elements
 {
-    public MODEL Model { get; set; }
-
     /// <summary>
-    /// Null means unknown; the defaults set it to null when no HasChildrenDelegate is given.
+    /// Section holding a model, with its grouping level set inside the assembly.
     /// </summary>
-    public bool? HasChildren { get; set; }
+    public abstract class Node : Section
+    {
+        internal Node(object model) : base(model)
+        {
+        }
 
-    public IconType Icon { get; set; }
-
-    public List<Node<MODEL>> Children { get; set; }
-
-    public Func<TreeViewNodesDataRequest<MODEL>, Task<IEnumerable<Node<MODEL>>>> LoadChildrenDelegate { get; set; }
+        public GroupLevel Level { get; internal set; }
+    }
 }
