@@ -1,47 +1,79 @@
-using System.ComponentModel;
+using System;
+using System.Collections.Generic;
 
 namespace Cyriren.Presentation.Elements
 {
-    /// <summary>
-    /// Viewer data source. The constructor installs the typed grouping and sorting settings that
-    /// the casting accessors below depend on.
-    /// </summary>
-    internal sealed class CollectionViewerDataSource<MODEL> : DataSource<MODEL>
-    {
-        public CollectionViewerDataSource(CollectionViewer<MODEL> viewer)
-        {
-            Viewer = viewer;
-            base.Grouping = new CollectionViewerGroupingSourceSettings<MODEL>(this);
-            base.Sorting = new CollectionViewerSortingSourceSettings<MODEL>(this);
-        }
+	/// <summary>
+	/// Просмотр коллекции: список объектов и страница просмотра, открываемая по выбору объекта.
+	/// </summary>
+	public abstract class CollectionViewer : Control
+	{
+		string _noItemsText;
+		Func<object, Page> _createItemViewPageDelegate;
 
-        internal CollectionViewer<MODEL> Viewer { get; private set; }
+		internal CollectionViewer()
+		{
+			ItemsView.Parent = this;
+		}
 
-        internal new DataSourceSettings<MODEL> Data { get { return (DataSourceSettings<MODEL>)base.Data; } }
+		internal sealed override bool IsContainer => true;
 
-        internal new CollectionViewerSortingSourceSettings<MODEL> Sorting { get { return (CollectionViewerSortingSourceSettings<MODEL>)base.Sorting; } }
+		internal ItemsView ItemsView { get; } = new ItemsView();
 
-        internal new CollectionViewerGroupingSourceSettings<MODEL> Grouping { get { return (CollectionViewerGroupingSourceSettings<MODEL>)base.Grouping; } }
-    }
+		/// <summary>
+		/// Выбранный объект.
+		/// </summary>
+		public object SelectedItem
+		{
+			get => ItemsView.SelectedItemModel;
+			set => ItemsView.SelectedItemModel = value;
+		}
 
+		/// <summary>
+		/// Текст пустого списка.
+		/// </summary>
+		public string NoItemsText
+		{
+			get => _noItemsText;
+			set
+			{
+				if (!SetProperty(ref _noItemsText, value))
+					return;
+				ItemsView.EmptyContent.Text = value;
+			}
+		}
 
-    /// <summary>
-    /// Public for typed access, but it can only be constructed inside the assembly.
-    /// </summary>
-    [EditorBrowsable(EditorBrowsableState.Never)]
-    public class CollectionViewerGroupingSourceSettings<MODEL> : GroupingSourceSettings<MODEL>
-    {
-        internal CollectionViewerGroupingSourceSettings(CollectionViewerDataSource<MODEL> dataSource) : base(dataSource)
-        {
+		/// <summary>
+		/// Создаёт страницу просмотра объекта.
+		/// </summary>
+		public Func<object, Page> CreateItemViewPageDelegate
+		{
+			get => _createItemViewPageDelegate;
+			set => SetProperty(ref _createItemViewPageDelegate, value);
+		}
+	}
 
-        }
-    }
+	public class CollectionViewer<MODEL> : CollectionViewer
+	{
+		readonly CollectionViewerDataSource<MODEL> _dataSource;
 
-    [EditorBrowsable(EditorBrowsableState.Never)]
-    public sealed class CollectionViewerSortingSourceSettings<MODEL> : SortingSourceSettings<MODEL>
-    {
-        internal CollectionViewerSortingSourceSettings(CollectionViewerDataSource<MODEL> dataSource) : base(dataSource)
-        {
-        }
-    }
+		public CollectionViewer()
+		{
+			_dataSource = new CollectionViewerDataSource<MODEL>(this);
+			ItemsView.DataSource = _dataSource;
+		}
+
+		public DataSourceSettings<MODEL> Data => _dataSource.Data;
+
+		public CollectionViewerGroupingSourceSettings<MODEL> Grouping => _dataSource.Grouping;
+
+		public CollectionViewerSortingSourceSettings<MODEL> Sorting => _dataSource.Sorting;
+
+		public new Func<MODEL, Page> CreateItemViewPageDelegate
+		{
+			set => base.CreateItemViewPageDelegate = value == null ? null : x => value((MODEL)x);
+		}
+
+		public void RegisterItemBuilder(Func<MODEL, Item<MODEL>> buildItemDelegate) => ItemsView.RegisterItemBuilder(buildItemDelegate);
+	}
 }
