@@ -138,7 +138,7 @@ public class InputTests(PlatformFixture fixture)
     /// Focuses the input, types the text if any, waits for the suggestions found by it and clicks
     /// the one asked for.
     /// </summary>
-    private async Task PickAsync(ItemSelectorInput input, string suggestion, string? typed = null)
+    private async Task PickAsync(ItemSelectorInput input, object suggestion, string? typed = null)
     {
         var id = PlatformFixture.ViewId(input);
         await SendAsync(id, "Focus");
@@ -168,16 +168,20 @@ public class InputTests(PlatformFixture fixture)
         var autocomplete = new Autocomplete<string>("Город") { AsyncLoadDelegate = load };
         var editor = new ObjectEditorWithAutocomplete<string>("Город") { BuildAutocompleteDelegate = () => new Autocomplete<string> { AsyncLoadDelegate = load } };
         var cities = new MultiValueAutocomplete<string>("Города") { BuildAutocompleteDelegate = () => new Autocomplete<string> { AsyncLoadDelegate = load } };
-        await fixture.ShowAsync(new TestPage(combo, autocomplete, editor, cities));
+        var floors = new MultiValueAutocomplete<int>("Этажи") { BuildAutocompleteDelegate = () => new Autocomplete<int> { AsyncLoadDelegate = _ => Task.FromResult(new List<int> { 1, 2, 3 }) } };
+        await fixture.ShowAsync(new TestPage(combo, autocomplete, editor, cities, floors));
 
         await PickAsync(combo, "Минск");
         await PickAsync(autocomplete, "Мурманск", typed: "Му");
         await PickAsync(editor.Input, "Москва");
         await PickAsync(cities.Input, "Минск");
         await PickAsync(cities.Input, "Москва");
+        await PickAsync(floors.Input, 1);
+        await PickAsync(floors.Input, 3);
 
         Assert.Equal(("Минск", "Мурманск", "Москва"), (combo.Value, autocomplete.Value, editor.Value));
         Assert.Equal(["Минск", "Москва"], cities.Value);
+        Assert.Equal([1, 3], floors.Value);
         Assert.Contains("Му", patterns);
     }
 

@@ -511,7 +511,10 @@ namespace Cyriren.Presentation.Controllers
 		{
 			if (Element.Input!.Value == null) return;
 			var inputValue = Element.Input.Value;
+			// The input's own clearing is not collected: a number input reads its cleared value as 0.
+			Element.Input.PropertyChanged -= OnInputPropertyChanged;
 			Element.Input.Value = null;
+			Element.Input.PropertyChanged += OnInputPropertyChanged;
 			var list = new List<object>((Element.Value as IEnumerable)?.Cast<object>() ?? Array.Empty<object>());
 			list.Add(inputValue);
 			Element.Value = list;
