@@ -25,10 +25,10 @@ class CalendarController : Controller<CalendarPeriodsControl>
 		{
 			// Each index points into Element.Value, and every day From..To of that period is
 			// flagged inclusively.
-			foreach (int occuredException in Element.ValidationState.InvalidItemsIndexes)
+			foreach (int invalidIndex in Element.ValidationState.InvalidItemsIndexes)
 			{
-				DateTime current = Element.Value[occuredException].From.Value;
-				while (current <= Element.Value[occuredException].To.Value)
+				DateTime current = Element.Value[invalidIndex].From.Value;
+				while (current <= Element.Value[invalidIndex].To.Value)
 				{
 					invalidDates.Add(current);
 					current = current.AddDays(1);
