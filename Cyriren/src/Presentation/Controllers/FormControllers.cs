@@ -187,7 +187,7 @@ namespace Cyriren.Presentation.Controllers
 	class ValidatableFormController: Controller<FormPage>
 	{
 		List<Entry> _entries = new List<Entry>();
-		bool _subscribed = false;
+		bool _scheduled = false;
 
 		protected override bool CanStart => Element is Elements.Internal.IValidatableForm;
 
@@ -245,10 +245,10 @@ namespace Cyriren.Presentation.Controllers
 		/// </summary>
 		async void ScheduleValidateEntries()
 		{
-			if (_subscribed) return;
-			_subscribed = true;
+			if (_scheduled) return;
+			_scheduled = true;
 			await Task.Yield();
-			_subscribed = false;
+			_scheduled = false;
 			// After the yield the controller may be finished or the model cleared, so both are
 			// checked before validating.
 			if (Element == null) return;
