@@ -26,12 +26,12 @@ namespace Cyriren.Presentation.Controllers
 				for (int i = 0; i < self.Count; i++)
 				{
 					T old = self[i];
-					bool found = true;
+					bool missing = true;
 					for (int j = 0; j < items.Count; j++)
 					{
-						if (items[j].Key == old.Key) { found = false; break; }
+						if (items[j].Key == old.Key) { missing = false; break; }
 					}
-					if (found) { self.RemoveAt(i); i--; }
+					if (missing) { self.RemoveAt(i); i--; }
 				}
 				//straightforward add/update
 				for (int i = 0; i < items.Count; i++)
