@@ -118,8 +118,8 @@ namespace Cyriren.Presentation.Controllers{
 		private void UpdateVisibility(){
 			var collapsedButtons = Element.OtherButton.Buttons;
 			var visibleButtons = Element.VisibleButtons;
-			var allButtons = visibleButtons.All(x => x.IsHidden()) && (collapsedButtons.Count == 0 || collapsedButtons.All(x => x.IsHidden()));
-			Element.HideIfTrueOrShow(allButtons, "no visible buttons");
+			var allButtonsHidden = visibleButtons.All(x => x.IsHidden()) && (collapsedButtons.Count == 0 || collapsedButtons.All(x => x.IsHidden()));
+			Element.HideIfTrueOrShow(allButtonsHidden, "no visible buttons");
 		}
 
 		private Boolean CheckButtonException(ButtonBase button, Exception ex){
