@@ -16,7 +16,7 @@ namespace Cyriren.Presentation.Elements.Controllers
         protected override void Finish()
         {
             foreach(var checkbox in _checkboxes)
-                checkbox.PropertyChanged -= OnTagPropertyChanged;
+                checkbox.PropertyChanged -= OnCheckboxPropertyChanged;
 
             _checkboxMap.Clear();
             _checkboxes.Clear();
@@ -27,7 +27,7 @@ namespace Cyriren.Presentation.Elements.Controllers
         void RefreshCheckboxes()
         {
             foreach(var checkbox in _checkboxes)
-                checkbox.PropertyChanged -= OnTagPropertyChanged;
+                checkbox.PropertyChanged -= OnCheckboxPropertyChanged;
 
             _checkboxes.Clear();
             // Existing checkboxes are reused through the map, keeping their state for items that
@@ -38,7 +38,7 @@ namespace Cyriren.Presentation.Elements.Controllers
                 var item = Element.Items[i];
                 var c = GetCheckbox(item);
                 _checkboxes.Add(c);
-                c.PropertyChanged += OnTagPropertyChanged;
+                c.PropertyChanged += OnCheckboxPropertyChanged;
             }
 
             Element.Checkboxes.ReplaceBy(_checkboxes);
@@ -73,7 +73,7 @@ namespace Cyriren.Presentation.Elements.Controllers
             return c;
         }
 
-        void OnTagPropertyChanged(object sender, PropertyChangedEventArgs e)
+        void OnCheckboxPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             if(e.PropertyName == nameof(Checkbox.Value))
             {
