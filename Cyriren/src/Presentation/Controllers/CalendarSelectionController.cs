@@ -17,7 +17,7 @@ class CalendarSelectionController : Controller<CalendarPeriodsControl>
 	/// Indexed by days since January 1, so index 0 is that date; this holds because DayButtons
 	/// yields months in order with no gaps.
 	/// </summary>
-	private readonly List<CalendarDayButton> _dates = new List<CalendarDayButton>();
+	private readonly List<CalendarDayButton> _dayButtons = new List<CalendarDayButton>();
 
 	private int? _periodStartDateIndex;
 	private bool SelectionStarted => _periodStartDateIndex != null;
@@ -28,7 +28,7 @@ class CalendarSelectionController : Controller<CalendarPeriodsControl>
 		_startDate = new DateTime(Element.Year, 1, 1);
 		Element.OnDateSelected = OnDateSelected;
 		Element.OnDateHighligtedChanged = OnDateHighlightedChanged;
-		_dates.AddRange(Element.DayButtons);
+		_dayButtons.AddRange(Element.DayButtons);
 		UpdateValue();
 		Track(() => Element.Value, UpdateValue);
 		Element.PeriodSelectionCancelled += CancelPeriodSelection;
@@ -51,7 +51,7 @@ class CalendarSelectionController : Controller<CalendarPeriodsControl>
 		foreach (DateTime date in Element.Dates.Keys)
 		{
 			// Clears every day first, so periods removed from Value lose their marking.
-			_dates[GetDateIndex(date)].Selected = false;
+			_dayButtons[GetDateIndex(date)].Selected = false;
 		}
 
 		foreach (Period period in periods)
@@ -59,7 +59,7 @@ class CalendarSelectionController : Controller<CalendarPeriodsControl>
 			DateTime current = period.From.Value;
 			while (current <= period.To.Value)
 			{
-				_dates[GetDateIndex(current)].Selected = true;
+				_dayButtons[GetDateIndex(current)].Selected = true;
 				current = current.AddDays(1);
 			}
 		}
@@ -85,7 +85,7 @@ class CalendarSelectionController : Controller<CalendarPeriodsControl>
 			int dateIndex = GetDateIndex(date);
 			// Clicking an already selected day removes its whole contiguous run instead of
 			// starting a new period.
-			if (_dates[dateIndex].Selected == true)
+			if (_dayButtons[dateIndex].Selected == true)
 			{
 				DeselectPeriod(dateIndex);
 			}
@@ -105,15 +105,15 @@ class CalendarSelectionController : Controller<CalendarPeriodsControl>
 		// Walks left and then right from the clicked day, clearing selected neighbours until an
 		// unselected day or a list end.
 		int leftIndex = dateIndex - 1;
-		while (leftIndex >= 0 && _dates[leftIndex].Selected)
+		while (leftIndex >= 0 && _dayButtons[leftIndex].Selected)
 		{
-			_dates[leftIndex--].Selected = false;
+			_dayButtons[leftIndex--].Selected = false;
 		}
 
 		int rightIndex = dateIndex;
-		while (rightIndex < _dates.Count && _dates[rightIndex].Selected)
+		while (rightIndex < _dayButtons.Count && _dayButtons[rightIndex].Selected)
 		{
-			_dates[rightIndex++].Selected = false;
+			_dayButtons[rightIndex++].Selected = false;
 		}
 
 		RecalculateValue();
@@ -122,7 +122,7 @@ class CalendarSelectionController : Controller<CalendarPeriodsControl>
 	private void StartPeriodSelection(DateTime date)
 	{
 		_periodStartDateIndex = GetDateIndex(date);
-		_dates[_periodStartDateIndex.Value].Preselected = true;
+		_dayButtons[_periodStartDateIndex.Value].Preselected = true;
 		Element.StartPeriodSelection();
 		Element.PreselectedPeriod = new Period(date, date);
 	}
@@ -134,7 +134,7 @@ class CalendarSelectionController : Controller<CalendarPeriodsControl>
 		UpdateSelection();
 		// Preselected days become selected; RecalculateValue then merges them with neighbouring
 		// selections into periods.
-		foreach (CalendarDayButton dateItem in _dates)
+		foreach (CalendarDayButton dateItem in _dayButtons)
 		{
 			if (dateItem.Preselected == true)
 			{
@@ -151,7 +151,7 @@ class CalendarSelectionController : Controller<CalendarPeriodsControl>
 	private void CancelPeriodSelection()
 	{
 		_periodStartDateIndex = null;
-		foreach (CalendarDayButton dateItem in _dates)
+		foreach (CalendarDayButton dateItem in _dayButtons)
 		{
 			dateItem.Preselected = false;
 		}
@@ -168,7 +168,7 @@ class CalendarSelectionController : Controller<CalendarPeriodsControl>
 
 		int selectionStartDateIndex = _periodStartDateIndex.Value;
 		int hittedDateIndex = GetDateIndex(date);
-		foreach (var dateItem in _dates)
+		foreach (var dateItem in _dayButtons)
 		{
 			dateItem.Preselected = false;
 		}
@@ -182,7 +182,7 @@ class CalendarSelectionController : Controller<CalendarPeriodsControl>
 		// start date.
 		for (int i = selectionStartDateIndex; i < periodFinishIndex; i++)
 		{
-			if (_dates[i].Disabled)
+			if (_dayButtons[i].Disabled)
 			{
 				periodFinishIndex = i - 1;
 			}
@@ -190,7 +190,7 @@ class CalendarSelectionController : Controller<CalendarPeriodsControl>
 
 		for (int i = selectionStartDateIndex; i > periodStartIndex; i--)
 		{
-			if (_dates[i].Disabled)
+			if (_dayButtons[i].Disabled)
 			{
 				periodStartIndex = i + 1;
 			}
@@ -198,7 +198,7 @@ class CalendarSelectionController : Controller<CalendarPeriodsControl>
 
 		for (int i = periodStartIndex; i <= periodFinishIndex; i++)
 		{
-			_dates[i].Preselected = true;
+			_dayButtons[i].Preselected = true;
 		}
 
 		Period[] periods = Element.Value ?? Array.Empty<Period>();
@@ -206,19 +206,19 @@ class CalendarSelectionController : Controller<CalendarPeriodsControl>
 		{
 			// Periods touching the preview ends are unselected so they show as merged into the
 			// preview.
-			if (period.Contains(_dates[periodStartIndex].Date) || period.Contains(_dates[periodFinishIndex].Date))
+			if (period.Contains(_dayButtons[periodStartIndex].Date) || period.Contains(_dayButtons[periodFinishIndex].Date))
 			{
 				DateTime current = period.From.Value;
 				while (current <= period.To.Value)
 				{
 					int dateIndex = GetDateIndex(current);
-					_dates[dateIndex].Selected = false;
+					_dayButtons[dateIndex].Selected = false;
 					current = current.AddDays(1);
 				}
 			}
 		}
 
-		Element.PreselectedPeriod = new Period(_dates[periodStartIndex].Date, _dates[periodFinishIndex].Date);
+		Element.PreselectedPeriod = new Period(_dayButtons[periodStartIndex].Date, _dayButtons[periodFinishIndex].Date);
 	}
 
 	/// <summary>
@@ -229,7 +229,7 @@ class CalendarSelectionController : Controller<CalendarPeriodsControl>
 	{
 		List<Period> periods = new List<Period>();
 		DateTime? startDate = null;
-		foreach (CalendarDayButton dateItem in _dates)
+		foreach (CalendarDayButton dateItem in _dayButtons)
 		{
 			if (startDate == null)
 			{
@@ -252,7 +252,7 @@ class CalendarSelectionController : Controller<CalendarPeriodsControl>
 		// A run reaching the last day of the year has no unselected day to close it.
 		if (startDate != null)
 		{
-			Period period = new Period(startDate.Value, _dates[_dates.Count - 1].Date);
+			Period period = new Period(startDate.Value, _dayButtons[_dayButtons.Count - 1].Date);
 			periods.Add(period);
 		}
 
