@@ -66,7 +66,7 @@ namespace Cyriren.Presentation.Elements.Controllers
 			}
 		}
 
-		private void OnInteraction(object a, EventArgs e)
+		private void OnInteraction(object sender, EventArgs e)
 		{
 			// A switch closes the pages shown, so it runs only once their closing is confirmed.
 			RootPage rootPage = Application.Current.RootPage;
