@@ -38,7 +38,7 @@ namespace Cyriren.Presentation.Controllers
 
 			_scheduled = false;
 
-			var element = Element as Element;
+			var element = Element;
 
 			// The 2000 ms wait lets an element that is reattached in that time survive; a
 			// reattached or uninitialized element is left alone.

@@ -80,7 +80,7 @@ class BarButtonController : Controller<ApplicationBarButton>
 
         if (element.CreatePageDelegate != null)
         {
-            var root = (RootPage)Application.Current.RootPage!;
+            var root = Application.Current.RootPage!;
 
             // A switch closes the pages shown, so it runs only once their closing is confirmed.
             await root.CloseConfirmation.RunAsync(root, () => PageCloseConfirmationCoordinator.ForMainNavigation(root), ShowPage);
@@ -96,7 +96,7 @@ class BarButtonController : Controller<ApplicationBarButton>
                 Title = Element.Text
             };
 
-            var rootPage = (RootPage)Application.Current.RootPage!;
+            var rootPage = Application.Current.RootPage!;
 
             // Returns to the first page of the stack before replacing the root content.
             if (rootPage.Content.NavigationStack.Count > 0)

@@ -31,7 +31,7 @@ class ItemHoverButtonsController : Controller<Item>
 			// On reset, removes leading non-internal buttons and stops at the first internal one.
 			while (Element.ActionButtons.Count > 0)
 			{
-				HoverButton button = (HoverButton)Element.ActionButtons[0];
+				HoverButton button = Element.ActionButtons[0];
 				if (button.Internal == true)
 				{
 					break;
