@@ -19,9 +19,7 @@ class BarComboButtonController : Controller<ApplicationBarComboButton>
 
     private void OnModelChanged()
     {
-        var value = Element.ItemsView.SelectedItemModel;
-
-        Element.SelectedModel = value;
+        Element.SelectedModel = Element.ItemsView.SelectedItemModel;
     }
 
     private void UpdateSelection()

@@ -20,9 +20,7 @@ internal class ToolbarComboButtonController : Controller<ToolbarComboButton>
 
     private void OnModelChanged()
     {
-        var model = Element.ItemsView.SelectedItemModel;
-
-        Element.SelectedModel = model;
+        Element.SelectedModel = Element.ItemsView.SelectedItemModel;
     }
 
     private bool _scheduled;
