@@ -20,8 +20,8 @@ class ShowActionFormButtonController : Controller<ShowActionFormButton>
 	
 	private void UpdateVisibility()
 	{
-		// Hidden only when all three are absent; icon 0 counts as none.
-		if (Element.Text == null && Element.ShortText == null && Element.Icon == 0)
+		// Hidden only when all three are absent.
+		if (Element.Text == null && Element.ShortText == null && Element.Icon == Elements.IconType.None)
 		{
 			Element.Hide("Empty");
 		}

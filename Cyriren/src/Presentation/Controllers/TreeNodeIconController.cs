@@ -22,8 +22,7 @@ class TreeNodeIconController : Controller<TreeNodeIndicator>
 		};
 
 		Element.ExpandButton.Icon = icon;
-		// The button is disabled only for the style with numeric value zero; every other style
-		// leaves it clickable.
-		Element.ExpandButton.Enabled = Element.Style != 0;
+		// The button is disabled only for a leaf; every other style leaves it clickable.
+		Element.ExpandButton.Enabled = Element.Style != TreeNodeIndicatorStyle.Leaf;
 	}
 }
