@@ -55,11 +55,11 @@ public abstract class CalendarPeriodsControl : Entry
 	public void SetupDefaultWeekends()
 	{
 		// Marks only; weekend flags already set are never cleared here.
-		foreach (var dayVisual in Dates.Keys)
+		foreach (var date in Dates.Keys)
 		{
-			if (dayVisual.DayOfWeek == DayOfWeek.Saturday || dayVisual.DayOfWeek == DayOfWeek.Sunday)
+			if (date.DayOfWeek == DayOfWeek.Saturday || date.DayOfWeek == DayOfWeek.Sunday)
 			{
-				Dates[dayVisual].Weekend = true;
+				Dates[date].Weekend = true;
 			}
 		}
 	}

@@ -85,61 +85,61 @@ namespace Cyriren.Presentation.Elements
 		Query BuildQuery(object value)
 		{
 			// Copying Name into a local keeps the lambdas from capturing this.
-			var tokenType = Name;
+			var name = Name;
 
 			if (value == null)
-				return Query.Build(doc => doc[tokenType].ValueIsNull());
+				return Query.Build(doc => doc[name].ValueIsNull());
 
 			var pureString = value as string;
 			if (pureString != null)
-				return Query.Build(doc => doc[tokenType] == pureString);
+				return Query.Build(doc => doc[name] == pureString);
 
 			if (value is long || value is int || value is byte || value is short)
 			{
 				var number = Convert.ToInt64(value);
-				return Query.Build(doc => doc[tokenType] == number);
+				return Query.Build(doc => doc[name] == number);
 			}
 
 			if (value is DateTime)
 			{
 				var date = (DateTime)value;
 
-                return Query.Build(doc => doc[tokenType] == date);
+                return Query.Build(doc => doc[name] == date);
 			}
 
             if (value is Guid)
             {
                 var id = (Guid)value;
 
-                return Query.Build(doc => doc[tokenType] == id);
+                return Query.Build(doc => doc[name] == id);
             }
 
 			if (value is double)
 			{
 				var dbl = (double)value;
-				return Query.Build(doc => doc[tokenType] == dbl);
+				return Query.Build(doc => doc[name] == dbl);
 			}
 
 			if (value is decimal)
 			{
 				var dec = (decimal)value;
-				return Query.Build(doc => doc[tokenType] == dec);
+				return Query.Build(doc => doc[name] == dec);
 			}
 
 			if (value is bool)
 			{
 				var boolVal = (bool)value;
-				return Query.Build(doc => doc[tokenType] == boolVal);
+				return Query.Build(doc => doc[name] == boolVal);
 			}
 
 			// An enum is converted to int and then to long, so an enum with a base type other than
 			// int fails this cast.
 			if (value is Enum)
-				return Query.Build(doc => doc[tokenType] == (long)(int)value);
+				return Query.Build(doc => doc[name] == (long)(int)value);
 
 			var str = value.ToString() ?? string.Empty;
 
-			return Query.Build(doc => doc[tokenType] == str);
+			return Query.Build(doc => doc[name] == str);
 		}
 
 		internal bool IsCustomTokenType { get; set; }

@@ -10,12 +10,12 @@ public class TimeInput : Input<TimeSpan?>
     /// </summary>
     private const string TimeFormat = "hh\\:mm";
     public TimeInput(string? caption = null)
-        : base(caption, ParseDate)
+        : base(caption, ParseTime)
     {
         // Five characters fit "hh:mm", such as 09:30.
         MaxLength = 5;
         MaxDisplayLength = 5;
-        ValueFormatter = DateFormatter;
+        ValueFormatter = TimeFormatter;
         // The date's time of day is zero, so the placeholder always shows 00:00.
         Placeholder = System.DateTime.Now.Date.TimeOfDay.ToString(TimeFormat);
         ValidationRules = new ValidationRulesList<TimeInput>(this);
@@ -26,7 +26,7 @@ public class TimeInput : Input<TimeSpan?>
     {
         return ValidationRules;
     }
-    private static string? DateFormatter(TimeSpan? time)
+    private static string? TimeFormatter(TimeSpan? time)
     {
         if (time is null)
         {
@@ -35,7 +35,7 @@ public class TimeInput : Input<TimeSpan?>
         return time.Value.ToString(TimeFormat);
     }
         
-    private static TimeSpan? ParseDate(string? text)
+    private static TimeSpan? ParseTime(string? text)
     {
         if (string.IsNullOrEmpty(text))
         {

@@ -8,7 +8,7 @@ namespace Cyriren.Presentation.Elements;
 public class LogonPage : FormPage, ISource
 {
     private bool _loading;
-    private IUser _securityContext;
+    private IUser _user;
     private ImageSource _source;
 
     public LogonPage(string title = null)
@@ -27,8 +27,8 @@ public class LogonPage : FormPage, ISource
 
     public IUser User
     {
-        get => _securityContext;
-        set { SetProperty(ref _securityContext, value, nameof(User)); }
+        get => _user;
+        set { SetProperty(ref _user, value, nameof(User)); }
     }
 
     public ImageSource ImageSource

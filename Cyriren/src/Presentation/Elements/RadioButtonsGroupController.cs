@@ -119,11 +119,11 @@ namespace Cyriren.Presentation.Elements
             var isDisabled = Element.IsVisibleAndDisabled();
 
             // A value not found among the items selects no button.
-            var value = (Element.Value != null) ? _radioButtonsMap.GetValueOrDefault(Element.Value) : null;
+            var selectedButton = (Element.Value != null) ? _radioButtonsMap.GetValueOrDefault(Element.Value) : null;
 
             foreach (var radioButton in _radioButtons)
             {
-                radioButton.Selected = (value == radioButton);
+                radioButton.Selected = (selectedButton == radioButton);
                 radioButton.SetVisibility(isDisabled ? Visibility.VisibleDisabled : Visibility.VisibleEnabled, "parent disabling state");
             }
 

@@ -42,16 +42,16 @@ internal class ToolbarsPanel : Container
     {
         // Does nothing when no root page is set or when its parent is not a
         // SandwichNavigationPage.
-        if (ToolbarButtonRootPage?.Parent is not SandwichNavigationPage rootPage)
+        if (ToolbarButtonRootPage?.Parent is not SandwichNavigationPage sandwich)
             return;
 
-        var index = rootPage.NavigationStack.IndexOf(ToolbarButtonRootPage);
+        var index = sandwich.NavigationStack.IndexOf(ToolbarButtonRootPage);
         // At index 0 there is no page beneath to pop back to; IndexOf returning -1 is not guarded
         // here.
         if (index == 0)
             return;
 
-        rootPage.PopToPage(rootPage.NavigationStack[index - 1]);
+        sandwich.PopToPage(sandwich.NavigationStack[index - 1]);
         ToolbarButtonRootPage = null;
 
         foreach (var navigationButton in Application.Current.RootPage.NavigationPanel.NavigationButtons)
