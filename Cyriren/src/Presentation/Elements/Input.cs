@@ -188,7 +188,7 @@ namespace Cyriren.Presentation.Elements
 			this.PropertyChanged += this.OnActivePropertyChanged;
 		}
 
-		void OnActivePropertyChanged(object a, System.ComponentModel.PropertyChangedEventArgs e)
+		void OnActivePropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
 		{
 			if (this.ParseDelegate == null) return;
 			if (e.PropertyName == "Active" && !this.Active) {

@@ -76,9 +76,9 @@ internal class ItemsView : Container
 	private Item CreateItem(object model)
 	{
 		Item item = null;
-		foreach (var x in _itemBuilders)
+		foreach (var builder in _itemBuilders)
 		{
-			item = x.BuildItem(model);
+			item = builder.BuildItem(model);
 			if (item != null)
 				return item;
 		}
@@ -148,24 +148,24 @@ internal class ItemsView : Container
 				return;
 			}
 
-			var x = -1;
+			var index = -1;
 			for (int i = 0; i < Items.Count; i++)
 			{
 				// Models are matched by reference, not by Equals.
 				if (Items[i].Model == value)
 				{
-					x = i;
+					index = i;
 					break;
 				}
 			}
 
-			if (x < 0)
+			if (index < 0)
 			{
 				this.SelectedItemIndex = null;
 				return;
 			}
 
-			this.SelectedItemIndex = x;
+			this.SelectedItemIndex = index;
 		}
 	}
 	public Item SelectedItem

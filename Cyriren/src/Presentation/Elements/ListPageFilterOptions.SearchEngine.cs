@@ -99,8 +99,8 @@ public class SearchEngineListPageFilterOptions<MODEL> : ListPageFilterOptions<MO
 					{
 						if (t.TokenType.Equals(token.Type)) 
 						{
-							var dbl = t.FirstOrDefault(x => x.Value.Equals(token.Value));
-							if (dbl != null) t.Remove(dbl);
+							var duplicate = t.FirstOrDefault(x => x.Value.Equals(token.Value));
+							if (duplicate != null) t.Remove(duplicate);
 						}
 					}
                 }
@@ -112,21 +112,21 @@ public class SearchEngineListPageFilterOptions<MODEL> : ListPageFilterOptions<MO
 				// replaces the lists entirely; the single-token pruning below is then skipped.
 				if (this.CustomizeSuggestedTokensListsDelegate != null) 
 				{
-					var src = new List<QueryTokensList>();
+					var queryLists = new List<QueryTokensList>();
 					foreach (var t in tl)
-						src.Add(new QueryTokensList(t));
-					var src_ = await this.CustomizeSuggestedTokensListsDelegate(src);
-                    tl = new List<TokensList>(src_.ConvertAll(x => (TokensList)x));
+						queryLists.Add(new QueryTokensList(t));
+					var customizedLists = await this.CustomizeSuggestedTokensListsDelegate(queryLists);
+                    tl = new List<TokensList>(customizedLists.ConvertAll(x => (TokensList)x));
                 }
 				else if (this.ReductionSearchStrategy != ReductionSearchStrategy.OnlySuggests)
 				{
 					// When suggestions are narrowed by the current filter, a list with one token
 					// is dropped.
-					var tlr = new List<TokensList>();
+					var narrowedLists = new List<TokensList>();
 					foreach (var t in tl) 
 						if (t.Count > 1)
-							tlr.Add(t);
-					tl = tlr;
+							narrowedLists.Add(t);
+					tl = narrowedLists;
                 }
                 return tl;
 			};
@@ -161,8 +161,8 @@ public class SearchEngineListPageFilterOptions<MODEL> : ListPageFilterOptions<MO
                 {
                     if (t.TokenType.Equals(token.Type))
                     {
-                        var dbl = t.FirstOrDefault(x => x.Value.Equals(token.Value));
-                        if (dbl != null) t.Remove(dbl);
+                        var duplicate = t.FirstOrDefault(x => x.Value.Equals(token.Value));
+                        if (duplicate != null) t.Remove(duplicate);
                     }
                 }
             }
@@ -230,7 +230,7 @@ public class SearchEngineListPageFilterOptions<MODEL> : ListPageFilterOptions<MO
                 // anything else becomes null here.
                 var query = request.FilterModel as Query;
 
-                var lq = await searchContext.SearchDocuments(new SearchDocumentsRequest()
+                var documents = await searchContext.SearchDocuments(new SearchDocumentsRequest()
                 {
                     SearchQuery = query,
                     StartIndex = request.StartIndex,
@@ -241,9 +241,9 @@ public class SearchEngineListPageFilterOptions<MODEL> : ListPageFilterOptions<MO
                 CancellationToken.None);
 
                 var res = new List<MODEL>();
-                foreach (var Document in lq)
+                foreach (var document in documents)
                 {
-                    res.Add(convertDocumentToModel(Document));
+                    res.Add(convertDocumentToModel(document));
                 }
                 return res;
             };

@@ -199,12 +199,12 @@ public sealed class ListPageFilteringSourceSettings<MODEL> : BaseNotifyPropertyC
 
                     foreach (var list in lists)
                     {
-                        var l = new TokensList(list.TokenType);
+                        var newList = new TokensList(list.TokenType);
                         // Tokens already in the filter are left out, so each list offers only
                         // unused tokens; a list whose tokens are all in use is still returned,
                         // empty.
-                        l.AddRange(list.Where(x => !tokens.Contains(x)));
-                        result.Add(l);
+                        newList.AddRange(list.Where(x => !tokens.Contains(x)));
+                        result.Add(newList);
                     }
 
                     // The lists are built synchronously, so the result is wrapped in a completed
