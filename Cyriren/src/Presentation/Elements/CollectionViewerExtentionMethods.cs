@@ -6,8 +6,7 @@ public static class CollectionViewerExtentionMethods {
 	/// Returns the same viewer so calls can be chained.
 	/// </summary>
 	public static T UseExpander<T>(this T self) where T : CollectionViewer {
-		var r = new Expander();
-		self.Expander = r;
+		self.Expander = new Expander();
 		return self;
 	}
 }

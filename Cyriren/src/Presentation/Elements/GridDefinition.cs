@@ -103,8 +103,7 @@ namespace Cyriren.Presentation.Elements
                 using var enumerator = GetEnumerator();
                 while (enumerator.MoveNext())
                 {
-                    var cell = enumerator.Current;
-                    yield return cell.Element;
+                    yield return enumerator.Current.Element;
                 }
             }
         }

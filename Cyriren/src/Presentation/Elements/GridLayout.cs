@@ -13,8 +13,7 @@ namespace Cyriren.Presentation.Elements
                 Grid.Cells.BeginUpdate();
                 try
                 {
-                    var builder = new GridLayoutBuilder(this);
-                    setup.Invoke(builder);
+                    setup.Invoke(new GridLayoutBuilder(this));
                 }
                 finally
                 {

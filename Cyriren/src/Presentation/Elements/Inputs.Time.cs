@@ -56,8 +56,7 @@ public class TimeInput : Input<TimeSpan?>
 
     internal override void SetValue(object? value)
     {
-        var v = value as TimeSpan?;
-        Value = v;
+        Value = value as TimeSpan?;
     }
 
     public override string ToString() => $"TimeInput: Value={Value}";

@@ -39,14 +39,12 @@ internal class ItemsView : Container
 
 	public void RegisterItemBuilder<MODEL>(Func<MODEL, Item<MODEL>> buildItemDelegate)
 	{
-		var x = new ItemBuilder<MODEL>(buildItemDelegate);
-		RegisterItemBuilder(x);
+		RegisterItemBuilder(new ItemBuilder<MODEL>(buildItemDelegate));
 	}
 
 	public void RegisterItemBuilder(Type modelType, Func<object, Item> buildItemDelegate)
 	{
-		var x = new ItemBuilder(modelType, buildItemDelegate);
-		RegisterItemBuilder(x);
+		RegisterItemBuilder(new ItemBuilder(modelType, buildItemDelegate));
 	}
 
 	private void RegisterItemBuilder(ItemBuilder builder)
@@ -250,8 +248,7 @@ internal class ItemsView : Container
 				var itemIndex = VisibleItemIndexes[i];
 				if (Items.Count <= itemIndex)
 					break;
-				var showIt = newValue.Contains(itemIndex);
-				Items[itemIndex].Displayed = showIt;
+				Items[itemIndex].Displayed = newValue.Contains(itemIndex);
 			}
 
 			_visibleItemIndexes = newValue;

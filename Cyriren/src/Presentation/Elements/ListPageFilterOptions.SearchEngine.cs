@@ -205,8 +205,7 @@ public class SearchEngineListPageFilterOptions<MODEL> : ListPageFilterOptions<MO
 					item.Type.IsCustomTokenType = true;
 				}
 
-                List<Token> res = resultList.Cast<Token>().ToList();
-				return res;
+                return resultList.Cast<Token>().ToList();
             };
         }
 
@@ -262,8 +261,7 @@ public class SearchEngineListPageFilterOptions<MODEL> : ListPageFilterOptions<MO
 		if (_tokenDefinitions != null) 
 			return _tokenDefinitions;
 
-		var res = await SearchContext.LoadTokenDefinitions(CancellationToken.None);
-		_tokenDefinitions = res;
+		_tokenDefinitions = await SearchContext.LoadTokenDefinitions(CancellationToken.None);
 		return _tokenDefinitions;
     }
 	private ITokenDefinitionList _tokenDefinitions = null!;
@@ -312,8 +310,7 @@ public class SearchEngineListPageFilterOptions<MODEL> : ListPageFilterOptions<MO
                 currQuery = currQuery | item.Value;
             }
 		}
-		var mq = resultQuery & currQuery;
-		return mq;
+		return resultQuery & currQuery;
     }
 
     private static List<TokensList> ConvertTokensLists(IReadOnlyCollection<ITokensList> tokensLists, ITokenDefinitionList tokenDefinitions)

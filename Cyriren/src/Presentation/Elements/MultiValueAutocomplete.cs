@@ -198,8 +198,7 @@ public static class MultiValueAutocompleteExtensionMethods
 	public static T UseExpander<T>(this T self)
 		where T : MultiValueAutocomplete
 	{
-		var control = new Expander();
-		self.Expander = control;
+		self.Expander = new Expander();
 		return self;
 	}
 }

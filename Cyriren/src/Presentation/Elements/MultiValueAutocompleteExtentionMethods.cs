@@ -8,8 +8,7 @@ namespace Cyriren.Presentation.Elements
         /// </summary>
         public static T UseExpander<T>(this T self) where T : MultiValueAutocomplete
         {
-            Expander expander = new ();
-            self.Expander = expander;
+            self.Expander = new ();
 
             return self;
         }

@@ -23,8 +23,7 @@ public static class NamedBoxExtensionMethods
             return self;
         }
 
-        var expander = new Expander();
-        self.Expander = expander;
+        self.Expander = new Expander();
 
         return self;
     }

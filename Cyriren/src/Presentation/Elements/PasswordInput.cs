@@ -81,8 +81,7 @@ namespace Cyriren.Presentation.Elements
 
         internal override void SetValue(object value)
         {
-            var s = value as string;
-            Text = s;
+            Text = value as string;
         }
 
         /// <summary>

@@ -52,8 +52,7 @@ namespace Cyriren.Presentation.Elements
         internal override void SetValue(object value)
         {
             // Non-string values become null rather than throwing.
-            string stringValue = value as string;
-            Html = stringValue;
+            Html = value as string;
         }
 
         /// <summary>

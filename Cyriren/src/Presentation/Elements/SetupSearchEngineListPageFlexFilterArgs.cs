@@ -335,8 +335,7 @@ public class SetupSearchEngineListPageFlexFilterArgs<MODEL>: ListPageFilteringSo
             return _tokenDefinitions;
         }
 
-        var definitions = await SearchContext.LoadTokenDefinitions();
-        _tokenDefinitions = definitions;
+        _tokenDefinitions = await SearchContext.LoadTokenDefinitions();
         return _tokenDefinitions;
     }
 
