@@ -30,7 +30,7 @@ namespace Cyriren.Presentation.Elements
                     return;
 
                 _createItemPageDelegate = value;
-                base.CreateItemPageDelegate = value != null ? x => _createItemPageDelegate((MODEL)x) : (Func<object, Page>)null;
+                base.CreateItemPageDelegate = value != null ? x => _createItemPageDelegate((MODEL)x) : null;
             }
         }
 
