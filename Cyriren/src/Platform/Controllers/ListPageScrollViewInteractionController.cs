@@ -29,10 +29,10 @@ internal class ListPageScrollViewInteractionController : BindingController<View,
 		if (@event.Type == ViewStateEventType.ReachBottom)
 		{
 			// For example, five items give the indexes 0 to 4.
-			int[] previousVisible = new int[Element.ItemsView.Items.Count];
+			int[] visibleIndexes = new int[Element.ItemsView.Items.Count];
 			for (int i = 0; i < Element.ItemsView.Items.Count; i++)
-				previousVisible[i] = i;
-			Element.ItemsView.VisibleItemIndexes = previousVisible;
+				visibleIndexes[i] = i;
+			Element.ItemsView.VisibleItemIndexes = visibleIndexes;
 		}
 	}
 }
