@@ -32,21 +32,21 @@ class FormElementMarginController : BindingController<View, Element> {
                 if (Element is Expander { Expanded: true } expander &&
                     IsNotCompactBoxOrNamedBox(expander.Content)) {
                     
-                    return _style3;
+                    return _marginBottom8;
                 }
                 
-                return _style;
+                return _marginBottom36;
             }
             
             // A non-compact parent is already handled by the branch above, so this check never
             // returns here.
             if (IsNotCompactBoxOrNamedBox(Element.Parent)) {
-                return _style;
+                return _marginBottom36;
             }
             
             // Actions panels on the logon page space their children with 18px.
             if (Element.Parent is ActionsPanel { Parent: LogonPage }) {
-                return _style2;                   
+                return _marginBottom18;                   
             } 
             
             return null;
@@ -64,9 +64,9 @@ class FormElementMarginController : BindingController<View, Element> {
     }
     
     // ReSharper disable once InconsistentNaming
-    private static Style _style = new Style("margin-bottom", "36px");
+    private static Style _marginBottom36 = new Style("margin-bottom", "36px");
     // ReSharper disable once InconsistentNaming
-    private static Style _style2 = new Style("margin-bottom", "18px");
+    private static Style _marginBottom18 = new Style("margin-bottom", "18px");
     // ReSharper disable once InconsistentNaming
-    private static Style _style3 = new Style("margin-bottom", "8px");
+    private static Style _marginBottom8 = new Style("margin-bottom", "8px");
 }
