@@ -10,14 +10,14 @@ namespace Cyriren.Platform.Components;
 internal sealed class SurfaceDividerDecorator : BaseComponent
 {
     private Element _host;
-    private SurfaceDividerContainerBounds? _type;
+    private SurfaceDividerContainerBounds? _containerBounds;
 
     public SurfaceDividerDecorator(Element host, SeparatorType type = SeparatorType.Horizontal)
         : base(IdEncoders.Divider.Encode(GetViewId(host)))
     {
         _host = host;
         // The bounds are fixed here in the constructor, so changing the type later has no effect.
-        _type = GetContainerBounds(type);
+        _containerBounds = GetContainerBounds(type);
     }
 
     protected override IViewState BuildViewState()
@@ -25,7 +25,7 @@ internal sealed class SurfaceDividerDecorator : BaseComponent
         return new SurfaceDividerState
         {
             Id = Id,
-            ContainerBounds = _type
+            ContainerBounds = _containerBounds
         };
     }
     private static SurfaceDividerContainerBounds? GetContainerBounds(SeparatorType type)
