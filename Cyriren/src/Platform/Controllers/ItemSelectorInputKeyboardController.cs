@@ -15,16 +15,16 @@ internal class ItemSelectorInputKeyboardController : BindingController<View, Ite
 {
 	protected override void Start()
 	{
-		View.ViewStateEvent += OnViewHit;
+		View.ViewStateEvent += OnKeyDown;
 	}
 
 	protected override void Finish()
 	{
-		View.ViewStateEvent -= OnViewHit;
+		View.ViewStateEvent -= OnKeyDown;
 		base.Finish();
 	}
 
-	void OnViewHit(ViewStateEvent @event)
+	void OnKeyDown(ViewStateEvent @event)
 	{
 		// An event with no type is handled as a key press.
 		if (@event.Type.HasValue && @event.Type.Value != ViewStateEventType.KeyDown)
