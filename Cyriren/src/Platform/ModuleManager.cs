@@ -194,7 +194,7 @@ namespace Cyriren.Platform
 					sink.HandleResponse(payload.RequestType, entries);
 					// The sink is notified first; the pending request is completed only when the
 					// payload carries a valid Guid id.
-					if(Guid.TryParse(payload.RequestId, out var rid2)) CompletePendingRequest(rid2, payload);
+					if(Guid.TryParse(payload.RequestId, out var requestId)) CompletePendingRequest(requestId, payload);
 					break;
 				}
 				case "FileChanged":
@@ -217,8 +217,8 @@ namespace Cyriren.Platform
 					if(payload == null) return;
 					var error = new ChunkUploadError(payload.ErrorCode, payload.ErrorMessage, payload.FileId);
 					sink.HandleError(error);
-					if(Guid.TryParse(payload.RequestId, out var ridErr))
-						FailPendingRequest(ridErr, new ChunkUploadRequestException(error.Code, error.Message, error.FileId));
+					if(Guid.TryParse(payload.RequestId, out var requestId))
+						FailPendingRequest(requestId, new ChunkUploadRequestException(error.Code, error.Message, error.FileId));
 					break;
 				}
 				default:
