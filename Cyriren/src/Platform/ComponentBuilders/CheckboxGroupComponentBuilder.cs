@@ -8,7 +8,7 @@ class CheckboxGroupComponentBuilder : ComponentBuilder<CheckboxGroup>
 {
 	protected override BaseComponent BuildComponent()
 	{
-		ViewId viewId = (Element.BindedView as View).Id;
+		ViewId viewId = Element.BindedView.Id;
 
 		BoxDecorator content = new BoxDecorator(viewId);
 		// The validation message is spaced 12px below the checkboxes.

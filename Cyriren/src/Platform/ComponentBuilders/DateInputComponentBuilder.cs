@@ -11,7 +11,7 @@ class DateInputComponentBuilder : ComponentBuilder<DateInput>
 	protected override BaseComponent BuildComponent()
 	{
 		// The validation message sits directly under the date picker.
-		var viewId = (Element.BindedView as View).Id;
+		var viewId = Element.BindedView.Id;
 		var content = new BoxDecorator(viewId);
 		content.AddContent(new DatePickerComponent(Element),
 						   new ValidationMessageComponent(viewId, this.Element));

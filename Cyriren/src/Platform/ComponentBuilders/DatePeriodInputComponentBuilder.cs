@@ -11,7 +11,7 @@ class DatePeriodInputComponentBuilder : ComponentBuilder<DatePeriodInput>
 	protected override BaseComponent BuildComponent()
 	{
 		// The validation message sits directly under the date range picker.
-		var viewId = (Element.BindedView as View).Id;
+		var viewId = Element.BindedView.Id;
 		var content = new BoxDecorator(viewId);
 		content.AddContent(new DateRangePickerComponent(Element),
 						   new ValidationMessageComponent(viewId, this.Element));

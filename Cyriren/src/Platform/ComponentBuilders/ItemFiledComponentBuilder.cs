@@ -7,8 +7,8 @@ class ItemFiledComponentBuilder : ComponentBuilder<ItemField>
 {
 	protected override BaseComponent BuildComponent()
 	{
-		// The element must be bound to a View, otherwise the cast yields null and this throws.
-		ViewId viewId = (Element.BindedView as View).Id;
+		// The element must be bound to a view, otherwise this throws.
+		ViewId viewId = Element.BindedView.Id;
 
 		BoxDecorator content = new BoxDecorator(viewId);
 		content.AddContent(new CaptionDecorator(viewId, this.Element));

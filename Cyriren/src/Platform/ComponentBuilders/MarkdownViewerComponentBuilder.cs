@@ -8,9 +8,8 @@ class MarkdownViewerComponentBuilder : ComponentBuilder<MarkdownViewer>
 {
     protected override BaseComponent BuildComponent()
     {
-        // The bound view must be a View; any other type or null makes the cast yield null and the
-        // dereference throw.
-        var viewId = (Element.BindedView as View)!.Id;
+        // The element must be bound to a view, otherwise the dereference throws.
+        var viewId = Element.BindedView!.Id;
 
         var boxComponent = new BoxDecorator(viewId);
         // Order matters: the caption is added before the viewer, so it renders above the formatted

@@ -7,9 +7,8 @@ class MaskedNumberInputComponentBuilder : ComponentBuilder<MaskedNumberInput>
 {
     protected override BaseComponent BuildComponent()
     {
-        // Requires the bound view to be a View; otherwise this throws before any component is
-        // built.
-        var viewId = (Element.BindedView as View)!.Id;
+        // Requires a bound view; otherwise this throws before any component is built.
+        var viewId = Element.BindedView!.Id;
         
         var boxComponent = new BoxDecorator(viewId);
         // The field is added first and its validation message second, so the message follows the

@@ -8,7 +8,7 @@ class MultiValueInputComponentBuilder : ComponentBuilder<MultiValueInput>
 {
 	protected override BaseComponent BuildComponent()
 	{
-		ViewId viewId = (Element.BindedView as View).Id;
+		ViewId viewId = Element.BindedView.Id;
 
 		// The inner fields stand in the input's box, between its caption and its validation message.
 		BoxDecorator content = new BoxDecorator(viewId);

@@ -8,7 +8,7 @@ class PhoneInputComponentBuilder : ComponentBuilder<PhoneInput>
 	protected override BaseComponent BuildComponent()
 	{
 		// The validation message sits directly under the phone field, and this box has no caption.
-		var viewId = (Element.BindedView as View).Id;
+		var viewId = Element.BindedView.Id;
 		var content = new BoxDecorator(viewId);
 		content.AddContent(new PhoneFieldComponent(Element),
 						   new ValidationMessageComponent(viewId, this.Element));

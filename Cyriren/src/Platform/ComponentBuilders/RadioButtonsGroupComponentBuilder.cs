@@ -10,7 +10,7 @@ class RadioButtonsGroupComponentBuilder : ComponentBuilder<RadioButtonsGroup>
 	{
 		// The caption comes first, then the buttons, then the validation message, which is spaced
 		// 8px below.
-		var viewId = (Element.BindedView as View).Id;
+		var viewId = Element.BindedView.Id;
 		var content = new BoxDecorator(viewId);
 		content.AddContent(new CaptionDecorator(this.Element),
 						   new RadioButtonsGroupComponent(this.Element),

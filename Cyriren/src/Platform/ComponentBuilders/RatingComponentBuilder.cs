@@ -12,7 +12,7 @@ class RatingComponentBuilder : ComponentBuilder<Rating>
 	private static readonly Style _style = new Style("margin-top", "6px");
 	protected override BaseComponent BuildComponent()
 	{
-		ViewId viewId = (Element.BindedView as View).Id;
+		ViewId viewId = Element.BindedView.Id;
 		BoxDecorator content = new BoxDecorator(viewId);
 		content.AddContent(new CaptionDecorator(viewId, this.Element),
 						   new RatingComponent(this.Element),

@@ -9,9 +9,9 @@ class RichTextEditorComponentBuilder : ComponentBuilder<RichTextEditor>
 	protected override BaseComponent BuildComponent()
 	{
 		// Rich text editors get no caption, only the editor and its validation message.
-		var content = new BoxDecorator((Element.BindedView as View).Id);
+		var content = new BoxDecorator(Element.BindedView.Id);
 		content.AddContent(new RichTextEditorComponent(Element),
-						   new ValidationMessageComponent((Element.BindedView as View).Id, Element).WithStyle(new Style("margin-top", "12px")));
+						   new ValidationMessageComponent(Element.BindedView.Id, Element).WithStyle(new Style("margin-top", "12px")));
 		return content;
 	}
 }

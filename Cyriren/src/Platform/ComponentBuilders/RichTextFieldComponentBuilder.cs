@@ -7,7 +7,7 @@ class RichTextFieldComponentBuilder : ComponentBuilder<RichTextField>
 {
 	protected override BaseComponent BuildComponent()
 	{
-		var viewId = (Element.BindedView as View).Id;
+		var viewId = Element.BindedView.Id;
 		var content = new BoxDecorator(viewId);
 		// This box has no validation message, only the caption and the field.
 		content.AddContent(new CaptionDecorator(viewId, this.Element), new RichTextFieldComponent(this.Element));

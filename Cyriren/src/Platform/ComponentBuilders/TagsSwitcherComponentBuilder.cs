@@ -8,7 +8,7 @@ class TagsSwitcherComponentBuilder : ComponentBuilder<TagsSwitcher>
 {
 	protected override BaseComponent BuildComponent()
 	{
-		ViewId viewId = (Element.BindedView as View).Id;
+		ViewId viewId = Element.BindedView.Id;
 
 		BoxDecorator content = new BoxDecorator(viewId);
 		// The validation message is spaced 12px below the switcher panel.

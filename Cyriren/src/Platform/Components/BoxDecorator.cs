@@ -12,10 +12,9 @@ namespace Cyriren.Platform.Components
   internal sealed class BoxDecorator : BaseContentComponent
   {
     /// <summary>
-    /// The element's bound view must be a View; otherwise the cast yields null and reading its id
-    /// throws.
+    /// The element must be bound to a view; otherwise reading its id throws.
     /// </summary>
-    public BoxDecorator(Element element) : this((element.BindedView as View).Id)
+    public BoxDecorator(Element element) : this(element.BindedView.Id)
     {
     }
 

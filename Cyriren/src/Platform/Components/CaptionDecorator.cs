@@ -9,9 +9,9 @@ sealed class CaptionDecorator : BaseComponent, IHidableComponent
     readonly ICaption _caption;
 
     /// <summary>
-    /// The element must be bound to a View and implement ICaption, otherwise these casts throw.
+    /// The element must be bound to a view and implement ICaption, otherwise this throws.
     /// </summary>
-    public CaptionDecorator(Element element) : this(((View)element.BindedView!).Id, (ICaption)element)
+    public CaptionDecorator(Element element) : this(element.BindedView!.Id, (ICaption)element)
     {
     }
 

@@ -11,10 +11,7 @@ namespace Cyriren.Platform.Components
     {
         public T Page { get; }
 
-        /// <summary>
-        /// The cast to Element picks the GetViewId overload that takes an Element.
-        /// </summary>
-        public ContentPageComponent(T page) : base(GetViewId((Element)page))
+        public ContentPageComponent(T page) : base(GetViewId(page))
         {
             this.Page = page;
         }

@@ -8,10 +8,9 @@ namespace Cyriren.Platform.Components
 	internal sealed class CopyGuardDecorator : BaseContentComponent
 	{
 		/// <summary>
-		/// Uses the id of the view bound to the element; a different bound view type yields a null
-		/// id.
+		/// Uses the id of the view bound to the element.
 		/// </summary>
-		public CopyGuardDecorator(Element element) : this((element.BindedView as View).Id) { }
+		public CopyGuardDecorator(Element element) : this(element.BindedView.Id) { }
 
 		/// <summary>
 		/// The guard gets its own encoded id derived from the view id, distinct from the guarded

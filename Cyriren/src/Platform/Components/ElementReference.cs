@@ -24,7 +24,7 @@ class ElementReference : BaseComponent, IHidableComponent
     /// <summary>
     /// Throws if the element is null or not bound to a View, so check Hidden first.
     /// </summary>
-    public override ViewId Id => (_getElement()!.BindedView as View)!.HierrachyId;
+    public override ViewId Id => _getElement()!.BindedView!.HierrachyId;
 
     public bool Hidden
     {

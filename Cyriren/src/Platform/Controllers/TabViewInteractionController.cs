@@ -16,7 +16,7 @@ internal class TabViewInteractionController : BindingController<View, Tab>
 	protected override void Start()
 	{
 		View.ViewStateEvent += OnViewHit;
-		_tabsView = Element.Parent.BindedView as View;
+		_tabsView = Element.Parent.BindedView;
 	}
 
 	protected override void Finish()
@@ -49,7 +49,7 @@ internal class TabViewInteractionController : BindingController<View, Tab>
 
 		tabsPanel.Animation = true;
 		if (_tabsView == null)
-			_tabsView = Element.Parent.BindedView as View;
+			_tabsView = Element.Parent.BindedView;
 		Action<ViewStateEvent> onTabsViewAnimationCompleted = null;
 		onTabsViewAnimationCompleted = x =>
 		{
