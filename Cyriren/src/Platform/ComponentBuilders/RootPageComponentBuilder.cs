@@ -8,7 +8,6 @@ class RootPageComponentBuilder : ComponentBuilder<RootPage>
 	protected override BaseComponent BuildComponent()
 	{
 		// The root page becomes the main layout that hosts everything else.
-		var layout = new MainLayoutComponent(this.Element);
-		return layout;
+		return new MainLayoutComponent(this.Element);
 	}
 }

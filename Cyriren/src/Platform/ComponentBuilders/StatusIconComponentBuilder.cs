@@ -11,7 +11,6 @@ class StatusIconComponentBuilder : ComponentBuilder<StatusIcon>
 		var viewId = View.Id;
 		var component = new StatusIconComponent(this.Element);
 		// The tooltip is layered over the icon.
-		var decorator = new LayersDecorator(component, new TooltipComponent(viewId, this.Element));
-		return decorator;
+		return new LayersDecorator(component, new TooltipComponent(viewId, this.Element));
 	}
 }

@@ -8,7 +8,6 @@ class TokensCollectionViewComponentBuilder : ComponentBuilder<TokensCollectionVi
 	protected override BaseComponent BuildComponent()
 	{
 		// A token collection renders as a search token collection.
-		var component = new SearchTokenCollectionComponent(this.Element);
-		return component;
+		return new SearchTokenCollectionComponent(this.Element);
 	}
 }

@@ -11,7 +11,7 @@ namespace Cyriren.Platform.Components
         }
         protected override IViewState BuildViewState()
         {
-            AudioPlayerState state = new AudioPlayerState()
+            return new AudioPlayerState()
             {
                 Id = Id,
                 Src = Element.AudioSource?.ToHtmlImageSource(),
@@ -19,7 +19,6 @@ namespace Cyriren.Platform.Components
                 Autoplay = Element.Autoplay,
                 Loop = Element.LoopPlay
             };
-            return state;
         }
     }
 }

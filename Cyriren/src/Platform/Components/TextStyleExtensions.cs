@@ -38,7 +38,7 @@ internal static class TextStyleExtensions
     public static TypographyColorVariant? ConvertToViewStateTypographyColorVariant(this TextStyle self)
     {
         // Light variants map to Secondary; styles not listed map to Default.
-        TypographyColorVariant colorVariant = self switch
+        return self switch
         {
             TextStyle.Caption => TypographyColorVariant.Primary,
             TextStyle.LightCaption => TypographyColorVariant.Secondary,
@@ -55,6 +55,5 @@ internal static class TextStyleExtensions
             TextStyle.DangerDescription => TypographyColorVariant.Danger,
             _ => TypographyColorVariant.Default
         };
-        return colorVariant;
     }
 }

@@ -12,13 +12,12 @@ namespace Cyriren.Platform.Components
 
         protected override IViewState BuildViewState()
         {
-            VideoPlayerState state = new VideoPlayerState()
+            return new VideoPlayerState()
             {
                 Id = Id,
                 Src = Element.Source?.Source.ToHtmlImageSource(),
                 Width = GetWidth()
             };
-            return state;
         }
 
         /// <summary>

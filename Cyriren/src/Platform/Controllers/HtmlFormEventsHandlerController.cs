@@ -26,8 +26,7 @@ internal class HtmlFormEventsHandlerController : BindingController<View, HtmlFor
         switch (@event.Type)
         {
             case ViewStateEventType.InputValueChanged:
-                var data = (HtmlFormInputValueChangedEventData)@event.Data;
-                OnInputValueChanged(data);
+                OnInputValueChanged((HtmlFormInputValueChangedEventData)@event.Data);
                 break;
         }
     }

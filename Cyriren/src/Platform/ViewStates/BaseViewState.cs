@@ -71,8 +71,6 @@ internal abstract class BaseViewState<T> : BaseViewStateObject<T>, IViewState wh
 
     public override string ToString()
     {
-        var type = GetType();
-
-        return $"{Id}:{type.Name}";
+        return $"{Id}:{GetType().Name}";
     }
 }
