@@ -35,11 +35,11 @@ internal class ItemSelectorInputKeyboardController : BindingController<View, Ite
 		if (key == "Enter")
 		{
 			// The result is negative when nothing can be chosen, so Enter then does nothing.
-			int? index = GetItemIndexToSelect(items);
+			int index = GetItemIndexToSelect(items);
 			if (index >= 0)
 			{
-				items[(int)index].Highlighted = false;
-				(items[(int)index] as IInteractive).Hit();
+				items[index].Highlighted = false;
+				(items[index] as IInteractive).Hit();
 				((ItemSelectorInputComponent)View.Component).HidePopover();
 			}
 		}
