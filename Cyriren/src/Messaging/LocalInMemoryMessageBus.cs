@@ -48,9 +48,9 @@ public class LocalInMemoryMessageBus : IMessageBus, IDisposable
 		ISubscribtionToken[]? tokens = _emptyTokens;
 		lock (_lock)
 		{
-			var hasMessageTypeSubcribers = _subscribers.GetOrDefault(messageType);
-			if (hasMessageTypeSubcribers != null)
-				tokens = hasMessageTypeSubcribers.ToArray();
+			var subscribers = _subscribers.GetOrDefault(messageType);
+			if (subscribers != null)
+				tokens = subscribers.ToArray();
 		}
 
 		for (int i = 0; i < tokens.Length; i++)
@@ -112,12 +112,12 @@ public class LocalInMemoryMessageBus : IMessageBus, IDisposable
 
 		lock (_lock)
 		{
-			var hasMessageTypeSubcribers = _subscribers.GetOrDefault(messageType);
-			if (hasMessageTypeSubcribers == null)
+			var subscribers = _subscribers.GetOrDefault(messageType);
+			if (subscribers == null)
 				return;
 			// Removing a token that is missing or already removed is a no-op.
-			hasMessageTypeSubcribers.Remove(token);
-			hasMessageTypeSubcribers.RemoveAll(x => !x.IsAlive);
+			subscribers.Remove(token);
+			subscribers.RemoveAll(x => !x.IsAlive);
 		}
 	}
 
