@@ -9,8 +9,7 @@ namespace Cyriren
 		public override ViewId Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options)
 		{
 			// A view id is read as a bare JSON integer; a non-number token throws.
-			var val = reader.GetInt32();
-			return new(val);
+			return new(reader.GetInt32());
 		}
 
 		public override void Write(Utf8JsonWriter writer, ViewId value, JsonSerializerOptions options)

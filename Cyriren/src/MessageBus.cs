@@ -17,8 +17,7 @@ namespace Cyriren
 
 		public static ISubscribtionToken SubscribeOn<MESSAGE>(Action<MESSAGE> handler, bool holdHandler, SubscribtionCallingThread callingThread)
 		{
-			var m = Bus!.SubscribeOn(handler, holdHandler, callingThread);
-			return m;
+			return Bus!.SubscribeOn(handler, holdHandler, callingThread);
 		}
 
 		/// <summary>

@@ -36,9 +36,7 @@ namespace Cyriren.Presentation
 		{
 			RunAsync(() =>
 			{
-				var rslt = action();
-
-				RunOnMainThread(PrepareCallback(callback, rslt));
+				RunOnMainThread(PrepareCallback(callback, action()));
 			});
 		}
 

@@ -37,9 +37,7 @@ static class TrackHelper
 
         object? ITracking.GetValue()
         {
-            var ret = this.GetValue.Invoke(this.Owner);
-
-            return ret;
+            return this.GetValue.Invoke(this.Owner);
         }
 
         void Track()
@@ -148,17 +146,13 @@ static class TrackHelper
         {
             var tracked = this.GetTrackedObject(expression);
 
-            var ret = new Traking(tracked, this.PropertyName, this.GetOwnerProperty);
-
-            return ret;
+            return new Traking(tracked, this.PropertyName, this.GetOwnerProperty);
         }
 
         public object GetValue()
         {
             var tracked = GetOwner.Invoke(null!);
-            var ret = GetOwnerProperty.Invoke(tracked!);
-
-            return ret!;
+            return GetOwnerProperty.Invoke(tracked!)!;
         }
 
         /// <summary>
