@@ -60,14 +60,14 @@ namespace System
                 if (args.Length == 0) return false;
                 // Each closed argument must itself satisfy the base argument, which may be a
                 // constrained parameter.
-                var baseInterfaceType = baseTypeInfo.GenericTypeArguments;
+                var baseInterfaceArgs = baseTypeInfo.GenericTypeArguments;
                 for (var i = 0; i < args.Length; i++)
                 {
-                    if (baseInterfaceType[i] == currentParamType)
+                    if (baseInterfaceArgs[i] == currentParamType)
                     {
                         continue;
                     }
-                    if (!args[i].Is(baseInterfaceType[i], baseInterfaceType[i])) return false;
+                    if (!args[i].Is(baseInterfaceArgs[i], baseInterfaceArgs[i])) return false;
                 }
 
                 return true;
