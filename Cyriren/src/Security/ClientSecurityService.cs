@@ -186,12 +186,12 @@ public abstract class ClientSecurityService : ISecurityService
         stack.Push(group);
         while (stack.Count > 0)
         {
-            var r = stack.Pop();
-            foreach (var parent in r.ParentGroups)
+            var g = stack.Pop();
+            foreach (var parent in g.ParentGroups)
             {
                 if (parent == group)
                 {
-                    throw new ArgumentException($"Обнаружена циклическая зависимость между группой '{group.Name}' и группой '{r.Name}'");
+                    throw new ArgumentException($"Обнаружена циклическая зависимость между группой '{group.Name}' и группой '{g.Name}'");
                 }
                 if (!visited.Contains(parent))
                 {
