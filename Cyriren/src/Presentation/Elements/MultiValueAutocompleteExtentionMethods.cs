@@ -8,7 +8,7 @@ namespace Cyriren.Presentation.Elements
         /// </summary>
         public static T UseExpander<T>(this T self) where T : MultiValueAutocomplete
         {
-            self.Expander = new ();
+            self.Expander = new Expander();
 
             return self;
         }
