@@ -56,8 +56,6 @@ class CollectionObserver
 			// After a reset the old items are not in the event, so the tracked items are unsubscribed
 			// and the current items are subscribed again.
 			case NotifyCollectionChangedAction.Reset:
-				foreach (object trackedItem in _subscribedItems.ToArray())
-					UnsubscribePropertyChanged(trackedItem);
 				Unbind();
 				Bind();
 				break;
@@ -85,10 +83,8 @@ class CollectionObserver
 	public void Unbind()
 	{
 		_collection.CollectionChanged -= OnCollectionChanged;
-		if (!(_collection is IEnumerable collection))
-			return;
 
-		foreach (object item in collection)
+		foreach (object item in _subscribedItems.ToArray())
 		{
 			UnsubscribePropertyChanged(item);
 		}
