@@ -128,6 +128,42 @@ public class ListTests(PlatformFixture fixture)
     }
 
     [Fact]
+    public async Task AFilterButtonWithoutAFilterPageLeavesTheListShown()
+    {
+        var page = new FruitsPage(Load);
+        page.Filtering.CreateFilterPageDelegate = () => null!;
+        page.Filtering.ShowFilterPanel();
+        await SettleAsync(fixture, await fixture.ShowAsync(page));
+
+        await fixture.ClickAsync(PlatformFixture.ViewId(page.SearchPanel.FilterButton));
+        await fixture.ClickAsync(PlatformFixture.ViewId(page.SearchPanel.FilterButton));
+
+        Assert.False(await fixture.RunAsync(() => page.ItemsView.IsHidden()));
+    }
+
+    [Fact]
+    public async Task ASearchStartedWhileTheFirstLoadWaitsShowsWhatItFound()
+    {
+        var (first, search) = (new TaskCompletionSource(), new TaskCompletionSource());
+        var page = new FruitsPage(async request =>
+        {
+            await (request.SearchPattern == null ? first.Task : search.Task.WaitAsync(request.CancellationToken));
+            return await Load(request);
+        });
+        await fixture.ShowAsync(page);
+
+        await fixture.RunAsync(() => page.Filtering.SearchPattern = "ш");
+        await SettleAsync(fixture);
+        // The first load ends after the search has started, and the search ends last.
+        first.SetResult();
+        await SettleAsync(fixture);
+        search.SetResult();
+        await SettleAsync(fixture);
+
+        Assert.Equal(new[] { "груша", "вишня" }, await ShownTextsAsync(fixture, page));
+    }
+
+    [Fact]
     public async Task ATokenOfTheFlexFilterNarrowsTheLoadUntilItIsClosed()
     {
         var page = new FruitsPage(request => Load(request).ContinueWith(x =>
@@ -233,6 +269,21 @@ public class ListTests(PlatformFixture fixture)
         await SettleAsync(fixture, await fixture.ClickAsync(PlatformFixture.ViewId(other)));
 
         Assert.Equal([false, true], new[] { expanded, other }.Select(x => ((Group)x.Model).Expanded));
+    }
+
+    [Fact]
+    public async Task AModelAddedToAListThatItsGroupingReordersIsShownOnceWithTheOthers()
+    {
+        var descending = false;
+        var page = new FruitsPage(Load);
+        page.DataSource.Grouping.AddCustomBehaviourGroupLevel<string>(x => x.GroupDelegate = items =>
+            [Tuple.Create<string, List<string>>(null!, (descending ? items.OrderDescending(StringComparer.Ordinal) : items.Order(StringComparer.Ordinal)).ToList())]);
+        await SettleAsync(fixture, await fixture.ShowAsync(page));
+
+        await fixture.RunAsync(() => { descending = true; page.DataSource.Add("абрикос"); });
+        await SettleAsync(fixture);
+
+        Assert.Equal(Fruits.Append("абрикос").OrderDescending(StringComparer.Ordinal), await ShownTextsAsync(fixture, page));
     }
 
     [Fact]

@@ -156,7 +156,7 @@ internal abstract class DataSource : BaseNotifyPropertyChanged, IDataSource
             // one while it was waiting.
             if (request.CancellationToken.IsCancellationRequested)
             {
-                OnLoadingCancelled();
+                OnLoadingCancelled(request);
                 return;
             }
 
@@ -180,7 +180,7 @@ internal abstract class DataSource : BaseNotifyPropertyChanged, IDataSource
             IEnumerable<object> group = await GroupObjects(modelObjects);
             if (request.CancellationToken.IsCancellationRequested)
             {
-                OnLoadingCancelled();
+                OnLoadingCancelled(request);
                 return;
             }
 
@@ -202,13 +202,13 @@ internal abstract class DataSource : BaseNotifyPropertyChanged, IDataSource
         }
         catch (OperationCanceledException)
         {
-            OnLoadingCancelled();
+            OnLoadingCancelled(request);
         }
         catch (Exception)
         {
             // The load is over; the error still goes on to the caller.
             IsFailed = true;
-            OnLoadingCancelled();
+            OnLoadingCancelled(request);
             throw;
         }
     }
@@ -325,9 +325,13 @@ internal abstract class DataSource : BaseNotifyPropertyChanged, IDataSource
         tcs?.SetResult(false);
     }
 
-    void OnLoadingCancelled()
+    /// <summary>
+    /// Only the newest request's load is ended here; an older one that sees its cancellation late
+    /// leaves the newer load running.
+    /// </summary>
+    void OnLoadingCancelled(DataRequest request)
     {
-        if (!IsLoading)
+        if (!IsLoading || request != _lastRequest)
             return;
         CancellationTokenSource = null;
         if (_lastRequest != null)
@@ -436,6 +440,8 @@ internal abstract class DataSource : BaseNotifyPropertyChanged, IDataSource
                     index++;
                     continue;
                 }
+                // An item that moved is taken from its old place, which lies after the index.
+                _groupedModelObjects.Remove(model);
                 _groupedModelObjects.Insert(index, model);
                 index++;
             }
