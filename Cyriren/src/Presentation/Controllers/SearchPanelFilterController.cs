@@ -45,7 +45,6 @@ namespace Cyriren.Presentation.Controllers
 			var filteringSettings = Element.Page;
 			if (Element.FilterButton.Pushed)
 			{
-				Element.Page.ItemsContainer.Hide("filter panel state");
 				if (Element.FilterPanel.Page == null)
 				{
 					var page = filteringSettings.CreateFilterPageDelegate?.Invoke();
@@ -60,6 +59,8 @@ namespace Cyriren.Presentation.Controllers
 					_filterModel = page.Model;
 					Element.FilterPanel.Page = page;
 				}
+				// The list is hidden only once there is a form to show in its place.
+				Element.Page.ItemsContainer.Hide("filter panel state");
 				Element.FilterButton.Marker = false;
 				// Form button handlers are attached on each open and removed in the close path, so
 				// they stay paired.
