@@ -5,12 +5,12 @@ namespace Cyriren.Tests;
 
 sealed class ProductsPage : TreePage<string>
 {
-    public ProductsPage(Func<TreeViewRequest, IEnumerable<string>> roots, Task? loaded = null)
+    public ProductsPage(Func<TreeViewRequest, IEnumerable<string>> roots, Func<TreeViewRequest, Task>? loaded = null)
     {
         Title = "Продукты";
         DataSource.SetupDefferedLoadingTree(x =>
         {
-            x.LoadRootsDelegate = async request => { await (loaded ?? Task.CompletedTask); return roots(request); };
+            x.LoadRootsDelegate = async request => { await (loaded?.Invoke(request) ?? Task.CompletedTask); return roots(request); };
             x.LoadChildrenDelegate = (_, _) => Task.FromResult<IEnumerable<string>>([]);
         });
     }
@@ -96,10 +96,28 @@ public class TreeTests(PlatformFixture fixture)
     }
 
     [Fact]
+    public async Task ATreePageKeepsTheRootsOfItsNewestSearchWhenAnOlderSearchEndsLast()
+    {
+        var older = new TaskCompletionSource();
+        var page = new ProductsPage(request => Children.Keys.Where(x => request.SearchPattern == null || x.Contains(request.SearchPattern)),
+            request => request.SearchPattern == "Фр" ? older.Task : Task.CompletedTask);
+        await ListTests.SettleAsync(fixture, await fixture.ShowAsync(page));
+        await fixture.RunAsync(() => page.Filtering.SearchPattern = "Фр");
+        await ListTests.SettleAsync(fixture);
+        await fixture.RunAsync(() => page.Filtering.SearchPattern = "Ов");
+        await ListTests.SettleAsync(fixture);
+
+        older.SetResult();
+        await ListTests.SettleAsync(fixture);
+
+        Assert.Equal(new[] { "Овощи" }, await fixture.RunAsync(() => page.TreeView.ItemsView.Items.Select(x => ((TreeNode)x.Model).Model).ToArray()));
+    }
+
+    [Fact]
     public async Task ATreePageShowsItsLoadingStateUntilItsRootsAreLoaded()
     {
         var loaded = new TaskCompletionSource();
-        var page = new ProductsPage(_ => Children.Keys, loaded.Task);
+        var page = new ProductsPage(_ => Children.Keys, _ => loaded.Task);
         var shown = await ListTests.SettleAsync(fixture, await fixture.ShowAsync(page));
         var loading = await fixture.RunAsync(() => page.IsLoading);
         loaded.SetResult();

@@ -5,6 +5,7 @@ class TreeViewController : Controller<TreeView>
 	List<TreeNode> _oldNodes = new List<TreeNode>();
 	List<TreeNode> _roots = new List<TreeNode>();
 	bool _scheduled;
+	int _loadIndex;
 
 	/// <summary>
 	/// Subscriptions are synced once here because tracking Nodes only reports later changes.
@@ -29,7 +30,8 @@ class TreeViewController : Controller<TreeView>
 
 	/// <summary>
 	/// Reloading replaces the whole visible list; a null loader just empties it. IsLoading is reset
-	/// in finally so a failed load does not leave the view stuck loading.
+	/// in finally so a failed load does not leave the view stuck loading. Only the newest load
+	/// fills the list and ends the loading; an older one that finishes later is dropped.
 	/// </summary>
 	async void ReloadItems()
 	{
@@ -39,11 +41,17 @@ class TreeViewController : Controller<TreeView>
 			return;
 		}
 
+		var loadIndex = ++_loadIndex;
 		Element.DataSource.IsLoading = true;
 
 		try
 		{
 			var records = await Element.DataSource.LoadRootsAsyncDelegate(new TreeViewNodesDataRequest() { SearchPattern = Element.DataSource.SearchPattern });
+			if (loadIndex != _loadIndex)
+			{
+				return;
+			}
+
 			_roots.Clear();
 			_roots.AddRange(records);
 
@@ -63,7 +71,10 @@ class TreeViewController : Controller<TreeView>
 		}
 		finally
 		{
-			Element.DataSource.IsLoading = false;
+			if (loadIndex == _loadIndex)
+			{
+				Element.DataSource.IsLoading = false;
+			}
 		}
 	}
 
