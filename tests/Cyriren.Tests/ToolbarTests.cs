@@ -34,7 +34,7 @@ public class ToolbarTests(PlatformFixture fixture)
         zoom.PropertyChanged += (_, e) => { if (e.PropertyName == nameof(zoom.SelectedModel)) picked.Add(zoom.SelectedModel); };
         await ListTests.SettleAsync(fixture, await fixture.ShowAsync(new TestPage(new Toolbar(zoom))));
 
-        var states = await ListTests.SettleAsync(fixture, await fixture.ClickAsync(await fixture.RunAsync(() => PlatformFixture.ViewId(zoom.ItemsView.Items.Single(x => Equals(x.Model, 200))))));
+        var states = await ListTests.SettleAsync(fixture, await fixture.ClickAsync(await fixture.RunAsync(() => PlatformFixture.ViewId(zoom.GetModelItem(200)))));
 
         Assert.Equal([200], picked);
         Assert.Equal("200", (string)states[PlatformFixture.ViewId(zoom)]!["text"]!);

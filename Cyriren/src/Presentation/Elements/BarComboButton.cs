@@ -135,7 +135,7 @@ public sealed class BarComboButton<MODEL> : ApplicationBarComboButton
 
     public Item GetModelItem(MODEL model)
     {
-        // Models are matched by reference, so an equal but distinct instance is not found.
-        return ItemsView.Items.FirstOrDefault(x => x.Model == (object)model);
+        // Models are matched by equality, so an equal but distinct instance is found too.
+        return ItemsView.Items.FirstOrDefault(x => Equals(x.Model, model));
     }
 }

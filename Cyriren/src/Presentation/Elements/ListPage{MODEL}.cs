@@ -43,9 +43,9 @@ namespace Cyriren.Presentation.Elements
         }
 
         /// <summary>
-        /// Matches by reference on the boxed model, so for value types a separately boxed equal
-        /// value is not found. Returns null when nothing matches.
+        /// Matches by equality on the model, so for value types an equal value is found too.
+        /// Returns null when nothing matches.
         /// </summary>
-        public Item GetModelItem(MODEL model) => ItemsView.Items.FirstOrDefault(x => x.Model == (object)model);
+        public Item GetModelItem(MODEL model) => ItemsView.Items.FirstOrDefault(x => Equals(x.Model, model));
     }
 }

@@ -137,7 +137,8 @@ public sealed class ToolbarComboButton<MODEL> : ToolbarComboButton
 
     public Item GetModelItem(MODEL model)
     {
-        // Matches by reference against the item model and returns null when nothing matches.
-        return ItemsView.Items.FirstOrDefault(x => x.Model == (object) model);
+        // Matches by equality against the item model, so a value-type model is found too, and
+        // returns null when nothing matches.
+        return ItemsView.Items.FirstOrDefault(x => Equals(x.Model, model));
     }
 }
