@@ -27,11 +27,11 @@ namespace Cyriren.Presentation.Parsers.PeriodParser
 
             // The class [с\s*c] matches one character: the Cyrillic с, the Latin c, a space or a
             // literal '*'. This lets "с 5 по 10" and " 5 по 10" both match.
-            var regexWithDayNumberPeriod = new Regex(@"\s*[с\s*c]\s*(?<!\d[\.\s\-/]*)(?<DateFrom>\d{1,2})\s*по\s*(?<DateTo>\d{1,2})\s*");
+            var regexWithDayNumberPeriod = new Regex(@"\s*[с\s*c]\s*(?<!\d[\.\s\-/]*)(?<DateFrom>\d{1,2})\s*по\s*(?<DateTo>\d{1,2})\s*(?<Month>(?:январ|феврал|март|апрел|мая|май|июн|июл|август|сентябр|октябр|ноябр|декабр)\w*)?\s*");
             var matchWithDayNumberPeriod = regexWithDayNumberPeriod.Match(inputString);
 
             // Once this pattern matches, the method returns, so later patterns never see the
-            // input. For example, "с 1 по 5 марта" is taken as days 1–5 of the current month.
+            // input. A month named after the days, as in "с 1 по 5 марта", is read here too.
             if (matchWithDayNumberPeriod.Success)
             {
                 if (matchWithDayNumberPeriod.Groups["DateFrom"].Value != "" && matchWithDayNumberPeriod.Groups["DateTo"].Value != "")
@@ -41,6 +41,13 @@ namespace Cyriren.Presentation.Parsers.PeriodParser
                         if (firstDate > 31 || secondDate > 31)
                         {
                             return null;
+                        }
+
+                        // A named month holds the days, or the end of a falling pair: "с 25 по 5
+                        // марта" runs from 25 February.
+                        if (matchWithDayNumberPeriod.Groups["Month"].Value != "")
+                        {
+                            curDate = new DateTime(curDate.Year, MonthWordToNumberConverter.GetMonthNumber(matchWithDayNumberPeriod.Groups["Month"].Value), 1).AddMonths(firstDate > secondDate ? -1 : 0);
                         }
 
                         // A day beyond the current month's length is moved to the next month. In a

@@ -25,7 +25,7 @@ internal static class WithLettersParser
         #region Анализ строки на предложения вида 'с(c) dd по dd'
 
         // c 01 по 01, с(c) 01 по 01 (год не указан)
-        Regex rxFromFormat15 = new(@"\s*[с\s*c]\s*(?<!\d[\.\s\-/]*)(?<DateFrom>\d{1,2})\s*по\s*(?<DateTo>\d{1,2})\s*");
+        Regex rxFromFormat15 = new(@"\s*[с\s*c]\s*(?<!\d[\.\s\-/]*)(?<DateFrom>\d{1,2})\s*по\s*(?<DateTo>\d{1,2})\s*(?<Month>(?:январ|феврал|март|апрел|мая|май|июн|июл|август|сентябр|октябр|ноябр|декабр)\w*)?\s*");
         // The class [с\s*c] is a single character: Cyrillic "с", whitespace, '*' or Latin "c".
         // Since it also accepts a space, an input like " 1 по 10" matches without any "с".
         Match regexFormatOk15 = rxFromFormat15.Match(inputString);
@@ -44,8 +44,13 @@ internal static class WithLettersParser
                         return null;
                     }
 
+                    // A named month holds the days, or the end of a falling pair: "с 25 по 5 марта"
+                    // runs from 25 February.
+                    var now = regexFormatOk15.Groups["Month"].Value == "" ? DateTime.Now
+                        : new DateTime(DateTime.Now.Year, MonthWordToNumberConverter.GetMonthNumber(regexFormatOk15.Groups["Month"].Value), 1).AddMonths(dateFrom > dateTo ? -1 : 0);
+
                     //Берем количество дней в установленом месяце текущего года для обработки в дальнейшем случаев сегодняшняя дата < введенная дата
-                    int daysInMonthNow = DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month);
+                    int daysInMonthNow = DateTime.DaysInMonth(now.Year, now.Month);
 
                     //Определение дат если dateFrom i dateTo в одном календарном месяце
                     if (dateFrom < dateTo)
@@ -54,27 +59,27 @@ internal static class WithLettersParser
                         //если установленная дата < последний день последнего месяца, принимаем what date(в этом же месяце)
                         if (dateFrom <= daysInMonthNow)
                         {
-                            DateTime.TryParse($"{dateFrom}.{DateTime.Now.Month}.{DateTime.Now.Year}", out firstResult);
+                            DateTime.TryParse($"{dateFrom}.{now.Month}.{now.Year}", out firstResult);
                         }
                         //если вышли за кол-во дней месяца, переходим на следующий месяц
                         else
                         {
                             // In December, Month + 1 is 13, so the text does not parse, the result
                             // stays default and the method returns null below.
-                            DateTime.TryParse($"{dateFrom}.{DateTime.Now.Month + 1}.{DateTime.Now.Year}", out firstResult);
+                            DateTime.TryParse($"{dateFrom}.{now.Month + 1}.{now.Year}", out firstResult);
                         }
 
                         //Определение периода конца
                         //если установленная дата < последний день последнего месяца, принимаем what date(в этом же месяце)
                         if (dateTo <= daysInMonthNow)
                         {
-                            DateTime.TryParse($"{dateTo}.{DateTime.Now.Month}.{DateTime.Now.Year}", out lastResult);
+                            DateTime.TryParse($"{dateTo}.{now.Month}.{now.Year}", out lastResult);
 
                         }
                         //если вышли за кол-во дней месяца, переходим на следующий месяц
                         else
                         {
-                            DateTime.TryParse($"{dateTo}.{DateTime.Now.Month + 1}.{DateTime.Now.Year}", out lastResult);
+                            DateTime.TryParse($"{dateTo}.{now.Month + 1}.{now.Year}", out lastResult);
                         }
                     }
 
@@ -83,9 +88,9 @@ internal static class WithLettersParser
                     {
                         // A falling pair such as "с 25 по 5" is read as running from the 25th of
                         // this month to the 5th of the next.
-                        DateTime.TryParse($"{dateFrom}.{DateTime.Now.Month}.{DateTime.Now.Year}", out firstResult);
+                        DateTime.TryParse($"{dateFrom}.{now.Month}.{now.Year}", out firstResult);
 
-                        DateTime.TryParse($"{dateTo}.{DateTime.Now.AddMonths(1).Month}.{DateTime.Now.AddMonths(1).Year}", out lastResult);
+                        DateTime.TryParse($"{dateTo}.{now.AddMonths(1).Month}.{now.AddMonths(1).Year}", out lastResult);
                     }
 
                     // An equal pair such as "с 7 по 7" fits neither branch, leaves both dates
