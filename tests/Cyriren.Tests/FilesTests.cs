@@ -209,6 +209,8 @@ public class FilesTests(PlatformFixture fixture)
         var image = (string?)turned.GetValueOrDefault(imageIds[1])?["src"];
         var content = selected.GetValueOrDefault(Id(tile))?["content"]?.AsArray().Select(x => (int)x!).Intersect(buttons);
         await fixture.RunAsync(preview.Close);
+        // A file that no documents service reads is refused.
+        await Assert.ThrowsAsync<NotSupportedException>(async () => await await fixture.RunAsync(() => DocumentProcessor.Preview(x => x.Document = x.LoadDocumentFromBuffer("Акт"u8.ToArray(), "акты.pdf"))));
 
         Assert.Equal(images, imageIds.Select(x => (string?)shown.GetValueOrDefault(x)?["src"]));
         Assert.True(tile.Selected);

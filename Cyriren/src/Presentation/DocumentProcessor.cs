@@ -16,14 +16,14 @@ namespace Cyriren.Presentation
     {
         /// <summary>
         /// The first registered documents service that accepts the file extension loads the file;
-        /// with no such service the result is null.
+        /// with no such service it throws NotSupportedException.
         /// </summary>
         private static async Task<IDocument> Load(string path)
         {
             var ext = Path.GetExtension(path);
             var service = Service<IDocumentsService>.GetAllInstances().FirstOrDefault(x => x.IsSupportExtention(ext));
             if (service == null)
-                return null;
+                throw new NotSupportedException($"Нет сервиса документов для расширения '{ext}'");
             return await service.Load(path);
         }
 
@@ -36,7 +36,7 @@ namespace Cyriren.Presentation
             var ext = Path.GetExtension(fileName);
             var service = Service<IDocumentsService>.GetAllInstances().FirstOrDefault(x => x.IsSupportExtention(ext));
             if (service == null)
-                return null;
+                throw new NotSupportedException($"Нет сервиса документов для расширения '{ext}'");
             return await service.Load(stream, fileName);
         }
 
@@ -82,8 +82,6 @@ namespace Cyriren.Presentation
             setup(settings);
             if (settings.Document == null)
                 throw new ArgumentNullException(nameof(settings.Document));
-            // A null result, when no service supports the extension, makes the title expression
-            // below throw.
             IDocument document = await Load(settings.Document);
             // The second document is optional here, unlike in Merge.
             IDocument second = settings.SecondDocument != null ? await Load(settings.SecondDocument) : null;

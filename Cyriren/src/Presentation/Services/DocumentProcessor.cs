@@ -107,8 +107,7 @@ namespace Cyriren.Presentation.Services
         #region Методы
 
         /// <summary>
-        /// Returns null when no registered service accepts the extension; callers then dereference
-        /// document.Name, so an unsupported extension surfaces as a NullReferenceException.
+        /// Throws NotSupportedException when no registered service accepts the extension.
         /// </summary>
         private static async Task<IDocument> Load(string path, bool modifyMode)
         {
@@ -117,7 +116,7 @@ namespace Cyriren.Presentation.Services
             // accept an extension for viewing but refuse it for editing.
             var service = Service<IDocumentsService>.GetAllInstances().FirstOrDefault(x => x.IsSupportExtention(ext, modifyMode));
             if (service is null)
-                return null!;
+                throw new NotSupportedException($"Нет сервиса документов для расширения '{ext}'");
             return await service.Load(path);
         }
         private static async Task<IDocument> Load(Stream stream, string fileName, bool modifyMode)
@@ -125,7 +124,7 @@ namespace Cyriren.Presentation.Services
             var ext = System.IO.Path.GetExtension(fileName);
             var service = Service<IDocumentsService>.GetAllInstances().FirstOrDefault(x => x.IsSupportExtention(ext, modifyMode));
             if (service is null)
-                return null!;
+                throw new NotSupportedException($"Нет сервиса документов для расширения '{ext}'");
             return await service.Load(stream, fileName);
         }
         /// <summary>
