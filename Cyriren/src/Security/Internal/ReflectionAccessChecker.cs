@@ -72,9 +72,9 @@ namespace Cyriren.Security.Internal
 		{
 			var paramInfo = _method.GetParameters();
 
-			// Callers pass all parameters except the subject; a parameterless method therefore
-			// needs -1 and always throws here.
-			if (parameters.Length != paramInfo.Length - 1) throw new ArgumentException("�������� ���������� ����������");
+			// Callers pass all parameters except the subject; a parameterless method has no subject
+			// and takes none.
+			if (parameters.Length != Math.Max(paramInfo.Length - 1, 0)) throw new ArgumentException("�������� ���������� ����������");
 			
 			for (var i = 0; i < parameters.Length; i++)
 			{
@@ -89,9 +89,8 @@ namespace Cyriren.Security.Internal
 			}
 			
 			var argTypes = paramInfo.Select(p => p.ParameterType).ToArray();
-			// Constructor arguments: checker, method, then bound parameters. Union drops duplicate
-			// values, so equal parameters change the count.
-			var args = new object[] {this, _method}.Union(parameters).ToArray();
+			// Constructor arguments: checker, method, then bound parameters, equal ones included.
+			var args = new object[] {this, _method}.Concat(parameters).ToArray();
 			switch (paramInfo.Length)
 			{
 				case 0:
