@@ -59,7 +59,7 @@ public class ToolbarTests(PlatformFixture fixture)
         var zoom = new ToolbarComboButton<int> { Items = [100, 200], ValueFormatter = x => x + "%" };
         var shown = await ListTests.SettleAsync(fixture, await fixture.ShowAsync(new TestPage(new Toolbar(zoom))));
 
-        var picked = await ListTests.SettleAsync(fixture, await fixture.ClickAsync(await fixture.RunAsync(() => PlatformFixture.ViewId(zoom.ItemsView.Items.Single(x => Equals(x.Model, 200))))));
+        var picked = await ListTests.SettleAsync(fixture, await fixture.ClickAsync(await fixture.RunAsync(() => PlatformFixture.ViewId(zoom.GetModelItem(200)))));
 
         Assert.Null((string?)shown[PlatformFixture.ViewId(zoom)]!["text"]);
         Assert.Equal("200%", (string)picked[PlatformFixture.ViewId(zoom)]!["text"]!);
